@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[AddComponentMenu("Snowboarder/Player/AI")]
+public enum SPIN
+{
+    /// <summary>
+    /// NONE is value zero, the default for any unset SPIN.
+    /// </summary>
+    NONE,
+    LEFT,
+    RIGHT,
+    FRONT,
+    BACK
+}

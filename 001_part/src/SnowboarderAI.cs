@@ -1,0 +1,1044 @@
+using System;
+using System.Runtime.InteropServices;
+using UnityEngine;
+
+/// <summary>
+/// Each STATE has an Enter_ method that runs once on entry and an Update_ method that runs every
+/// frame, with names that match the state (JUMP_TO_GRINDING uses Enter_JumpToGrindingGrinding).
+/// Adding a state means adding both methods.
+/// </summary>
+public class SnowboarderAI : MonoBehaviour
+{
+    /// <summary>
+    /// Cet enum indique les différents state dans lesquels le joueur peut se trouver
+    /// </summary>
+	public enum STATE
+    {
+		/// <summary>
+		/// Values are numbered from 0 in the order declared: LEVEL_INTRO is 0, RIDE is 2, GRINDING
+		/// is 10 and MINI_COLLISION is 15. Inserting a value in the middle renumbers every value
+		/// after it. That matters wherever a state is stored or compared as an int.
+		/// </summary>
+		LEVEL_INTRO,
+		LEVEL_ENDING,
+        RIDE,
+        CORNER_CUT,
+        JUMP_PREPARATION,
+        JUMP,
+        LANDING,
+        FALLING,
+        TRICKING,
+        JUMP_TO_GRINDING,
+        GRINDING,
+        GRINDING_FALLING,
+        BOOST_MODE,
+        COLLISION,
+		RESPAWN,
+		/// <summary>
+		/// Adding new states after this one keeps the existing numbers unchanged.
+		/// </summary>
+		MINI_COLLISION
+    };
+	
+	/// <summary>
+	/// This type has the same name as STATE.CORNER_CUT. Inside the class, write STATE.CORNER_CUT
+	/// for the state so it is not read as this enum.
+	/// </summary>
+	public enum CORNER_CUT
+	{
+		/// <summary>
+		/// NONE is 0, so a CORNER_CUT field that was never assigned, such as m_CornerCutDirection,
+		/// reads as NONE.
+		/// </summary>
+		NONE,
+		LEFT,
+		RIGHT
+	};
+	
+	public enum LEVEL_LIMIT
+	{
+		/// <summary>
+		/// UNLOCK is 0, so m_DirectionLimit starts out unlocked until something sets it.
+		/// </summary>
+		UNLOCK,
+		LOCK_LEFT,
+		LOCK_RIGHT
+	};
+	
+	// Player's informations controlling feet animations and tricks
+	public struct FEET_MANAGER_INFORMATIONS
+	{
+		/// <summary>
+		/// This is a struct, so assigning one FEET_MANAGER_INFORMATIONS to another copies both
+		/// fields. Changing the copy does not change the original. A new value has ItIsInFlipMode
+		/// false and FeetMode set to the zero value of FEET_MODE.
+		/// </summary>
+		public bool ItIsInFlipMode;
+		
+		public FEET_MODE FeetMode;
+	};
+	
+	/// <summary>
+	/// This field is public, so the value saved in the scene decides it. It starts false.
+	/// </summary>
+	public bool _DebugOnDevice;
+	
+	/// <summary>
+	/// Cette propriété vaut sa valeur si le joueur se trouve dans le mode d'action Boost. Une fois
+	/// le mode mis à jour, la seule façon de le modifier est en utilisant la méthode Enter_BoostMode().
+	/// </summary>
+	public bool IsInBoostMode
+	{ 
+		get { return m_bItIsInBoostMode; }
+		// The setter ignores the value it is given. Changing boost mode means writing
+		// m_bItIsInBoostMode directly. The same holds for every property below that has the empty
+		// protected setter.
+		protected set {;}
+    }
+	
+    /// <summary>
+    /// Cette propriété vaut sa valeur si le joueur peut sauter. Cette propriété est mise à true seulement lorsqu'il glisse.
+    /// </summary>
+    public bool ItCanJump
+    { 
+		get { return m_bItCanJump; }
+		// Reads m_bItCanJump. An assignment through this property has no effect.
+		protected set {;}
+    }
+
+    /// <summary>
+    /// Cette propriété permet d'activer ou non la possibilité du joueur de bouger dans la scène. Certains states
+    /// doivent anihiler la possibilité qu'a l'utilisateur d'effectuer certains mouvement et/ou actions.
+    /// </summary>
+    public bool ItCanMove
+    { 
+		get { return m_bItCanMove; }
+		protected set {;}
+    }
+	
+	/// <summary>
+    /// Activer/Désactive le fait qu'il peut tourner
+    /// </summary>
+    public bool ItCanTurn
+    { 
+		get { return m_bItCanTurn; }
+		protected set {;}
+    }
+
+    /// <summary>
+    /// Cette propriété vaut sa valeur lorsque le joueur est en saut, mais n'a pas contaté le sol.
+    /// </summary>
+    public bool IsJumping
+    { 
+		get { return m_bIsJumping; }
+		protected set {;}
+    }
+	
+	/// <summary>
+	/// This is the public way to change jump ability from outside, because the ItCanJump setter
+	/// does nothing.
+	/// </summary>
+	public void SetPlayerJumpEnable( bool _value )
+	{
+	}
+	
+	
+	/// <summary>
+    /// Cette propriété vaut sa valeur lorsque le joueur est en trick.
+    /// </summary>
+    public bool IsTricking
+    { 
+		get { return m_bIsTricking; }
+		protected set {;}
+    }
+
+    /// <summary>
+    /// Cette propriété permet de savoir si le joueur se trouve actuellement dans un tremplin avec le mode boost.
+    /// </summary>
+    public bool IsInRampBoostMode
+    { 
+		get { return m_bIsInRampBoostMode; }
+		protected set {;}
+    }
+
+    /// <summary>
+    /// Cette propriété permet de savoir si le niveau est terminé.
+    /// </summary>
+	public bool IsLevelFinish
+    { 
+		// Reads m_bIsLevelFinished, which starts false.
+		get { return m_bIsLevelFinished; }
+		protected set {;}
+    }
+	
+	public void StartAFadeIn()
+	{
+	}
+
+	/// <summary>
+	/// Crée un modèle de player dans la scène avec le prefab qui est passé en paramètre.
+	/// </summary>
+	public void CreatePlayerModelFromPrefab(Transform _prefab)
+	{
+	}
+
+	/// <summary>
+	/// Entre dans l'état "level Intro".
+	/// 
+	/// Initialise le caractère en position, dans l'état statique.
+	/// </summary>
+	public void Enter_LevelIntro()
+    {
+	}
+
+    /// <summary>
+    /// Met à jour l'état "level Intro".
+    /// 
+    /// Place le player dans la location de départ.
+    /// </summary>
+    public void Update_LevelIntro()
+    {
+	}
+	
+	/// <summary>
+	/// Any public method can be called by name through Unity's SendMessage. Renaming a Message_
+	/// method would break such callers without a compile error.
+	/// </summary>
+	public void Message_IntroIsOver()
+	{	
+	}
+	
+	public void Message_ForcePlayerScore(int _score)
+	{
+	}
+
+    /// <summary>
+    /// Entre dans l'état "Level Ending".
+    /// 
+    /// Initialise le caractère à la position de fin.
+    /// </summary>
+   	public void Enter_LevelEnding()
+    {
+	}
+
+    /// <summary>
+    /// Met à jour l'état "Level Ending".
+    /// 
+    /// Place le player dans la location de fin.
+    /// </summary>
+   	public void Update_LevelEnding()
+    {
+	}
+	
+	/// <summary>
+	/// Initialise le caractère en position, dans l'état statique.
+	/// 
+    /// Envoi un message à la lobby.
+	/// </summary>
+	public void Enter_LevelEndingMultiplayer()
+    {	
+	}
+
+    /// <summary>
+	/// Place le player dans la location de fin.
+	/// 
+    /// Envoi le score du joueur
+	/// </summary>
+   	public void Update_LevelEndingMultiplayer()
+    {
+	}
+	
+	/// <param name="PlayWin">If set to <c>true</c> play win.</param>
+	public void Message_EnterEndRaceAnimationMode(bool PlayWin)
+	{
+	}
+
+    /// <summary>
+    /// Cette méthode est appelée lorsqu'on entre dans l'état RIDE
+    /// 
+    /// Elle met le caractère en état de chute.
+    /// 
+    /// </summary>
+    public void Enter_Ride()
+    {
+	}
+
+    /// <summary>
+    /// Cette méthode est appelée pour mettre à jour le caractère alors qu'il est en état de chute.
+    /// 
+    /// Cette méthode est appelée normalement à chaque frame.
+    /// </summary>
+    public void Update_Ride()
+    {
+	}
+
+    /// <summary>
+    /// Entre dans le mode CORNER_CUT.
+    /// 
+    /// Ici, on indique que le player a amorcé un "corner cut", c-à-d qu'il vient de faire
+    /// un cut pour atterir à un autre niveau que celui où il était à une vitesse supérieure 
+    /// à la vitesse nomrale puisque sa portance a été coupée en sautant d'un emplacement à l'autre.
+    /// </summary>
+    public void Enter_CornerCut(CORNER_CUT _direction)
+    {
+	}
+
+    /// <summary>
+    /// Met à jour le state où le player vient d'amorcer un Corner Cut.
+    /// 
+    /// Cette méthode calcule à quel emplacement le caractère du player doit tomber suite au corner cut,
+    /// applique une vitesse d'emblé au caractère (sa vitesse doit être supérieur, car il tombe d'un niveau à un autre)
+    /// et le fait tomber vers sa destination.
+    /// 
+    /// </summary>
+    public void Update_CornerCut()
+    {
+	}
+
+    /// <summary>
+    /// Entre dans le state de préparation de saut.
+    /// </summary>
+    public void Enter_JumpPreparation(JUMP_MODE _mode)
+    {
+	}
+
+	/// <summary>
+	/// Met à jour le state de préparation de saut.
+	/// </summary>
+	public void Update_JumpPreparation()
+	{
+	}
+
+    /// <summary>
+    /// Entre dans l'état de saut.
+    /// </summary>
+	public void Enter_Jump()
+    {
+	}
+
+    /// <summary>
+    /// Met à jour la vie du joueur en état de saut.
+    /// </summary>
+	public void Update_Jump()
+    {
+	}
+
+    /// <summary>
+    /// Entre dans le mode d'atterissage.
+    /// </summary>
+	public void Enter_Landing()
+    {
+	}
+
+    /// <summary>
+    /// Met à jour la vie du joueur en état d'atterrissage
+    /// </summary>
+	public void Update_Landing()
+    {
+	}
+	
+	/// <summary>
+	/// Entre dans le mode collision.
+	/// </summary>
+	public void Enter_MiniCollision()
+    {
+	}
+	
+	/// <summary>
+	/// Met à jour la vie du joueur lorsqu'il est en collision.
+	/// </summary>
+	public void Update_MiniCollision()
+	{
+	}
+	
+	/// <summary>
+	/// Entre dans le mode falling.
+	/// </summary>
+	public void Enter_Falling()
+    {
+	}
+	
+	/// <summary>
+	/// Met à jour la vie du joueur en état de chute.
+	/// </summary>
+	public void Update_Falling()
+    {
+	}
+
+    /// <summary>
+    /// Cette méthode est appelée lorsque le state du caractère est le tricking.
+    /// </summary>
+	public void Enter_Tricking()
+    {
+	}
+
+    /// <summary>
+    /// Met à jour le gameplay du caractère alors que celui-ci est en trick.
+    /// </summary>
+	public void Update_Tricking()
+    {
+	}
+	
+	/// <summary>
+	/// Gère la transition entre le mode JUMP et GRAB.
+	/// </summary>
+	public void Enter_JumpToGrindingGrinding()
+    {
+	}
+	
+	/// <summary>
+	/// This is the per-frame counterpart of Enter_JumpToGrindingGrinding for
+	/// STATE.JUMP_TO_GRINDING.
+	/// </summary>
+	public void Update_JumpToGrindingGrinding()
+    {
+	}
+
+    /// <summary>
+    /// Cette méthode est appelée lorsque le state du caractère est le Grinding.
+    /// </summary> 
+	public void Enter_Grinding()
+    {
+	}
+
+    /// <summary>
+    /// Met à jour le gameplay du caractère alors que celui-ci est en Grinding.
+    /// </summary>
+	public void Update_Grinding()
+    {
+		
+	}
+
+    /// <summary>
+    /// Termine le Grinding.
+    /// </summary>
+    public void End_Grinding( JUMP_MODE _mode )
+    {
+	}
+
+    /// <summary>
+    /// Cette méthode est appelée lorsque le state du caractère est le GrindingFalling.
+    /// </summary>
+    /// <param name="_falling_to_left"></param>
+	public void Enter_GrindingFalling(bool _falling_to_left)
+    {
+	}
+
+    /// <summary>
+    /// Met à jour le gameplay du caractère alors que celui-ci est en GrindingFalling.
+    /// </summary>
+	public void Update_GrindingFalling()
+    {
+	}
+
+    /// <summary>
+    /// Entre dans le BoostMode.
+    /// </summary>
+	public void Enter_BoostMode()
+    {
+	}
+
+	/// <summary>
+	/// Met à jour le joueur en état de BoostMode.
+	/// </summary>
+	public void Update_BoostMode()
+    {
+	}
+	
+	/// <summary>
+	/// Lance le mode boost.
+	/// </summary>
+	public void StartBoostMode()
+	{
+	}
+	
+	/// <summary>
+	/// This is public, unlike Exit_BoostMode and RestoreBoost, so other scripts can stop the boost
+	/// effects without leaving the state.
+	/// </summary>
+	public void StopBoostFX()
+	{
+	}
+
+    /// <summary>
+    /// Exit_s the boost mode.
+    /// </summary>
+	private void Exit_BoostMode(JUMP_MODE _mode)
+    {
+	}
+
+	/// <summary>
+	/// Cette méthode restaure les particux la normale de la barre de boost.
+	/// </summary>
+	private void RestoreBoost()
+	{
+	}
+
+    /// <summary>
+    /// Updates the boost.
+    /// </summary>
+	private void UpdateBoost()
+    {
+	}
+
+    /// <summary>
+    /// Entre dans l'état "collision".
+    /// 
+    /// Attach la locomotine du rider au parent
+    /// et assigne la nouvelle valeur au BigOffset du Parent
+    /// </summary>
+    private void Enter_Collision()
+    {
+	}
+
+    /// <summary>
+    /// Met la vie du joueur à jour alors qu'il se trouve dans l'état "Collision".
+    /// 
+    /// Cet état doit ramener tranquillement le joueur au spawnpoint, sans que celui-ci puisse lancer d'input.
+    /// </summary>
+    private void Update_Collision()
+    {
+	}
+
+    /// <summary>
+    /// Entre dans l'état "respawn".
+    /// </summary>
+    private void Enter_Respawn()
+    {
+   	}
+
+    /// <summary>
+    /// Met à jour la vie du joueur alors qu'il se trouve dans l'état "Respawn".
+    /// 
+    /// Cet état doit ramener très rapidement le player sur le spawnpoint.
+    /// </summary>
+    private void Update_Respawn()
+    {
+	}
+	
+	/// <summary>
+	/// Lorsqu'il entre dans un trigger
+	/// </summary>
+	/// <param name='other'></param>
+	public void OnTriggerEnter(Collider other)
+	{
+	}
+	
+	/// <summary>
+	/// Lorsqu'il sort d'un trigger
+	/// </summary>
+	/// <param name='other'></param>
+	public void OnTriggerExit(Collider other)
+	{
+	}
+
+    /// <summary>
+    /// Détecte si le joueur entre en contact avec le sol. Si tel est le cas, il arrête de tomber.
+    /// </summary>
+    public void DetectIfPlayerHitsGround( bool _force_fall )
+    {	
+	}
+
+    /// <summary>
+    /// Gère les grabs.
+    /// </summary>
+    public void DetectPlayerGrab()
+    {
+	}
+
+    public void DetectPlayerSpin()
+    {
+	}
+
+    /// <summary>
+    /// Démarre l'animation d'un grab.
+    /// </summary>
+    public void StartGrabAnimation()
+    {
+		}
+
+    /// <summary>
+    /// The grind HUD uses HudGrindCurveImage and HudGrindPointImage. Both are set in the inspector
+    /// and are null when left empty.
+    /// </summary>
+    public void DisplayGrindHud()
+    {
+	}
+
+    public void HideGrindHud()
+    {
+	}
+	
+	public void ValidateSpinStep()
+	{
+	}
+
+	public void ValidateBackFlip()
+	{
+	}
+	
+	public void ValidateFrontFlip()
+	{
+	}
+
+    /// <summary>
+    /// The int parameter caps a single validated sequence at 2,147,483,647 points. The running
+    /// totals m_PlayerScore and m_ScoreTemp have the same limit.
+    /// </summary>
+    public void OnScoreSequenceValidated(int _new_score_to_add)
+    {
+	}
+	
+	/// <summary>
+	/// Envoi le score à la bd.
+	/// </summary>
+	public void SendScore( int _score )
+	{
+	}
+
+    #region feet_mode
+    /// <summary>
+    /// The feet-mode methods work on m_CurrentFeetInformations and m_WantedFeetInformations.
+    /// Because these are structs, the wanted state has to be copied into the current one by
+    /// assignment.
+    /// </summary>
+    public void FeetMode_Restart()
+    {
+	}
+
+    public void FeetMode_Update()
+    {
+	}
+
+    public void FeetMode_ApplyInformations()
+    {
+	}
+
+    public void FeetMode_SetFlipMode(bool _it_must_apply_flip)
+    {
+	}
+
+    public void FeetMode_SwitchMode()
+    {
+    }
+	#endregion
+
+    public void OnGateValidated()
+    {
+    }
+	
+	/// <summary>
+	/// m_LevelSlalomGatesCount is public with a default of 2, but the value saved in the scene
+	/// replaces that default on each instance.
+	/// </summary>
+	public void OnSlalomGateValidated(int _gate_index)
+	{
+	}
+	
+	public void Vibrate()
+	{
+	}
+	
+	private void ResetRotationAndApplyFeetMode()
+	{
+	}
+
+    /// <summary>
+    /// Met à jour la vélocité du player shaun en fonction des limites du niveau
+    /// </summary>
+    public void UpdateDirectionLimit()
+    {
+	}
+	
+	public void CreateChallengeWithCurrentInformations( int _score )
+	{
+	}
+	
+	/// <summary>
+	/// These natives use DllImport("__Internal"), so they resolve only against code linked into the
+	/// player binary. In the editor, each call throws instead of returning.
+	/// </summary>
+	[DllImport ("__Internal")] private static extern bool ServerRequest_HiScore(int _level, int _score);
+	
+	/// <summary>
+	/// Mono copies the returned string and frees the native buffer, so the native side must return
+	/// newly allocated memory on every call.
+	/// </summary>
+	[DllImport ("__Internal")] private static extern string GetOpenFeintPlayerName();
+	
+	[DllImport ("__Internal")] private static extern void CreateChallenge(int _level, int _score, string _filename);
+	
+	/// <summary>
+	/// Enter_Pause and Exit_Pause are meant to be called as a pair. The private m_IsInPause starts
+	/// false.
+	/// </summary>
+	public void Enter_Pause()
+	{
+	}
+	
+	/// <summary>
+	/// Display the asset translation for the current language index.
+	/// </summary>
+	/// <param name="_language_index">
+	/// Index of current language.
+	/// </param>
+	public void DisplayLanguageName(int _language_index)
+	{
+
+	}
+
+	public void Exit_Pause()
+	{
+	}
+
+	public void Restart()
+	{
+	}
+
+    /// <summary>
+    /// Unity calls Awake, then Start, then Update every frame. All Awake calls in a scene finish
+    /// before any Start call.
+    /// </summary>
+    public void Awake()
+    {
+	}
+	
+	public void Start()
+	{
+	}
+	
+	public void Update()
+	{
+	}
+    
+	/// <summary>
+	/// Although it is private, Unity still calls LateUpdate. It runs after every component's Update
+	/// in the same frame, so it sees positions that have already been moved this frame.
+	/// </summary>
+	private void LateUpdate()
+	{
+	}
+
+    //=======================================================================================
+    //	private values
+    //=======================================================================================
+
+	public  int 		m_LevelSlalomGatesCount = 2;
+
+	/// <summary>
+	/// Indique la feet animation que le player utilise en ce moment.
+	/// </summary>
+	private FEET_MANAGER_INFORMATIONS m_CurrentFeetInformations;
+	
+	/// <summary>
+	/// Indique la feet animation que le player veut utiliser.
+	/// </summary>
+	private FEET_MANAGER_INFORMATIONS m_WantedFeetInformations;
+
+	/// <summary>
+	/// Indique la transformation du caractère du joueur
+	/// </summary>
+	private Transform m_myTransform;
+
+    /// <summary>
+    /// Indique la vitesse avec laquelle le joueur recoit ses points de boost
+    /// </summary>
+	private float 		BoostReloadSpeed;
+
+    /// <summary>
+    /// Indique la vitesse nécessaire pour activer le boost.
+    /// </summary>
+	private float 		BoostActivationSpeed;
+
+    /// <summary>
+    /// Cette variable indique la direction du cut qui est actuellement en cut.
+    /// </summary>
+	private CORNER_CUT		m_CornerCutDirection;
+
+	/// <summary>
+	/// Starts at UNLOCK, the enum's zero value.
+	/// </summary>
+	private LEVEL_LIMIT			m_DirectionLimit;
+
+    /// <summary>
+    /// Cette variable indique si le joueur peut sauter. Cette variable est mise à true seulement si le joueur glisse.
+    /// 
+    /// Lorsqu'il entre en état Jump, cette variable est mise à false, l'empêchant de relancer un saut.
+    /// </summary>
+	private bool			m_bItCanJump;
+
+	/// <summary>
+	/// Starts false, before any model has been chosen.
+	/// </summary>
+	private bool			m_ShaunModelSelected = false;
+
+    /// <summary>
+    /// Variable qui indique le sex du personnage, soit male ou female
+    /// </summary>
+	private bool			m_MalePlayer = true;
+
+    /// <summary>
+    /// Cette variable indique si le joueur peut bouger. 
+    /// </summary>
+	private bool			m_bItCanMove = false;
+
+    /// <summary>
+    /// Cette variable indique si le joueur peut toujourner tourner dans le parallax
+    /// </summary>
+	private bool			m_bItCanTurn = false;
+
+    /// <summary>
+    /// Cette variable est mise à TRUE lorsque le caractère vient de sauter et que sa prochaine impulsion
+    /// unique a déjà été calculée.
+    /// </summary>
+	private bool			m_bIsJumping;
+
+    /// <summary>
+    /// Cette variable est mise à TRUE lorsque le caractère vient tricker.
+    /// </summary>
+	private bool			m_bIsTricking;
+
+    /// <summary>
+    /// Cette variable est mise à TRUE lorsque le caractère se trouve temporairement dans le mode Boost.
+    /// </summary>
+	private bool			m_bIsInRampBoostMode = false;
+
+    /// <summary>
+    /// Cette variable est mise à TRUE lorsque le caractère se trouve dans le mode boost d'action, c-à-d
+    /// avec les lignes de vitesse qui s'affichent à l'écran et la jauge de boost déplétée progressivement.
+    /// </summary>
+	private bool			m_bItIsInBoostMode = false;
+
+    /// <summary>
+    /// Cette variable est mise à true lorsque le joueur se trouve dans les airs et qu'une rotation switch est
+    /// seulement appliquée à la fin lors de l'atterrissage.
+    /// </summary>
+	private bool			m_bItMustSwithAfterLanding;
+
+	private bool			m_bIsHasFinishPlayingStartGrinding;
+
+    /// <summary>
+    /// Indique si le jeu est actuellement en pause. Cette variable est TRUE si c'est le cas.
+    /// </summary>
+	private bool			m_IsInPause = false;
+
+    /// <summary>
+    /// Cette variable est mise à true lorsque le caractère a entré en chute et qu'il n'a pas encore atteri.
+    /// </summary>
+	private bool			m_HasFalling = false;
+
+    /// <summary>
+    /// Variable qui indique le dernier state du caractère pour qu'il puisse revenir à sa position avant l'entrée en mode Boost.
+    /// </summary>
+	private bool			m_LastStateWasBoostMode;
+
+	/// <summary>
+	/// This is a double rather than a float, so a long run keeps its sub-second precision.
+	/// </summary>
+	private double			LevelStartingTime;
+
+    private bool            m_bIsLevelFinished;
+
+    /// <summary>
+    /// Permet de connaître l'état dans lequel le joueur se trouve.
+    /// </summary>
+	STATE					m_PlayerState;
+	
+	/// <summary>
+	/// Starts false, so nothing is treated as finished with the intro until it is set.
+	/// </summary>
+	private bool			m_bIsIntroFinished = false;
+
+    #region accessories_filters
+	
+	private bool			m_ItIsInBigAirMode;
+	
+	private bool			m_ItIsInSlalomMode;
+	
+	private bool			m_JumpAreDisabled;
+	#endregion
+	
+	/// <summary>
+	/// Indique le temps recommencé à zéro a chaque fois qu"il y a un saut.
+	/// Il sert à détecter à quel moment il faut lui appliquer un grabAnimation.
+	/// </summary>
+	private float 			m_BoostBuffer;
+
+	/// <summary>
+	/// These private timers have no initializer, so each starts at 0.
+	/// </summary>
+	private float			m_LevelEndingTimer;
+	private float			m_TimeBeforeBoostTimer;
+
+	/// <summary>
+	/// Je dois démarrer à 8 secondes aprés le premier touché de pied.
+	/// Chaque 8 secondes je dois mettre l'état player idle .
+	/// </summary>
+	private float			m_ScoceRecapRidingStartTime;
+	private float			m_ScoceRecapJumpStartTime;
+
+    /// <summary>
+    /// Indique l'angle géré par la limite actuelle de la scène.
+    /// </summary>
+	private float 			m_LevelLimitAngle;
+
+    /// <summary>
+    /// Cette variable indique pendant combien de temps le grab est actif.
+    /// 
+    /// Lorsque le calcul est au dessous de zéro, le grab est relaché.
+    /// </summary>
+	private float			m_GrabDuration;
+	
+	/// <summary>
+	/// These are private counterparts of the public StartingOffsetX and StartingOffsetZ, which
+	/// default to 0.
+	/// </summary>
+	private float Changing_StartingOffsetX;
+	
+	private float Changing_StartingOffsetZ;
+	
+	private float			m_MultiplayerIntroTimer;
+	
+	/// <summary>
+	/// This is private and not serialized, so the inspector cannot set it. It is null until code
+	/// assigns it.
+	/// </summary>
+	private SnowboarderPhysic m_SnowboarderPhysicController;
+	
+	/// <summary>
+	/// Starts at GRAB.NOTHING rather than at an unchecked zero value.
+	/// </summary>
+	private GRAB m_CurrentPlayerGrab = GRAB.NOTHING;
+
+	private int 			m_PlayerScore;
+	private int				m_ScoreTemp;
+	private int				m_ScoreTempTrickChainCount;
+
+	/// <summary>
+	/// This counts validated gates and starts at 0.
+	/// </summary>
+	private int				m_ValidatedGatesCount;
+
+    /// <summary>
+    /// NULL si le player est un garçon. Pointe vers son character controller lors de sa création.
+    /// </summary>
+	private Transform		m_PlayerModel;
+	
+	/// <summary>
+	/// This has no initializer, so it holds the zero value of SPIN until it is assigned.
+	/// </summary>
+	private SPIN			m_AllowedSpin;
+
+	/// <summary>
+	/// Indique le moment du démarrage du chrono en mode infini.
+	/// </summary>
+	private DateTime 		StartTime;
+
+	/// <summary>
+	/// These references are public and come from the inspector. Any that are left unassigned are
+	/// null.
+	/// </summary>
+	public SnowboarderFollowCamera m_Camera; 
+
+	public GUIText          HudStateDebug;
+    public GUITexture       HudGrindCurveImage;
+	public GUITexture       HudGrindPointImage;
+
+    /// <summary>
+    /// Public values saved in the scene replace these initializers. For example, the 0.2 here is
+    /// only the value used for a newly added component.
+    /// </summary>
+    public float            m_InputLimitToTurnAnimation = 0.2f;
+	/// <summary>
+	/// Unity's y axis points up, so the negative value here points downward. At -3 per second, a
+	/// fall covers 3 units each second.
+	/// </summary>
+	public float			m_FallingSpeed = -3f;
+	/// <summary>
+	/// This value is set in the inspector. A new component gets 45.
+	/// </summary>
+	public float	 		GrindMaximumAngle = 45;
+
+    /// <summary>
+    /// Indique le bonus en seconde.
+    /// </summary>
+	public float			GatesTimerForBonus = 0.75F;
+
+    /// <summary>
+    /// Indique à quelle vitesse le joueur peut glisser
+    /// </summary>
+	public float			BoostMaximumValue = 10;
+	public float            m_BigAirBoostBonusValue;
+
+    /// <summary>
+    /// Indique le temps avant d'utiliser les lignes de boost.
+    /// </summary>
+	public float			m_TimeBeforeBoost;
+
+	public float			m_CollisionRepulsionForce;
+
+    /// <summary>
+    /// Indique l'angle limite pour que le waypoint attire StaticGameObject
+    /// </summary>
+	public float			m_WaypointLimitAngle;
+
+    /// <summary>
+    /// Indique le temps avant d'activer le score lors d'un grab.
+    /// </summary>
+    public float 			m_TimeBeforeGrabScoring;
+	
+	public float 			StartingOffsetX = 0.0f;
+	
+	public float 			StartingOffsetZ = 0.0f;
+
+	public SnowboarderGhost m_Ghost;
+
+	/// <summary>
+	/// These are legacy ParticleEmitter components. Any that are left unassigned are null.
+	/// </summary>
+	public ParticleEmitter  TrailParticules;
+	public ParticleEmitter  PouderParticules;
+	public ParticleEmitter  FallingParticules;
+	public ParticleEmitter  GrindParticules;
+	public ParticleEmitter  GatesParticules;
+	public ParticleEmitter  TrickParticules;
+	public ParticleEmitter  BoostParticules;
+	public ParticleEmitter  CollisionParticules;
+	
+	public Projector		m_ShadowProjector;
+	
+	/// <summary>
+	/// Each Male clip has a Female counterpart. m_MalePlayer starts true.
+	/// </summary>
+	public AudioClip		RidingSound;
+	public AudioClip		StartGrindSound;
+	public AudioClip		GrindingSound;
+	public AudioClip		JumpSound;
+	public AudioClip		LandingSound;
+	public AudioClip		BoostSound;
+	public AudioClip		BoostLoopSound;
+	public AudioClip		TurnLeft;
+	public AudioClip		TurnRight;
+	public AudioClip		CornerCutSoundLeft;
+	public AudioClip		CornerCutSoundRight;
+	public AudioClip		GateSound;
+	public AudioClip		CollisionSound;
+	public AudioClip		ReadySound;
+	// ending race.
+	public AudioClip		MaleVictorySound;
+	public AudioClip		MaleFailSound;
+	public AudioClip		MaleWhooSound;
+	public AudioClip		MaleYeahSound;	
+	public AudioClip		FemaleVictorySound;
+	public AudioClip		FemaleFailSound;
+	public AudioClip		FemaleWhooSound;
+	public AudioClip		FemaleYeahSound;
+	public AudioClip		RaceOverSound;
+	public AudioClip		StunnedSound;
+	public AudioClip		BonusSound;
+	
+	/// <summary>
+	/// Indique l'index de l'audio device à utilisé pour le palyer
+	/// </summary>
+	public AudioSource		m_myAudioSource;
+}
