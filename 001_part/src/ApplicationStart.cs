@@ -68,6 +68,22 @@ public class ApplicationStart : MonoBehaviour {
 	/// </summary>
 	public void Awake()
     {
+		m_logo_count = m_logo.Length;
+		m_logo_index = 0;
+		m_current_alpha = 0.0f;
+		m_fade_in = true;
+		m_it_must_load_next_level = false;
+
+		foreach (GUITexture logo in m_logo)
+		{
+			logo.enabled = true;
+			logo.color = new Color(logo.color.r, logo.color.g, logo.color.b, 0.0f);
+		}
+
+		foreach (GUIText text in m_copyright_text)
+			text.enabled = true;
+
+		m_number_text.enabled = true;
     }
 	
 	/// <summary>
@@ -77,5 +93,41 @@ public class ApplicationStart : MonoBehaviour {
 	/// </summary>
 	public void Update()
     {
+		// La barre d'espace (ou un touché) passe au menu une fois le premier logo affiché.
+		if (m_it_must_load_next_level && (Input.GetKeyDown(KeyCode.Space) || Input.touchCount > 0))
+		{
+			m_logo_index = m_logo_count;
+			Application.LoadLevel("Menu");
+			return;
+		}
+
+		if (m_logo_index >= m_logo_count)
+			return;
+
+		if (m_fade_in)
+		{
+			m_current_alpha = Mathf.Min(1.0f, m_current_alpha + m_fade_speed * Time.deltaTime);
+			if (m_current_alpha >= 1.0f)
+			{
+				m_fade_in = false;
+				m_it_must_load_next_level = true;
+			}
+		}
+		else
+		{
+			m_current_alpha = Mathf.Max(0.0f, m_current_alpha - m_fade_speed * Time.deltaTime);
+		}
+
+		GUITexture logo = m_logo[m_logo_index];
+		logo.color = new Color(logo.color.r, logo.color.g, logo.color.b, m_current_alpha);
+
+		// Le logo est caché : on passe au suivant, et après le dernier on charge le menu.
+		if (!m_fade_in && m_current_alpha <= 0.0f)
+		{
+			m_logo_index++;
+			m_fade_in = true;
+			if (m_logo_index >= m_logo_count)
+				Application.LoadLevel("Menu");
+		}
     }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[AddComponentMenu("Snowboarder/Menu/FullMenu")]
 public enum GAME_TYPE
 {
     RACE,

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[AddComponentMenu("Snowboarder/Player/Interface")]
 public enum HUD_MODE
 {
     /// <summary>

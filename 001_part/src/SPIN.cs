@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[AddComponentMenu("Snowboarder/Player/AI")]
 public enum SPIN
 {
     /// <summary>

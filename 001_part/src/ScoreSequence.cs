@@ -70,7 +70,7 @@ public class ScoreSequence : MonoBehaviour
 
 	private int m_CurrentSpin = 0;
 
-	private GRAB m_CurrentGrab = GRAB.NOTHING;
+	private GRAB m_CurrentGrab = GRAB.NONE;
 
 	private float m_MultiplicatorScale = 0.0F;
 

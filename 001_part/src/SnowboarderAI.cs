@@ -906,9 +906,9 @@ public class SnowboarderAI : MonoBehaviour
 	private SnowboarderPhysic m_SnowboarderPhysicController;
 	
 	/// <summary>
-	/// Starts at GRAB.NOTHING rather than at an unchecked zero value.
+	/// Starts at GRAB.NONE rather than at an unchecked zero value.
 	/// </summary>
-	private GRAB m_CurrentPlayerGrab = GRAB.NOTHING;
+	private GRAB m_CurrentPlayerGrab = GRAB.NONE;
 
 	private int 			m_PlayerScore;
 	private int				m_ScoreTemp;

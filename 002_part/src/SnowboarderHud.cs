@@ -2,23 +2,6 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public enum HUD_MODE
-{
-	INTRO,
-	INGAME,
-	PAUSE,
-	OPTIONS,
-	RACE_FINISHED,
-	SCORE,
-	WIN,
-	LOSE,
-	EXIT_CONFIRM,
-	SENDING_MESSAGE,
-	SLALOM_SCORE,
-	TREMPLIN_SCORE
-}
-
-[Serializable]
 [AddComponentMenu("Snowboarder/Player/HUD")]
 public class SnowboarderHud : MonoBehaviour
 {

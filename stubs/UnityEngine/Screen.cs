@@ -1,0 +1,78 @@
+// Stand-in for the Unity engine's screen: GUIText, GUITexture, TextMesh and the immediate GUI write
+// lines of the text transcript instead of drawing; GUI.Button is true on the frame that the host
+// clicks its text. Textures and skins are blank placeholders with a name.
+using System.Globalization;
+
+namespace UnityEngine
+{
+	internal interface IScreenElement { void Draw(); }
+
+	public class Texture : Object { }
+
+	public class Texture2D : Texture
+	{
+		public Texture2D(string _name) { name = _name; }
+	}
+
+	public class Material : Object
+	{
+		public Color color = Color.white;
+	}
+
+	public class GUIStyle { }
+
+	public class GUISkin : Object { }
+
+	public class GUIElement : Behaviour { }
+
+	public class GUIText : GUIElement, IScreenElement
+	{
+		public string text = "";
+		public Material material = new Material();
+		void IScreenElement.Draw()
+		{
+			if (material.color.a > 0.05f) Player.Show("text: " + text + Alpha(material.color.a));
+		}
+		internal static string Alpha(float _a)
+		{
+			return _a >= 0.95f ? "" : " (alpha " + _a.ToString("F1", CultureInfo.InvariantCulture) + ")";
+		}
+	}
+
+	public class GUITexture : GUIElement, IScreenElement
+	{
+		public Texture texture;
+		public Color color = Color.white;
+		public Rect pixelInset;
+		void IScreenElement.Draw()
+		{
+			if (color.a > 0.05f) Player.Show("image: " + (texture != null ? texture.name : name) + GUIText.Alpha(color.a));
+		}
+	}
+
+	public class TextMesh : Component, IScreenElement
+	{
+		public string text = "";
+		void IScreenElement.Draw() { Player.Show("3d text: " + text); }
+	}
+
+	public static class GUI
+	{
+		public static GUISkin skin;
+		public static Color color = Color.white;
+		public static int depth;
+
+		public static void Label(Rect _r, string _text) { Player.Show("label: " + _text); }
+		public static void Label(Rect _r, string _text, GUIStyle _style) { Label(_r, _text); }
+		public static void Box(Rect _r, string _text) { Player.Show("box: " + _text); }
+		public static void DrawTexture(Rect _r, Texture _t) { if (_t != null && color.a > 0.05f) Player.Show("image: " + _t.name + GUIText.Alpha(color.a)); }
+
+		public static bool Button(Rect _r, string _text)
+		{
+			Player.Show("[" + _text + "]");
+			return Input.s_Clicks.Contains(_text);
+		}
+		public static bool Button(Rect _r, string _text, GUIStyle _style) { return Button(_r, _text); }
+		public static bool Button(Rect _r, Texture _t) { return Button(_r, _t != null ? _t.name : ""); }
+	}
+}
