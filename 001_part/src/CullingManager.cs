@@ -46,6 +46,7 @@ public class CullingManager : MonoBehaviour
 	/// </summary>
     void Awake()
     {
+		RC = this;
 	}
 
 	/// <summary>
@@ -53,6 +54,8 @@ public class CullingManager : MonoBehaviour
 	/// </summary>
 	public void CullingRestart()
 	{
+		current_zone_id = -1;
+		RefreshCulling();
 	}
 
     /// <summary>
@@ -61,18 +64,32 @@ public class CullingManager : MonoBehaviour
     /// </summary>
     void Start()
     {
+		PlayerCollider = Player.GetComponent<Collider>();
+		CullingRestart();
     }
 	
 	/// <param name="id">Identifian</param>
 	/// <param name="isDecor">Boolean indiquant si la zone contient du décor (TRUE) ou des sectors (FALSE)</param>
 	public void EnterZone(int id, bool isDecor)
 	{
+		current_zone_id = id;
+
+		if (DisplayOnlyOneZone)
+			RefreshCulling();
+		else if (isDecor)
+			ShowDecorZone(id);
+		else
+			ShowSectorZone(id);
 	}
 	
 	/// <param name="id">Identifian</param>
 	/// <param name="isDecor">Boolean indiquant si la zone contient du décor (TRUE) ou des sectors (FALSE)</param>
 	public void ExitZone(int id, bool isDecor)
 	{
+		if (isDecor)
+			HideDecorZone(id);
+		else
+			HideSectorZone(id);
 	}
 
 	//=======================================================================================
@@ -81,6 +98,7 @@ public class CullingManager : MonoBehaviour
 	
 	private void ShowSectorZone(int _zone_id)
 	{
+		SetZoneVisible(_zone_id, false, true);
 	}
 	
 	/// <summary>
@@ -89,14 +107,17 @@ public class CullingManager : MonoBehaviour
 	/// </summary>
 	private void HideSectorZone(int _zone_id)
 	{
+		SetZoneVisible(_zone_id, false, false);
 	}
 	
 	private void ShowDecorZone(int _zone_id)
 	{
+		SetZoneVisible(_zone_id, true, true);
 	}
 	
 	private void HideDecorZone(int _zone_id)
 	{
+		SetZoneVisible(_zone_id, true, false);
 	}
 	
 	/// <summary>
@@ -104,5 +125,30 @@ public class CullingManager : MonoBehaviour
 	/// </summary>
 	private void RefreshCulling()
 	{
+		// Une zone est affichée si shaun s'y trouve, ou seulement la zone courante en mode une seule zone.
+		foreach (CullingZone zone in FindObjectsOfType(typeof(CullingZone)))
+		{
+			bool visible = DisplayOnlyOneZone
+				? zone.zoneID == current_zone_id
+				: PlayerCollider != null && zone.GetComponent<Collider>().bounds.Intersects(PlayerCollider.bounds);
+
+			ShowZoneContent(zone, visible);
+		}
+	}
+
+	/// <summary>
+	/// Affiche ou cache le contenu (les enfants) des zones de cet id et de ce type ; le trigger de la zone reste actif.
+	/// </summary>
+	private void SetZoneVisible(int _zone_id, bool _is_decor, bool _visible)
+	{
+		foreach (CullingZone zone in FindObjectsOfType(typeof(CullingZone)))
+			if (zone.zoneID == _zone_id && zone.m_IsDecor == _is_decor)
+				ShowZoneContent(zone, _visible);
+	}
+
+	private void ShowZoneContent(CullingZone _zone, bool _visible)
+	{
+		foreach (Transform child in _zone.transform)
+			child.gameObject.SetActiveRecursively(_visible);
 	}
 }

@@ -31,6 +31,8 @@ public class CullingZone : MonoBehaviour
 	/// <param name='other'>Other.</param>
 	private void OnTriggerEnter(Collider other)
 	{
+		if (other.tag == "Player")
+			CullingManager.RC.EnterZone(zoneID, m_IsDecor);
 	}
 
 	/// <summary>
@@ -39,5 +41,7 @@ public class CullingZone : MonoBehaviour
 	/// <param name='other'>Other.</param>
 	private void OnTriggerExit(Collider other)
 	{
+		if (other.tag == "Player")
+			CullingManager.RC.ExitZone(zoneID, m_IsDecor);
 	}
 }

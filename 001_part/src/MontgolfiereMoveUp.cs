@@ -12,5 +12,6 @@ public class MontgolfiereMoveUp : MonoBehaviour
 	
 	void Update()
 	{
+		transform.Translate(Vector3.up * Time.deltaTime, Space.World);
 	}
 }

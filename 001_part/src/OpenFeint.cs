@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Runtime.InteropServices;
 
 /// <summary>
 /// Cette classe perme la gestion des leaderboards et achievements communauté.
@@ -9,12 +10,22 @@ public class OpenFeint
 	private static OpenFeint _singleton;
     
 	//==================================================================================
+	[DllImport("__Internal")] private static extern void OpenFeint_SubmitHighscore(int score, string leaderboardId);
+	[DllImport("__Internal")] private static extern void OpenFeint_SubmitHighscoreWithDisplayText(int score, string displayText, string leaderboardId);
+	[DllImport("__Internal")] private static extern void OpenFeint_DisplayAchievementPage();
+	[DllImport("__Internal")] private static extern void OpenFeint_DisplayChallengesPage();
+	[DllImport("__Internal")] private static extern void OpenFeint_LaunchDashboard();
+	[DllImport("__Internal")] private static extern void OpenFeint_LaunchLeaderboard(string leaderboardId);
+	[DllImport("__Internal")] private static extern void OpenFeint_ChallengeCompleted();
+
+	//==================================================================================
 	
 	/// <summary>
 	/// Initialise la class.
 	/// </summary>
 	public OpenFeint()
 	{
+		_singleton = this;
 	}
 
     /// <summary>
@@ -28,6 +39,7 @@ public class OpenFeint
     /// </param>
     public void submitHighscore_forLeaderboard(int score, string leaderboardId)
     {
+		OpenFeint_SubmitHighscore(score, leaderboardId);
 	}
 	
 	/// <summary>
@@ -44,6 +56,7 @@ public class OpenFeint
     /// </param>
 	public void submitHighscore_forLeaderboardWithFormat(int score, string leaderboardId, string displayed_text)
     {
+		OpenFeint_SubmitHighscoreWithDisplayText(score, displayed_text, leaderboardId);
 	}
 
     /// <summary>
@@ -51,6 +64,7 @@ public class OpenFeint
     /// </summary>
     public void DisplayAchievementPage()
     {
+		OpenFeint_DisplayAchievementPage();
 	}
 	
 	/// <summary>
@@ -58,6 +72,7 @@ public class OpenFeint
 	/// </summary>
 	public void DisplayChallengesPage()
 	{
+		OpenFeint_DisplayChallengesPage();
 	}
 	
 	/// <summary>
@@ -74,6 +89,7 @@ public class OpenFeint
 	/// </param>
 	public void submitHighscore_withDisplayText_forLeaderboard(int score, string displayText, string leaderboardId)
 	{
+		OpenFeint_SubmitHighscoreWithDisplayText(score, displayText, leaderboardId);
 	}
 	
 	/// <summary>
@@ -81,6 +97,7 @@ public class OpenFeint
 	/// </summary>
 	public void launchDashboard()
 	{
+		OpenFeint_LaunchDashboard();
 	}
 	
 	/// <summary>
@@ -91,6 +108,7 @@ public class OpenFeint
 	/// </param>
 	public void launchLeaderboard( string _table )
 	{
+		OpenFeint_LaunchLeaderboard(_table);
 	}
 
 	/// <summary>
@@ -101,6 +119,7 @@ public class OpenFeint
 	/// </summary>
 	public void challengeCompleted()
 	{
+		OpenFeint_ChallengeCompleted();
 	}
 
 	/// <summary>

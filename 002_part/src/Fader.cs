@@ -21,14 +21,21 @@ public class Fader : MonoBehaviour
 
 	public void OnGUI()
 	{
+		alpha = Mathf.Clamp01(alpha + fadeDir * fadeSpeed * Time.deltaTime);
+		GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+		GUI.depth = drawDepth;
+		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), fadeOutTexture);
 	}
 
 	public void fadeIn()
 	{
+		alpha = 1f;
+		fadeDir = -1;
 	}
 
 	public void fadeOut()
 	{
+		fadeDir = 1;
 	}
 
 	public void Awake()
@@ -37,6 +44,7 @@ public class Fader : MonoBehaviour
 
 	public void Start()
 	{
+		fadeIn();
 	}
 
 	public void Main()

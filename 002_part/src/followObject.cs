@@ -17,6 +17,7 @@ public class followObject : MonoBehaviour
 	/// </summary>
 	public void LateUpdate()
 	{
+		transform.position = target.transform.position;
 	}
 
 	public void Main()

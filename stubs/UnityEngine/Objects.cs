@@ -43,13 +43,20 @@ namespace UnityEngine
 			return Player.Instantiate(_original, _position, _rotation);
 		}
 
-		public static Object FindObjectOfType(Type _type)
+		public static Object[] FindObjectsOfType(Type _type)
 		{
+			List<Object> list = new List<Object>();
 			foreach (GameObject go in Player.SceneObjects())
 				if (go.activeInHierarchy)
 					foreach (Component c in go.m_Components)
-						if (_type.IsInstanceOfType(c)) return c;
-			return null;
+						if (_type.IsInstanceOfType(c)) list.Add(c);
+			return list.ToArray();
+		}
+
+		public static Object FindObjectOfType(Type _type)
+		{
+			Object[] found = FindObjectsOfType(_type);
+			return found.Length > 0 ? found[0] : null;
 		}
 	}
 

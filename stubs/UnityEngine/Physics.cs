@@ -24,6 +24,7 @@ namespace UnityEngine
 	{
 		public bool isTrigger;
 		public bool enabled = true;
+		public Bounds bounds { get { return WorldBounds(); } }
 		public Rigidbody attachedRigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
 		internal virtual Bounds WorldBounds() { return new Bounds(transform.position, Vector3.zero); }
 	}

@@ -86,6 +86,7 @@ namespace UnityEngine
 				if (go.activeInHierarchy)
 					foreach (Component c in go.m_Components.ToArray())
 						if (c is IScreenElement && (!(c is Behaviour) || ((Behaviour)c).enabled) && !c.m_Destroyed) ((IScreenElement)c).Draw();
+			GUI.color = Color.white;
 			Broadcast("OnGUI");
 			string screen = string.Join("\n", s_Screen);
 			if (screen != s_LastScreen)

@@ -16,3 +16,139 @@ static void folder(char *out, size_t size, const char *setting, const char *fall
 	else snprintf(out, size, "%s/%s", tmp && *tmp ? tmp : "/tmp", fallback);
 	mkdir(out, 0755);
 }
+
+/* The path of a file in the server folder. */
+static void server_file(char *out, size_t size, const char *name)
+{
+	char dir[1024];
+	folder(dir, sizeof dir, "SNOWBOARDER_SERVER", "snowboarder-server");
+	snprintf(out, size, "%s/%s", dir, name);
+}
+
+static const char *player_name(void)
+{
+	const char *name = getenv("SNOWBOARDER_PLAYER");
+	return name && *name ? name : "Player";
+}
+
+/* Appends one line to a file of the server folder; 0 when it can't be written. */
+static int append_line(const char *name, const char *line)
+{
+	char path[1200];
+	FILE *f;
+	server_file(path, sizeof path, name);
+	if (!(f = fopen(path, "a"))) return 0;
+	fprintf(f, "%s\n", line);
+	fclose(f);
+	return 1;
+}
+
+/* Prints a file of the server folder as a page, under its title. */
+static void print_page(const char *title, const char *name)
+{
+	char path[1200], line[512];
+	FILE *f;
+	server_file(path, sizeof path, name);
+	printf("  * %s\n", title);
+	if ((f = fopen(path, "r")))
+	{
+		while (fgets(line, sizeof line, f)) printf("  *   %s", line);
+		fclose(f);
+	}
+	fflush(stdout);
+}
+
+/* ---- the game's server ---- */
+
+char *GetOpenFeintPlayerName(void) { return strdup(player_name()); }
+
+int ServerRequest_HiScore(int level, int score)
+{
+	char line[300];
+	snprintf(line, sizeof line, "%d\t%d\t%s", level, score, player_name());
+	return append_line("hiscores.txt", line);
+}
+
+/* A challenge: the level, the score to beat and the ghost file, which is copied to the server. */
+void CreateChallenge(int level, int score, const char *filename)
+{
+	char line[1400], path[1200], buffer[4096];
+	const char *base = strrchr(filename, '/') ? strrchr(filename, '/') + 1 : filename;
+	FILE *in = fopen(filename, "rb"), *out;
+	size_t n;
+	snprintf(line, sizeof line, "%d\t%d\t%s\t%s", level, score, player_name(), base);
+	append_line("challenges.txt", line);
+	server_file(path, sizeof path, base);
+	if (in && (out = fopen(path, "wb")))
+	{
+		while ((n = fread(buffer, 1, sizeof buffer, in)) > 0) fwrite(buffer, 1, n, out);
+		fclose(out);
+	}
+	if (in) fclose(in);
+}
+
+/* ---- Game Center ---- */
+
+/* An achievement is unlocked once: its id is added to achievements.txt unless already there. */
+void UnlockAchievement(const char *id)
+{
+	char path[1200], line[300];
+	FILE *f;
+	server_file(path, sizeof path, "achievements.txt");
+	if ((f = fopen(path, "r")))
+	{
+		while (fgets(line, sizeof line, f))
+		{
+			line[strcspn(line, "\n")] = 0;
+			if (!strcmp(line, id)) { fclose(f); return; }
+		}
+		fclose(f);
+	}
+	append_line("achievements.txt", id);
+	printf("  * Game Center: achievement unlocked %s\n", id);
+	fflush(stdout);
+}
+
+/* ---- OpenFeint ---- */
+
+void OpenFeint_SubmitHighscoreWithDisplayText(int score, const char *display_text, const char *leaderboard_id)
+{
+	char name[300], line[600];
+	snprintf(name, sizeof name, "leaderboard_%s.txt", leaderboard_id);
+	snprintf(line, sizeof line, "%d\t%s\t%s", score, player_name(), display_text);
+	append_line(name, line);
+}
+
+void OpenFeint_SubmitHighscore(int score, const char *leaderboard_id)
+{
+	char text[32];
+	snprintf(text, sizeof text, "%d", score);
+	OpenFeint_SubmitHighscoreWithDisplayText(score, text, leaderboard_id);
+}
+
+void OpenFeint_LaunchLeaderboard(const char *leaderboard_id)
+{
+	char name[300], title[300];
+	snprintf(name, sizeof name, "leaderboard_%s.txt", leaderboard_id);
+	snprintf(title, sizeof title, "OpenFeint leaderboard %s:", leaderboard_id);
+	print_page(title, name);
+}
+
+void OpenFeint_DisplayAchievementPage(void) { print_page("OpenFeint achievements:", "achievements.txt"); }
+
+void OpenFeint_DisplayChallengesPage(void) { print_page("OpenFeint challenges:", "challenges.txt"); }
+
+void OpenFeint_LaunchDashboard(void)
+{
+	printf("  * OpenFeint dashboard of %s\n", player_name());
+	OpenFeint_DisplayAchievementPage();
+}
+
+void OpenFeint_ChallengeCompleted(void)
+{
+	char line[300];
+	snprintf(line, sizeof line, "completed\t%s", player_name());
+	append_line("challenges.txt", line);
+	printf("  * OpenFeint: challenge completed\n");
+	fflush(stdout);
+}
