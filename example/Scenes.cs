@@ -29,7 +29,7 @@ public static class Scenes
 
 	private static void Menu()
 	{
-		new GameObject("FullMenu").AddComponent<SnowboarderFullMenu>();
+		MenuScene.Build();
 	}
 
 	private static GUITexture Image(string _texture)

@@ -293,54 +293,68 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	/// </summary>
 	public bool MustChangePage{
 		set{
+			m_ItMustChangePage = value;
 		}
 	}
 
 	
 	public bool MustLoadLevel{
 		set{
+			m_ItMustLoadLevel = value;
 		}
 	}
 	
 	public bool OptionsVibrationToogle{
 		set{
+			m_OptionsVibrationToogle = value;
 		}
 	}
 	
 	private void UpdateSelectedPlayer()
 	{
+		DisplayPlayerPageModel( m_SelectedCharacterIndex );
 	}
 		
 	private void SetPreviousPlayer()
 	{
+		m_SelectedCharacterIndex = ( m_SelectedCharacterIndex + m_CharacterCount - 1 ) % m_CharacterCount;
+		UpdateSelectedPlayer();
 	}
 	
 	private void SetNextPlayer()
 	{
+		m_SelectedCharacterIndex = ( m_SelectedCharacterIndex + 1 ) % m_CharacterCount;
+		UpdateSelectedPlayer();
 	}
 
 	public void SetNextGameType()
 	{
+		m_SelectedGameType = (GAME_TYPE)( ( (int)m_SelectedGameType + 1 ) % (int)GAME_TYPE.COUNT );
 	}
 	
 	public void SetPreviousGameType()
 	{
+		m_SelectedGameType = (GAME_TYPE)( ( (int)m_SelectedGameType + (int)GAME_TYPE.COUNT - 1 ) % (int)GAME_TYPE.COUNT );
 	}
 
 	public void SetNextLevel()
 	{
+		m_SelectedLevelIndex = ( m_SelectedLevelIndex + 1 ) % m_LevelCount;
 	}
 	
 	public void SetPreviousLevel()
 	{
+		m_SelectedLevelIndex = ( m_SelectedLevelIndex + m_LevelCount - 1 ) % m_LevelCount;
 	}
 
 	public void SetNextGameMode()
 	{
+		m_SelectedGameMode = (GAME_MODE)( ( (int)m_SelectedGameMode + 1 ) % (int)GAME_MODE.COUNT );
 	}
 
 	public void SetPreviousGameMode()
 	{
+		m_SelectedGameMode = (GAME_MODE)( ( (int)m_SelectedGameMode + (int)GAME_MODE.COUNT - 1 ) % (int)GAME_MODE.COUNT );
 	}
 
 	public void SetNextDLC()
@@ -353,22 +367,47 @@ public class SnowboarderFullMenu : MonoBehaviour {
 
 	void DisplayLoadingScreen()
 	{
+		// One of the four tips, in the current language, while the level loads.
+		GUI.DrawTexture( new Rect( 40, 60, 400, 150 ), (Texture)Resources.Load( "tip" + m_CurrentTipIndex + "_" + m_CurrentLanguagePrefix ) );
+		GUI.Label( new Rect( 190, 230, 100, 30 ), "Loading..." );
 	}
 
 	void LoadLevel()
 	{
+		// The level's code reads the choices here.
+		PlayerPrefs.SetInt( "GameType", (int)m_SelectedGameType );
+		PlayerPrefs.SetInt( "GameMode", (int)m_SelectedGameMode );
+		PlayerPrefs.SetInt( "LevelIndex", m_SelectedLevelIndex );
+		PlayerPrefs.SetInt( "CharacterIndex", m_SelectedCharacterIndex );
+		m_ItMustLoadLevel = false;
+		Application.LoadLevel( "Level" + m_SelectedLevelIndex );
 	}
 
 	private void DisplayMainMenuModel( int _index )
 	{
+		HidePlayerPageModels();
+		m_CurrentModel = m_Player_Models[ _index ];
+		if( m_CurrentModel != null )		// Shaun is there only once his bundle is loaded.
+		{
+			m_CurrentModel.gameObject.SetActiveRecursively( true );
+			m_CurrentModel.localScale = new Vector3( m_Min_Scale, m_Min_Scale, m_Min_Scale );
+		}
 	}
 	
 	private void HidePlayerPageModels()
 	{
+		foreach( Transform model in m_Player_Models )
+			if( model != null )
+				model.gameObject.SetActiveRecursively( false );
+		m_CurrentModel = null;
 	}
 	
 	private void DisplayPlayerPageModel( int _index )
 	{
+		DisplayMainMenuModel( _index );
+		m_Current_Angle = 0.0f;
+		m_Objective_Angle = 0.0f;
+		m_TouchDuration = 0.0f;
 	}
 	
 	/// <summary>
@@ -377,11 +416,57 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	/// </summary>
 	private void ChangeToPage( SnowboarderFullMenu.MENU_PAGE _next_page )
 	{
+		if( !m_IsFadeOver )
+			return;
+		m_NextMenuPage = _next_page;
+		m_ItMustChangePage = true;
+		StartFade( m_AlphaValue, 1.0f );			// The page changes once the screen is black.
 	}
 		
 
 	void SwitchToNextPage()
 	{
+		switch( m_CurrentMenuPage )
+		{
+			case MENU_PAGE.MAIN_PAGE:				ExitMainPage();				break;
+			case MENU_PAGE.PLAYER_PAGE:				ExitPlayerPage();			break;
+			case MENU_PAGE.LEVEL_PAGE:				ExitLevelPage();			break;
+			case MENU_PAGE.TREMPLIN_LEVEL_PAGE:		ExitTremplinLevelPage();	break;
+			case MENU_PAGE.SLALOM_LEVEL_PAGE:		ExitSlalomLevelPage();		break;
+			case MENU_PAGE.GAME_TYPE_PAGE:			ExitGameTypePage();			break;
+			case MENU_PAGE.DLC_PAGE:				ExitDLCMenuPage();			break;
+			case MENU_PAGE.MULTIPLAYER_PAGE:		ExitMultiplayerPage();		break;
+			case MENU_PAGE.DISCONNECT_PAGE:			ExitDisconnectionPage();	break;
+		}
+		m_CurrentMenuPage = m_NextMenuPage;
+		m_NextMenuPage = MENU_PAGE.NONE;
+		m_ItMustChangePage = false;
+		switch( m_CurrentMenuPage )
+		{
+			case MENU_PAGE.TITLE_PAGE:				EnterTitlePage();				break;
+			case MENU_PAGE.MAIN_PAGE:				EnterMainPage();				break;
+			case MENU_PAGE.CREDITS_PAGE:			EnterCreditsPage();				break;
+			case MENU_PAGE.OPTIONS_PAGE:			EnterOptionsPage();				break;
+			case MENU_PAGE.PLAYER_PAGE:				EnterPlayerPage();				break;
+			case MENU_PAGE.LEVEL_PAGE:				EnterLevelPage();				break;
+			case MENU_PAGE.RANKING_PAGE:			EnterRankingPage();				break;
+			case MENU_PAGE.GHOSTS_DOWNLOADING_PAGE:	EnterGhostsDownloadingPage();	break;
+			case MENU_PAGE.GAME_MODE_PAGE:			EnterGameModePage();			break;
+			case MENU_PAGE.HELP_PAGE:				EnterHelpPage();				break;
+			case MENU_PAGE.INTERNET_ERROR_PAGE:		EnterInternetErrorPage();		break;
+			case MENU_PAGE.TREMPLIN_LEVEL_PAGE:		EnterTremplinLevelPage();		break;
+			case MENU_PAGE.SLALOM_LEVEL_PAGE:		EnterSlalomLevelPage();			break;
+			case MENU_PAGE.GAME_TYPE_PAGE:			EnterGameTypePage();			break;
+			case MENU_PAGE.DLC_PAGE:				EnterDLCMenuPage();				break;
+			case MENU_PAGE.DLC_WANT_TO_BUY:			EnterDLC_WantBuy();				break;
+			case MENU_PAGE.DLC_WAIT_APPLE:			EnterDLC_WaitApple();			break;
+			case MENU_PAGE.DLC_WAIT_SERVER:			EnterDLC_WaitServer();			break;
+			case MENU_PAGE.DLC_IN_PROGRESS:			EnterDLC_InProgress();			break;
+			case MENU_PAGE.DLC_INSTALLING:			EnterDlc_Installing();			break;
+			case MENU_PAGE.DLC_COMPLETE:			EnterDLC_Complete();			break;
+			case MENU_PAGE.MULTIPLAYER_PAGE:		EnterMultiplayerPage();			break;
+			case MENU_PAGE.DISCONNECT_PAGE:			EnterDisconnectionPage();		break;
+		}
 	}
 	
 	/// <summary>
@@ -390,10 +475,25 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	/// </summary>
 	private void StartFade( float _start , float _end )
 	{
+		m_AlphaValue = _start;
+		m_AlphaTargetValue = _end;
+		m_IsFadeOver = false;
 	}
 	
 	private void UpdateAlpha()
 	{
+		if( m_IsFadeOver )
+			return;
+		m_AlphaValue = Mathf.MoveTowards( m_AlphaValue, m_AlphaTargetValue, Time.deltaTime * 4.0f );		// A fade lasts a quarter of a second.
+		if( m_AlphaValue != m_AlphaTargetValue )
+			return;
+		if( m_ItMustChangePage )
+		{
+			SwitchToNextPage();
+			StartFade( 1.0f, 0.0f );
+		}
+		else
+			m_IsFadeOver = true;
 	}
 //*****************************************************//
 //*****************************************************//	
@@ -403,10 +503,12 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	
 	private void EnterTitlePage()  // Called once when we enter the title page
 	{
+		HidePlayerPageModels();
 	}
 	
 	private void OnTitlePage()  // Called at each frame while it's the current menu page
 	{
+		GUI.Label( new Rect( 140, 240, 200, 30 ), "Touch the screen or press Return" );
 	}
 
 //*****************************************************//
@@ -417,14 +519,31 @@ public class SnowboarderFullMenu : MonoBehaviour {
 
 	private void EnterMainPage() // Main page buttons settings.
 	{
+		DisplayMainMenuModel( m_SelectedCharacterIndex );
+		EnterBuyFullVersionPage();
 	}
 	
 	private void OnMainPage()
 	{		
+		SnowboarderFullMenu.MENU_PAGE next = MENU_PAGE.NONE;
+		if( GUI.Button( new Rect( 20, 50, 140, 28 ), "Play" ) )				next = MENU_PAGE.GAME_TYPE_PAGE;
+		if( GUI.Button( new Rect( 20, 82, 140, 28 ), "Options" ) )			next = MENU_PAGE.OPTIONS_PAGE;
+		if( GUI.Button( new Rect( 20, 114, 140, 28 ), "Credits" ) )			next = MENU_PAGE.CREDITS_PAGE;
+		if( GUI.Button( new Rect( 20, 146, 140, 28 ), "Help" ) )			next = MENU_PAGE.HELP_PAGE;
+		if( GUI.Button( new Rect( 20, 178, 140, 28 ), "Ranking" ) )			next = MENU_PAGE.RANKING_PAGE;
+		if( GUI.Button( new Rect( 20, 210, 140, 28 ), "Downloads" ) )		next = MENU_PAGE.DLC_PAGE;
+		if( GUI.Button( new Rect( 20, 242, 140, 28 ), "Multiplayer" ) )		next = MENU_PAGE.MULTIPLAYER_PAGE;
+		if( next != MENU_PAGE.NONE && m_IsFadeOver )
+		{
+			m_SoundSource.PlayOneShot( m_ValidateClip );
+			ChangeToPage( next );
+		}
+		OnBuyFullVersionPage();
 	}
 	
 	private void ExitMainPage()
 	{
+		HidePlayerPageModels();
 	}
 	
 //*****************************************************//
@@ -435,10 +554,19 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	
 	private void EnterCreditsPage()
 	{
+		m_CreditScrollingValue = Screen.height;		// The text comes in from the bottom...
+		m_CreditStartTimer = 0.0f;					// ...after a short delay.
 	}
 	
 	private void OnCreditsPage()
 	{
+		string[] lines = CreditTextFile.text.Split( '\n' );
+		for( int i = 0; i < lines.Length; i++ )
+		{
+			float y = m_CreditScrollingValue + i * 20.0f;
+			if( lines[ i ].Length > 0 && y > 40.0f && y < Screen.height - 40.0f )
+				GUI.Label( new Rect( 40, y, 400, 20 ), lines[ i ] );
+		}
 	}
 	
 //*****************************************************//
@@ -453,6 +581,30 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	
 	private void OnOptionsPage()
 	{
+		GUI.changed = false;
+		GUI.Label( new Rect( 40, 60, 150, 30 ), "Language: " + m_CurrentLanguagePrefix );
+		if( GUI.Button( new Rect( 200, 60, 120, 30 ), "Language" ) )
+			m_SelectedLanguageIndex = ( m_SelectedLanguageIndex + 1 ) % 5;
+		GUI.Label( new Rect( 40, 100, 150, 30 ), "Sound volume" );
+		m_OptionsSoundVolumeSliderValue = GUI.HorizontalSlider( new Rect( 200, 100, 240, 30 ), m_OptionsSoundVolumeSliderValue, 0.0f, 1.0f );
+		GUI.Label( new Rect( 40, 140, 150, 30 ), "Music volume" );
+		m_OptionsMusicVolumeSliderValue = GUI.HorizontalSlider( new Rect( 200, 140, 240, 30 ), m_OptionsMusicVolumeSliderValue, 0.0f, 1.0f );
+		GUI.Label( new Rect( 40, 180, 150, 30 ), "Sensitivity" );
+		m_OptionsSensibilitSliderValue = GUI.HorizontalSlider( new Rect( 200, 180, 240, 30 ), m_OptionsSensibilitSliderValue, 0.0f, 1.0f );
+		m_OptionsAccelerometerToogle = GUI.Toggle( new Rect( 40, 220, 180, 30 ), m_OptionsAccelerometerToogle, "Accelerometer" );
+		m_OptionsVibrationToogle = GUI.Toggle( new Rect( 240, 220, 180, 30 ), m_OptionsVibrationToogle, "Vibration" );
+		if( !GUI.changed )
+			return;
+		// Applied and kept for the next start (the HUD's options read the same keys).
+		m_CurrentLanguagePrefix = new string[] { "EN", "FR", "DE", "ES", "IT" }[ m_SelectedLanguageIndex ];
+		m_SoundSource.volume = m_OptionsSoundVolumeSliderValue;
+		m_MusicSource.volume = m_OptionsMusicVolumeSliderValue;
+		PlayerPrefs.SetInt( "Language", m_SelectedLanguageIndex );
+		PlayerPrefs.SetFloat( "SoundVolume", m_OptionsSoundVolumeSliderValue );
+		PlayerPrefs.SetFloat( "MusicVolume", m_OptionsMusicVolumeSliderValue );
+		PlayerPrefs.SetFloat( "Sensitivity", m_OptionsSensibilitSliderValue );
+		PlayerPrefs.SetInt( "Accelerometer", m_OptionsAccelerometerToogle ? 1 : 0 );
+		PlayerPrefs.SetInt( "Vibration", m_OptionsVibrationToogle ? 1 : 0 );
 	}
 
 //*****************************************************//
@@ -463,14 +615,17 @@ public class SnowboarderFullMenu : MonoBehaviour {
 
 	private void EnterPlayerPage()  // Called once before firts draw.
 	{
+		DisplayPlayerPageModel( m_SelectedCharacterIndex );
 	}
 
 	private void OnPlayerPage()		// Called at each frame while it's the current menu page.
 	{
+		GUI.Label( new Rect( 140, 240, 200, 20 ), "Rider " + ( m_SelectedCharacterIndex + 1 ) + " / " + m_CharacterCount + ": " + m_Model_Name[ m_SelectedCharacterIndex ] );
 	}
 	
 	private void ExitPlayerPage()
 	{
+		HidePlayerPageModels();
 	}
 	
 	
@@ -482,14 +637,18 @@ public class SnowboarderFullMenu : MonoBehaviour {
 
 	void EnterLevelPage()
 	{
+		m_SelectedModeIndex = 0;
 	}
 		
 	void OnLevelPage()
 	{
+		m_ItCanDisplayGoButton = m_IsFadeOver;
+		DisplayMenuItem( m_SelectedLevelIndex, m_LevelCount, new string[] { "grind", "tremplin", "slalom" }[ m_SelectedModeIndex ] + "_level", "" );
 	}
 	
 	void ExitLevelPage()
 	{
+		m_ItCanDisplayGoButton = false;
 	}
 //*****************************************************//
 //*****************************************************//	
@@ -499,14 +658,17 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	
 	void EnterTremplinLevelPage()
 	{
+		m_SelectedModeIndex = 1;
 	}
 	
 	void OnTremplinLevelPage()
 	{
+		OnLevelPage();
 	}
 	
 	void ExitTremplinLevelPage()
 	{
+		ExitLevelPage();
 	}
 	
 //*****************************************************//
@@ -517,14 +679,17 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	
 	void EnterSlalomLevelPage()
 	{
+		m_SelectedModeIndex = 2;
 	}
 	
 	void OnSlalomLevelPage()
 	{
+		OnLevelPage();
 	}
 	
 	void ExitSlalomLevelPage()
 	{
+		ExitLevelPage();
 	}
 //*****************************************************//
 //*****************************************************//	
@@ -542,6 +707,9 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	
 	void OnLevelLoadingPage()
 	{
+		DisplayLoadingScreen();
+		if( m_ItMustLoadLevel && m_IsFadeOver )		// Once the loading screen is shown.
+			LoadLevel();
 	}
 	
 //*****************************************************//
@@ -563,10 +731,31 @@ public class SnowboarderFullMenu : MonoBehaviour {
 //*****************************************************//
 	void EnterBuyFullVersionPage()
 	{		
+		// The lite version is the game until the store has delivered the full version.
+		m_CurrentTransactionStatus = (SnowboarderFullMenu.DLC_STATUS)ItemPercentReady( "full_version" );
 	}
 	
 	void OnBuyFullVersionPage()
 	{		
+		if( m_CurrentTransactionStatus >= DLC_STATUS.VALIDATING )
+			return;
+		GUI.Label( new Rect( 300, 210, 170, 28 ), "Lite version" );
+		if( m_CurrentTransactionStatus == DLC_STATUS.WAIT_APPLE )
+		{
+			GUI.Label( new Rect( 300, 242, 170, 28 ), "Asking the App Store..." );
+			m_CurrentTransactionStatus = (SnowboarderFullMenu.DLC_STATUS)ItemPercentReady( "full_version" );
+			if( m_CurrentTransactionStatus == DLC_STATUS.ERROR || m_CurrentTransactionStatus == DLC_STATUS.USER_CANCEL )
+				m_SoundSource.PlayOneShot( m_CancelClip );
+			return;
+		}
+		if( m_CurrentTransactionStatus == DLC_STATUS.ERROR || m_CurrentTransactionStatus == DLC_STATUS.USER_CANCEL )
+			GUI.Label( new Rect( 300, 178, 170, 28 ), "The purchase was refused" );
+		if( GUI.Button( new Rect( 300, 242, 170, 28 ), "Buy full version" ) && m_IsFadeOver )
+		{
+			m_SoundSource.PlayOneShot( m_ValidateClip );
+			MakePayment( "full_version" );
+			m_CurrentTransactionStatus = DLC_STATUS.WAIT_APPLE;
+		}
 	}
 	
 	void DisplayLeaderBoard( int _level )
@@ -586,10 +775,14 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	/// </summary>
 	public void DisplayMenuItem( int _index , int _count , string _object_type , string _extension )
 	{
+		GUI.DrawTexture( new Rect( 140, 60, 200, 150 ), (Texture)Resources.Load( _object_type + _index + _extension ) );
+		GUI.Label( new Rect( 140, 215, 200, 20 ), ( _index + 1 ) + " / " + _count );
 	}
 	
 	public void OnGameTypePage()
 	{
+		GUI.Label( new Rect( 140, 40, 200, 20 ), "Game type: " + m_SelectedGameType );
+		DisplayMenuItem( (int)m_SelectedGameType, (int)GAME_TYPE.COUNT, "gametype", "_" + m_CurrentLanguagePrefix );
 	}
 
 	public void ExitGameTypePage()
@@ -607,6 +800,8 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	
 	public void OnGameModePage()
 	{
+		GUI.Label( new Rect( 140, 40, 200, 20 ), "Game mode: " + m_SelectedGameMode );
+		DisplayMenuItem( (int)m_SelectedGameMode, (int)GAME_MODE.COUNT, "gamemode", "_" + m_CurrentLanguagePrefix );
 	}
 	
 //*****************************************************//
@@ -634,10 +829,16 @@ public class SnowboarderFullMenu : MonoBehaviour {
 //*****************************************************//
 	public void EnterHelpPage()
 	{
+		m_HelpIndex = 0;
+		m_HelpDisplayedTexture = null;
 	}
 	
 	public void OnHelpPage()
 	{
+		if( m_HelpDisplayedTexture == null )
+			m_HelpDisplayedTexture = (Texture2D)Resources.Load( "help" + m_HelpIndex + "_" + m_CurrentLanguagePrefix );
+		GUI.DrawTexture( new Rect( 40, 50, 400, 200 ), m_HelpDisplayedTexture );
+		GUI.Label( new Rect( 190, 255, 100, 20 ), "Help " + ( m_HelpIndex + 1 ) + " / 4" );
 	}
 	
 //*****************************************************//
@@ -664,26 +865,199 @@ public class SnowboarderFullMenu : MonoBehaviour {
 
 	public void Awake()
 	{
+		m_Player_Models[ 0 ] = PlayerModel0;
+		m_Player_Models[ 1 ] = PlayerModel1;
+		m_Player_Models[ 2 ] = PlayerModel2;
+		m_Player_Models[ 3 ] = PlayerModel3;
+		m_Player_Models[ 4 ] = PlayerModel4;		// The sixth, Shaun, comes from his asset bundle.
+		for( int i = 0; i < m_CharacterCount; i++ )
+			m_Model_Name[ i ] = m_Player_Models[ i ] != null ? m_Player_Models[ i ].name : "Shaun";
+		m_Document_Path = Application.persistentDataPath;
+
+		// Options, as the options page saved them.
+		m_SelectedLanguageIndex = PlayerPrefs.GetInt( "Language", 0 );
+		m_CurrentLanguagePrefix = new string[] { "EN", "FR", "DE", "ES", "IT" }[ m_SelectedLanguageIndex ];
+		m_OptionsSoundVolumeSliderValue = PlayerPrefs.GetFloat( "SoundVolume", 1.0f );
+		m_OptionsMusicVolumeSliderValue = PlayerPrefs.GetFloat( "MusicVolume", 1.0f );
+		m_OptionsSensibilitSliderValue = PlayerPrefs.GetFloat( "Sensitivity", 0.5f );
+		m_OptionsAccelerometerToogle = PlayerPrefs.GetInt( "Accelerometer", 1 ) == 1;
+		m_OptionsVibrationToogle = PlayerPrefs.GetInt( "Vibration", 1 ) == 1;
+		m_SoundSource.volume = m_OptionsSoundVolumeSliderValue;
+		m_MusicSource.volume = m_OptionsMusicVolumeSliderValue;
+
+		// The last choices, where the level read them.
+		m_SelectedGameType = (GAME_TYPE)PlayerPrefs.GetInt( "GameType", 0 );
+		m_SelectedGameMode = (GAME_MODE)PlayerPrefs.GetInt( "GameMode", 0 );
+		m_SelectedLevelIndex = PlayerPrefs.GetInt( "LevelIndex", 0 );
+		m_SelectedCharacterIndex = PlayerPrefs.GetInt( "CharacterIndex", 0 );
 	}
 	
 	public void Start()
 	{
+		m_MusicSource.Play();
+		m_NextMenuPage = MENU_PAGE.NONE;
+		m_CurrentMenuPage = MENU_PAGE.TITLE_PAGE;
+		EnterTitlePage();
+		StartFade( 1.0f, 0.0f );
 	}
 	
 	void SetNextMenuElement( float _pos )
 	{
+		m_LevelSelectionStartPositionX = _pos;			// A drag goes on from here.
+		switch( m_CurrentMenuPage )
+		{
+			case MENU_PAGE.GAME_TYPE_PAGE:		SetNextGameType();		break;
+			case MENU_PAGE.GAME_MODE_PAGE:		SetNextGameMode();		break;
+			case MENU_PAGE.PLAYER_PAGE:			SetNextPlayer();		break;
+			case MENU_PAGE.LEVEL_PAGE:
+			case MENU_PAGE.TREMPLIN_LEVEL_PAGE:
+			case MENU_PAGE.SLALOM_LEVEL_PAGE:	SetNextLevel();			break;
+			case MENU_PAGE.HELP_PAGE:
+				m_HelpIndex = ( m_HelpIndex + 1 ) % 4;
+				m_HelpDisplayedTexture = null;
+				break;
+			default:	return;
+		}
+		m_SoundSource.PlayOneShot( m_SelectionChange );
 	}
 	
 	void SetPreviousMenuElement( float _pos )
 	{
+		m_LevelSelectionStartPositionX = _pos;			// A drag goes on from here.
+		switch( m_CurrentMenuPage )
+		{
+			case MENU_PAGE.GAME_TYPE_PAGE:		SetPreviousGameType();	break;
+			case MENU_PAGE.GAME_MODE_PAGE:		SetPreviousGameMode();	break;
+			case MENU_PAGE.PLAYER_PAGE:			SetPreviousPlayer();	break;
+			case MENU_PAGE.LEVEL_PAGE:
+			case MENU_PAGE.TREMPLIN_LEVEL_PAGE:
+			case MENU_PAGE.SLALOM_LEVEL_PAGE:	SetPreviousLevel();		break;
+			case MENU_PAGE.HELP_PAGE:
+				m_HelpIndex = ( m_HelpIndex + 3 ) % 4;
+				m_HelpDisplayedTexture = null;
+				break;
+			default:	return;
+		}
+		m_SoundSource.PlayOneShot( m_SelectionChange );
 	}
 
 	void ValidateMenuElement()
 	{
+		if( !m_IsFadeOver )
+			return;
+		SnowboarderFullMenu.MENU_PAGE next = MENU_PAGE.NONE;
+		switch( m_CurrentMenuPage )
+		{
+			case MENU_PAGE.TITLE_PAGE:		next = MENU_PAGE.MAIN_PAGE;			break;
+			case MENU_PAGE.MAIN_PAGE:		next = MENU_PAGE.GAME_TYPE_PAGE;	break;
+			case MENU_PAGE.GAME_TYPE_PAGE:	next = MENU_PAGE.GAME_MODE_PAGE;	break;
+			case MENU_PAGE.GAME_MODE_PAGE:
+				next = m_SelectedGameMode == GAME_MODE.MULTIPLAYER ? MENU_PAGE.MULTIPLAYER_PAGE : MENU_PAGE.PLAYER_PAGE;
+				break;
+			case MENU_PAGE.PLAYER_PAGE:		// The level page of the game type.
+				next = m_SelectedGameType == GAME_TYPE.SLALOM ? MENU_PAGE.SLALOM_LEVEL_PAGE : ( m_SelectedGameType == GAME_TYPE.BIG_AIR ? MENU_PAGE.TREMPLIN_LEVEL_PAGE : MENU_PAGE.LEVEL_PAGE );
+				break;
+			case MENU_PAGE.LEVEL_PAGE:
+			case MENU_PAGE.TREMPLIN_LEVEL_PAGE:
+			case MENU_PAGE.SLALOM_LEVEL_PAGE:	// GO: friend and world ghosts are downloaded before the level.
+				m_ItMustLoadLevel = true;
+				m_CurrentTipIndex = Time.frameCount % 4;
+				next = m_SelectedGameMode == GAME_MODE.FRIEND || m_SelectedGameMode == GAME_MODE.WORLD ? MENU_PAGE.GHOSTS_DOWNLOADING_PAGE : MENU_PAGE.LEVEL_LOADING_PAGE;
+				break;
+		}
+		if( next == MENU_PAGE.NONE )
+			return;
+		m_SoundSource.PlayOneShot( m_ValidateClip );
+		ChangeToPage( next );
 	}
 		
 	public void Update () // All menu input commands.
 	{
+		UpdateAlpha();
+
+		// The model turns on itself on the main page; on the player page it follows the drag, grows while held and recenters when let go.
+		if( m_CurrentModel != null )
+		{
+			bool held = m_CurrentMenuPage == MENU_PAGE.PLAYER_PAGE && Input.touchCount > 0 && Input.GetTouch( 0 ).phase != TouchPhase.Ended;
+			float scale = m_CurrentModel.localScale.x;
+			if( m_CurrentMenuPage == MENU_PAGE.MAIN_PAGE )
+				m_Current_Angle += 45.0f * Time.deltaTime;
+			else if( held )
+			{
+				m_TouchDuration += Time.deltaTime;
+				m_Current_Angle = m_Objective_Angle;
+				scale = Mathf.Lerp( m_Min_Scale, m_Max_Scale, m_TouchDuration );
+			}
+			else
+			{
+				m_Current_Angle = Mathf.Lerp( m_Current_Angle, m_Objective_Angle, m_Recenter_Speed * Time.deltaTime );
+				scale = Mathf.Max( m_Min_Scale, scale - ( m_Max_Scale - m_Min_Scale ) * Time.deltaTime );
+			}
+			m_CurrentModel.localEulerAngles = new Vector3( 0.0f, 0.0f, m_Current_Angle );
+			m_CurrentModel.localScale = new Vector3( scale, scale, scale );
+		}
+
+		if( m_CurrentMenuPage == MENU_PAGE.CREDITS_PAGE )
+		{
+			m_CreditStartTimer += Time.deltaTime;
+			if( m_CreditStartTimer > 1.0f )
+				m_CreditScrollingValue -= 30.0f * Time.deltaTime;
+			if( m_CreditScrollingValue < -20.0f * CreditTextFile.text.Split( '\n' ).Length )
+				m_CreditScrollingValue = Screen.height;			// Gone off the top: it comes again from the bottom.
+		}
+
+		if( !m_IsFadeOver )
+			return;
+		Touch touch = Input.touchCount > 0 ? Input.GetTouch( 0 ) : new Touch();
+		bool began = Input.touchCount > 0 && touch.phase == TouchPhase.Began;
+		switch( m_CurrentMenuPage )
+		{
+			case MENU_PAGE.TITLE_PAGE:
+				if( Input.GetKeyDown( KeyCode.Return ) || began )
+					ValidateMenuElement();
+				return;
+			case MENU_PAGE.MAIN_PAGE:
+				if( Input.GetKeyDown( KeyCode.Return ) )
+					ValidateMenuElement();
+				return;
+			case MENU_PAGE.GAME_TYPE_PAGE:
+			case MENU_PAGE.GAME_MODE_PAGE:
+			case MENU_PAGE.PLAYER_PAGE:
+			case MENU_PAGE.LEVEL_PAGE:
+			case MENU_PAGE.TREMPLIN_LEVEL_PAGE:
+			case MENU_PAGE.SLALOM_LEVEL_PAGE:
+			case MENU_PAGE.HELP_PAGE:
+				break;
+			default:
+				return;
+		}
+		if( Input.GetKeyDown( KeyCode.RightArrow ) )	SetNextMenuElement( 0.0f );
+		if( Input.GetKeyDown( KeyCode.LeftArrow ) )		SetPreviousMenuElement( 0.0f );
+		if( Input.GetKeyDown( KeyCode.Return ) )		ValidateMenuElement();
+		if( Input.touchCount == 0 )
+			return;
+		if( m_CurrentMenuPage == MENU_PAGE.PLAYER_PAGE )
+		{
+			// The drag turns the model, one degree a pixel.
+			if( began )
+			{
+				m_PlayerSelectionStartPositionX = touch.position.x;
+				m_TouchDuration = 0.0f;
+			}
+			m_PlayerSelectionPositionOffsetX = (int)( touch.position.x - m_PlayerSelectionStartPositionX );
+			m_Objective_Angle = touch.phase == TouchPhase.Ended ? 0.0f : m_PlayerSelectionPositionOffsetX;
+		}
+		else
+		{
+			// A swipe of 60 pixels goes to the next (to the left) or previous (to the right) element.
+			if( began )
+				m_LevelSelectionStartPositionX = touch.position.x;
+			m_LevelSelectionPositionOffsetX = (int)( touch.position.x - m_LevelSelectionStartPositionX );
+			if( m_LevelSelectionPositionOffsetX < -60 )
+				SetNextMenuElement( touch.position.x );
+			else if( m_LevelSelectionPositionOffsetX > 60 )
+				SetPreviousMenuElement( touch.position.x );
+		}
 	}
 
 	//*****************************************************//
@@ -691,6 +1065,57 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	//*****************************************************//
 	public void OnGUI()													// Displays buttons or Textures or font.
 	{
+		GUI.skin = m_Skin;
+		SnowboarderFullMenu.MENU_PAGE back = MENU_PAGE.NONE;			// Page of the Back button (and Escape).
+		string validate = null;											// Text of the button that validates the page.
+		bool browse = false;											// Previous and Next buttons.
+		GUI.DrawTexture( new Rect( 140, 0, 200, 36 ), (Texture)Resources.Load( m_CurrentMenuPage + "_" + m_CurrentLanguagePrefix ) );	// Title of the page.
+		switch( m_CurrentMenuPage )
+		{
+			case MENU_PAGE.TITLE_PAGE:				OnTitlePage();										break;
+			case MENU_PAGE.MAIN_PAGE:				OnMainPage();			back = MENU_PAGE.TITLE_PAGE;	break;
+			case MENU_PAGE.CREDITS_PAGE:			OnCreditsPage();		back = MENU_PAGE.MAIN_PAGE;		break;
+			case MENU_PAGE.OPTIONS_PAGE:			OnOptionsPage();		back = MENU_PAGE.MAIN_PAGE;		break;
+			case MENU_PAGE.HELP_PAGE:				OnHelpPage();			back = MENU_PAGE.MAIN_PAGE;		browse = true;	break;
+			case MENU_PAGE.GAME_TYPE_PAGE:			OnGameTypePage();		back = MENU_PAGE.MAIN_PAGE;		browse = true;	validate = "OK";	break;
+			case MENU_PAGE.GAME_MODE_PAGE:			OnGameModePage();		back = MENU_PAGE.GAME_TYPE_PAGE;	browse = true;	validate = "OK";	break;
+			case MENU_PAGE.PLAYER_PAGE:				OnPlayerPage();			back = MENU_PAGE.GAME_MODE_PAGE;	browse = true;	validate = "OK";	break;
+			case MENU_PAGE.LEVEL_PAGE:				OnLevelPage();			back = MENU_PAGE.PLAYER_PAGE;	browse = true;	validate = m_ItCanDisplayGoButton ? "GO" : null;	break;
+			case MENU_PAGE.TREMPLIN_LEVEL_PAGE:		OnTremplinLevelPage();	back = MENU_PAGE.PLAYER_PAGE;	browse = true;	validate = m_ItCanDisplayGoButton ? "GO" : null;	break;
+			case MENU_PAGE.SLALOM_LEVEL_PAGE:		OnSlalomLevelPage();	back = MENU_PAGE.PLAYER_PAGE;	browse = true;	validate = m_ItCanDisplayGoButton ? "GO" : null;	break;
+			case MENU_PAGE.LEVEL_LOADING_PAGE:		OnLevelLoadingPage();			break;
+			case MENU_PAGE.RANKING_PAGE:			OnRankingPage();				break;
+			case MENU_PAGE.GHOSTS_DOWNLOADING_PAGE:	OnGhostsDownloadingPage();		break;
+			case MENU_PAGE.INTERNET_ERROR_PAGE:		OnInternetErrorPage();			break;
+			case MENU_PAGE.DLC_PAGE:				OnDLCMenuPage();				break;
+			case MENU_PAGE.DLC_WANT_TO_BUY:			OnDLC_WantBuy();				break;
+			case MENU_PAGE.DLC_WAIT_APPLE:			OnDLC_WaitApple();				break;
+			case MENU_PAGE.DLC_WAIT_SERVER:			OnDLC_WaitServer();				break;
+			case MENU_PAGE.DLC_IN_PROGRESS:			OnDLC_InProgress();				break;
+			case MENU_PAGE.DLC_INSTALLING:			OnDlc_Installing();				break;
+			case MENU_PAGE.DLC_COMPLETE:			OnDLC_Complete();				break;
+			case MENU_PAGE.MULTIPLAYER_PAGE:		OnMultiplayerPage();			break;
+			case MENU_PAGE.DISCONNECT_PAGE:			OnDisconnectionPage();			break;
+		}
+		if( browse )
+		{
+			if( GUI.Button( new Rect( 10, 110, 60, 40 ), "Previous" ) && m_IsFadeOver )
+				SetPreviousMenuElement( 0.0f );
+			if( GUI.Button( new Rect( 410, 110, 60, 40 ), "Next" ) && m_IsFadeOver )
+				SetNextMenuElement( 0.0f );
+		}
+		if( validate != null && GUI.Button( new Rect( 190, 270, 100, 40 ), validate ) )
+			ValidateMenuElement();
+		if( back != MENU_PAGE.NONE && ( GUI.Button( new Rect( 10, 270, 100, 40 ), "Back" ) || Input.GetKeyDown( KeyCode.Escape ) ) && m_IsFadeOver )
+		{
+			m_SoundSource.PlayOneShot( m_CancelClip );
+			ChangeToPage( back );
+		}
+
+		// The fade to and from black between the pages.
+		GUI.color = new Color( 0.0f, 0.0f, 0.0f, m_AlphaValue );
+		GUI.DrawTexture( new Rect( 0, 0, Screen.width, Screen.height ), (Texture)Resources.Load( "black" ) );
+		GUI.color = Color.white;
 	}
 	
 	/// <summary>

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's screen: GUIText, GUITexture, TextMesh and the immediate GUI write
-// lines of the text transcript instead of drawing; GUI.Button is true on the frame that the host
-// clicks its text. Textures and skins are blank placeholders with a name.
+// lines of the text transcript instead of drawing; GUI.Button is true (and GUI.Toggle flips) on the
+// frame that the host clicks its text; GUI.HorizontalSlider follows a touch on it. Textures and
+// skins are blank placeholders with a name.
 using System.Globalization;
 
 namespace UnityEngine
@@ -61,6 +62,8 @@ namespace UnityEngine
 		public static GUISkin skin;
 		public static Color color = Color.white;
 		public static int depth;
+		/// <summary>True once a control has changed its value (or a button was clicked) since the game last cleared it.</summary>
+		public static bool changed;
 
 		public static void Label(Rect _r, string _text) { Player.Show("label: " + _text); }
 		public static void Label(Rect _r, string _text, GUIStyle _style) { Label(_r, _text); }
@@ -70,9 +73,34 @@ namespace UnityEngine
 		public static bool Button(Rect _r, string _text)
 		{
 			Player.Show("[" + _text + "]");
-			return Input.s_Clicks.Contains(_text);
+			bool clicked = Input.s_Clicks.Contains(_text);
+			changed |= clicked;
+			return clicked;
 		}
 		public static bool Button(Rect _r, string _text, GUIStyle _style) { return Button(_r, _text); }
 		public static bool Button(Rect _r, Texture _t) { return Button(_r, _t != null ? _t.name : ""); }
+
+		/// <summary>Clicking its text flips it.</summary>
+		public static bool Toggle(Rect _r, bool _value, string _text)
+		{
+			Player.Show((_value ? "[x] " : "[ ] ") + _text);
+			bool clicked = Input.s_Clicks.Contains(_text);
+			changed |= clicked;
+			return clicked ? !_value : _value;
+		}
+
+		/// <summary>A touch on the slider (touch y goes up from the bottom, GUI y down from the top) puts its thumb there.</summary>
+		public static float HorizontalSlider(Rect _r, float _value, float _left, float _right)
+		{
+			if (Input.touchCount > 0)
+			{
+				Vector2 p = Input.GetTouch(0).position;
+				p.y = Screen.height - p.y;
+				float v = _left + (_right - _left) * Mathf.Clamp01((p.x - _r.x) / _r.width);
+				if (_r.Contains(p) && v != _value) { _value = v; changed = true; }
+			}
+			Player.Show("slider: " + _value.ToString("F2", CultureInfo.InvariantCulture));
+			return _value;
+		}
 	}
 }
