@@ -152,3 +152,27 @@ void OpenFeint_ChallengeCompleted(void)
 	printf("  * OpenFeint: challenge completed\n");
 	fflush(stdout);
 }
+
+/* ---- the App Store ---- */
+
+/* It answers unpaid: every payment is refused and nothing downloads. Only a test's own call to
+ * Store_TestAnswerPaid, a function of this stand-in alone, makes it answer paid. An item's state
+ * (DLC_STATUS) is 100 once paid; otherwise the store's last answer, given once: -3 ERROR after a
+ * refused payment, else -2 INIT_READY. */
+static int s_answer_paid;
+static char s_refused[256], s_paid[256];
+
+void Store_TestAnswerPaid(int paid) { s_answer_paid = paid; }
+
+void MakePayment(const char *item_id)
+{
+	snprintf(s_answer_paid ? s_paid : s_refused, sizeof s_paid, "%s", item_id);
+}
+
+int ItemPercentReady(const char *item_id)
+{
+	if (!strcmp(s_paid, item_id)) return 100;
+	if (strcmp(s_refused, item_id) != 0) return -2;
+	s_refused[0] = 0;
+	return -3;
+}
