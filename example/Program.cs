@@ -1,7 +1,7 @@
 // The host's part: starts with the boot scene, as the phone would, then runs the input read from
 // stdin, one line a step: "N input..." holds those inputs for N frames (N alone: just run N frames).
 // Inputs: Unity key names (Space, LeftArrow, Return, Escape...), accel=x,y,z, touch=x,y and
-// click=Text; '#' starts a comment.
+// click=Text; level=Name loads that level scene; '#' starts a comment.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -32,6 +32,7 @@ public static class Program
 			if (w.StartsWith("click=")) clicks.Add(w.Substring(6).Replace('_', ' '));
 			else if (w.StartsWith("accel=")) { float[] v = Numbers(w.Substring(6)); accel = new Vector3(v[0], v[1], v[2]); }
 			else if (w.StartsWith("touch=")) { float[] v = Numbers(w.Substring(6)); touch = new Vector2(v[0], v[1]); }
+			else if (w.StartsWith("level=")) Application.LoadLevel(w.Substring(6));
 			else keys.Add((KeyCode)Enum.Parse(typeof(KeyCode), w));
 		}
 		int frames = int.Parse(words[0], CultureInfo.InvariantCulture);

@@ -16,6 +16,7 @@ public static class Scenes
 	{
 		if (_name == "Boot") Boot();
 		else if (_name == "Menu") Menu();
+		else if (_name.StartsWith("Level")) LevelScene.Build();
 	}
 
 	private static void Boot()

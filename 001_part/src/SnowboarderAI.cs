@@ -140,6 +140,7 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void SetPlayerJumpEnable( bool _value )
 	{
+		m_bItCanJump = _value;
 	}
 	
 	
@@ -180,6 +181,9 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void CreatePlayerModelFromPrefab(Transform _prefab)
 	{
+		m_PlayerModel = (Transform)Instantiate(_prefab, transform.position, transform.rotation);
+		m_PlayerModel.parent = transform;
+		m_ShaunModelSelected = true;
 	}
 
 	/// <summary>
@@ -189,6 +193,19 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void Enter_LevelIntro()
     {
+		m_PlayerState = STATE.LEVEL_INTRO;
+		m_StateTimer = 0.0f;
+		m_bItCanMove = false;
+		m_bItCanTurn = false;
+		m_bItCanJump = false;
+		m_bIsJumping = false;
+
+		// Au point de départ, immobile, face à la pente.
+		m_SpawnPoint = ((SnowboarderStartingPoint)FindObjectOfType(typeof(SnowboarderStartingPoint))).transform;
+		m_myTransform.position = m_SpawnPoint.position + new Vector3(Changing_StartingOffsetX, 0.0f, Changing_StartingOffsetZ);
+		m_SnowboarderPhysicController.CurrentFaceAngle = m_SpawnPoint.eulerAngles.y;
+		m_SnowboarderPhysicController.ForceZeroVelocity();
+		m_PlayerModel.animation.CrossFade("idle");
 	}
 
     /// <summary>
@@ -198,6 +215,8 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void Update_LevelIntro()
     {
+		// Il attend au départ que la caméra ait fini l'intro.
+		DetectIfPlayerHitsGround(false);
 	}
 	
 	/// <summary>
@@ -206,6 +225,11 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void Message_IntroIsOver()
 	{	
+		m_bIsIntroFinished = true;
+		m_myAudioSource.PlayOneShot(ReadySound);
+		if (ScoreSequence.instance != null)
+			ScoreSequence.instance.DisplayStartRaceMessage();
+		Enter_Ride();
 	}
 	
 	public void Message_ForcePlayerScore(int _score)
@@ -219,6 +243,25 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
    	public void Enter_LevelEnding()
     {
+		m_PlayerState = STATE.LEVEL_ENDING;
+		m_StateTimer = 0.0f;
+		m_bIsLevelFinished = true;
+		m_bItCanMove = false;
+		m_bItCanTurn = false;
+		m_bItCanJump = false;
+		m_bIsJumping = false;
+
+		m_myAudioSource.Stop();
+		m_myAudioSource.PlayOneShot(RaceOverSound);
+		TrailParticules.emit = false;
+		PouderParticules.emit = false;
+		m_PlayerModel.animation.CrossFade("stop");
+
+		// La caméra se fige et le HUD passe à la fin de la course.
+		m_Camera.SendMessage("LevelIsOver");
+		if (SnowboarderInterface.singleton != null)
+			SnowboarderInterface.singleton.EndRace(m_PlayerScore);
+		SendScore(m_PlayerScore);
 	}
 
     /// <summary>
@@ -228,6 +271,13 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
    	public void Update_LevelEnding()
     {
+		// Il freine jusqu'à l'arrêt, puis célèbre.
+		DetectIfPlayerHitsGround(false);
+		if (rigidbody.velocity.magnitude < 0.5f && !m_PlayerModel.animation.IsPlaying("victory"))
+		{
+			m_PlayerModel.animation.CrossFade("victory");
+			m_myAudioSource.PlayOneShot(m_MalePlayer ? MaleVictorySound : FemaleVictorySound);
+		}
 	}
 	
 	/// <summary>
@@ -261,6 +311,23 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void Enter_Ride()
     {
+		m_PlayerState = STATE.RIDE;
+		m_StateTimer = 0.0f;
+		m_bItCanMove = true;
+		m_bItCanTurn = true;
+		m_bItCanJump = !m_JumpAreDisabled;
+		m_bIsJumping = false;
+		m_HasFalling = false;
+
+		// Le son de glisse en boucle et la trace dans la neige.
+		if (!m_myAudioSource.isPlaying)
+		{
+			m_myAudioSource.clip = RidingSound;
+			m_myAudioSource.loop = true;
+			m_myAudioSource.Play();
+		}
+		TrailParticules.emit = true;
+		m_PlayerModel.animation.CrossFade("ride");
 	}
 
     /// <summary>
@@ -270,6 +337,31 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void Update_Ride()
     {
+		DetectIfPlayerHitsGround(false);
+		UpdateDirectionLimit();
+
+		// L'animation et le son du virage, selon l'accéléromètre ou les flèches.
+		float input = Input.acceleration.x;
+		if (Input.GetKey(KeyCode.LeftArrow))
+			input = -1.0f;
+		if (Input.GetKey(KeyCode.RightArrow))
+			input = 1.0f;
+
+		if (input < -m_InputLimitToTurnAnimation && !m_PlayerModel.animation.IsPlaying("turn_left"))
+		{
+			m_PlayerModel.animation.CrossFade("turn_left");
+			m_myAudioSource.PlayOneShot(TurnLeft);
+		}
+		else if (input > m_InputLimitToTurnAnimation && !m_PlayerModel.animation.IsPlaying("turn_right"))
+		{
+			m_PlayerModel.animation.CrossFade("turn_right");
+			m_myAudioSource.PlayOneShot(TurnRight);
+		}
+		else if (Mathf.Abs(input) <= m_InputLimitToTurnAnimation)
+			m_PlayerModel.animation.CrossFade("ride");
+
+		// La poudreuse vole dans les virages et le long des bords.
+		PouderParticules.emit = Mathf.Abs(input) > m_InputLimitToTurnAnimation || m_SnowboarderPhysicController.ItForcesRotation;
 	}
 
     /// <summary>
@@ -300,6 +392,19 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void Enter_JumpPreparation(JUMP_MODE _mode)
     {
+		m_PlayerState = STATE.JUMP_PREPARATION;
+		m_StateTimer = 0.0f;
+		m_bItCanJump = false;
+		m_bIsJumping = true;
+
+		// Il quitte la neige : plus de son de glisse ni de traces.
+		m_myAudioSource.Stop();
+		m_myAudioSource.PlayOneShot(JumpSound);
+		TrailParticules.emit = false;
+		PouderParticules.emit = false;
+		m_PlayerModel.animation.CrossFade("jump");
+
+		m_SnowboarderPhysicController.StartJump(rigidbody.velocity, _mode);
 	}
 
 	/// <summary>
@@ -307,6 +412,8 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void Update_JumpPreparation()
 	{
+		// DetectIfPlayerHitsGround passe au saut dès qu'il a quitté le sol.
+		DetectIfPlayerHitsGround(false);
 	}
 
     /// <summary>
@@ -314,6 +421,9 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
 	public void Enter_Jump()
     {
+		m_PlayerState = STATE.JUMP;
+		m_StateTimer = 0.0f;
+		m_ScoceRecapJumpStartTime = Time.time;
 	}
 
     /// <summary>
@@ -321,6 +431,7 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
 	public void Update_Jump()
     {
+		DetectIfPlayerHitsGround(false);
 	}
 
     /// <summary>
@@ -328,6 +439,21 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
 	public void Enter_Landing()
     {
+		m_PlayerState = STATE.LANDING;
+		m_StateTimer = 0.0f;
+		m_bIsJumping = false;
+
+		// Il repart dans la direction où il regarde.
+		m_SnowboarderPhysicController.ForceRidingVelocity();
+		m_myAudioSource.PlayOneShot(LandingSound);
+		PouderParticules.emit = true;
+		m_PlayerModel.animation.CrossFade("landing");
+		m_Camera.StartLandingEffect();
+
+		if (ScoreSequence.instance != null)
+			ScoreSequence.instance.Validate();
+		if (SnowboarderInterface.singleton != null)
+			SnowboarderInterface.singleton.AddInAirDuration(Time.time - m_ScoceRecapJumpStartTime);
 	}
 
     /// <summary>
@@ -335,6 +461,10 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
 	public void Update_Landing()
     {
+		DetectIfPlayerHitsGround(false);
+		UpdateDirectionLimit();
+		if (m_StateTimer > 0.3f)
+			Enter_Ride();
 	}
 	
 	/// <summary>
@@ -342,6 +472,17 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void Enter_MiniCollision()
     {
+		m_PlayerState = STATE.MINI_COLLISION;
+		m_StateTimer = 0.0f;
+		m_bItCanMove = false;
+		m_bItCanTurn = false;
+		m_bItCanJump = false;
+		m_bIsJumping = false;
+
+		// Bousculé : il freine un instant, sans tomber.
+		m_myAudioSource.PlayOneShot(StunnedSound);
+		m_PlayerModel.animation.CrossFade("stunned");
+		Vibrate();
 	}
 	
 	/// <summary>
@@ -349,6 +490,9 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void Update_MiniCollision()
 	{
+		DetectIfPlayerHitsGround(false);
+		if (m_StateTimer > 0.5f)
+			Enter_Ride();
 	}
 	
 	/// <summary>
@@ -356,6 +500,23 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void Enter_Falling()
     {
+		m_PlayerState = STATE.FALLING;
+		m_StateTimer = 0.0f;
+		m_bItCanMove = false;
+		m_bItCanTurn = false;
+		m_bItCanJump = false;
+		m_bIsJumping = false;
+		m_HasFalling = true;
+
+		// Il tombe et glisse jusqu'à l'arrêt ; la séquence de tricks est perdue.
+		m_myAudioSource.Stop();
+		TrailParticules.emit = false;
+		PouderParticules.emit = false;
+		FallingParticules.emit = true;
+		m_PlayerModel.animation.CrossFade("fall");
+		Vibrate();
+		if (ScoreSequence.instance != null)
+			ScoreSequence.instance.Cancel();
 	}
 	
 	/// <summary>
@@ -363,6 +524,9 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void Update_Falling()
     {
+		DetectIfPlayerHitsGround(false);
+		if (m_StateTimer > 1.5f)
+			Enter_Respawn();
 	}
 
     /// <summary>
@@ -489,6 +653,26 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     private void Enter_Collision()
     {
+		m_PlayerState = STATE.COLLISION;
+		m_StateTimer = 0.0f;
+		m_bItCanMove = false;
+		m_bItCanTurn = false;
+		m_bItCanJump = false;
+		m_bIsJumping = false;
+
+		// Repoussé en arrière par l'obstacle.
+		m_SnowboarderPhysicController.desiredMovementDirection = -m_myTransform.forward * m_CollisionRepulsionForce;
+		m_SnowboarderPhysicController.ForceCollisionVelocity();
+
+		m_myAudioSource.Stop();
+		m_myAudioSource.PlayOneShot(CollisionSound);
+		TrailParticules.emit = false;
+		PouderParticules.emit = false;
+		CollisionParticules.emit = true;
+		m_PlayerModel.animation.CrossFade("collision");
+		Vibrate();
+		if (ScoreSequence.instance != null)
+			ScoreSequence.instance.Cancel();
 	}
 
     /// <summary>
@@ -498,6 +682,9 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     private void Update_Collision()
     {
+		DetectIfPlayerHitsGround(false);
+		if (m_StateTimer > 1.5f)
+			Enter_Respawn();
 	}
 
     /// <summary>
@@ -505,6 +692,16 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     private void Enter_Respawn()
     {
+		m_PlayerState = STATE.RESPAWN;
+		m_StateTimer = 0.0f;
+
+		// Hors de la physique le temps du retour, face au niveau.
+		FallingParticules.emit = false;
+		CollisionParticules.emit = false;
+		m_SnowboarderPhysicController.ForceZeroVelocity();
+		rigidbody.isKinematic = true;
+		m_SnowboarderPhysicController.CurrentFaceAngle = m_SpawnPoint.eulerAngles.y;
+		m_PlayerModel.animation.CrossFade("idle");
    	}
 
     /// <summary>
@@ -514,6 +711,13 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     private void Update_Respawn()
     {
+		m_myTransform.position = Vector3.Lerp(m_myTransform.position, m_SpawnPoint.position, Time.deltaTime * 5.0f);
+		if (Vector3.Distance(m_myTransform.position, m_SpawnPoint.position) < 0.5f)
+		{
+			m_myTransform.position = m_SpawnPoint.position;
+			rigidbody.isKinematic = false;
+			Enter_Ride();
+		}
 	}
 	
 	/// <summary>
@@ -522,6 +726,21 @@ public class SnowboarderAI : MonoBehaviour
 	/// <param name='other'></param>
 	public void OnTriggerEnter(Collider other)
 	{
+		// Les triggers repassés pendant le retour au respawn ne comptent pas.
+		if (m_PlayerState == STATE.RESPAWN)
+			return;
+
+		if (other.GetComponent<StartingDoor>() != null)
+		{
+			// La ligne de départ : le chrono de la course démarre.
+			LevelStartingTime = Time.time;
+			if (SnowboarderInterface.singleton != null)
+				SnowboarderInterface.singleton.StartRace();
+		}
+		else if (other.tag == "Respawn")
+			m_SpawnPoint = other.transform;
+		else if (other.tag == "Finish")
+			Enter_LevelEnding();
 	}
 	
 	/// <summary>
@@ -530,6 +749,9 @@ public class SnowboarderAI : MonoBehaviour
 	/// <param name='other'></param>
 	public void OnTriggerExit(Collider other)
 	{
+		// Au bout du tremplin, il saute tout seul.
+		if (other.tag == "Ramp" && m_PlayerState == STATE.RIDE)
+			Enter_JumpPreparation(JUMP_MODE.AUTO_JUMP);
 	}
 
     /// <summary>
@@ -537,6 +759,27 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void DetectIfPlayerHitsGround( bool _force_fall )
     {	
+		RaycastHit hit;
+		bool grounded = Physics.Raycast(m_myTransform.position, -Vector3.up, out hit, m_SnowboarderPhysicController.m_GroundDetectionDistance, m_SnowboarderPhysicController.groundLayers);
+		m_SnowboarderPhysicController.ItIsGrounded = grounded;
+		m_SnowboarderPhysicController.CurrentGroundDistance = grounded ? hit.distance : m_SnowboarderPhysicController.m_GroundDetectionDistance;
+
+		if (!grounded)
+		{
+			// Il a quitté le sol : la préparation devient le saut.
+			if (m_PlayerState == STATE.JUMP_PREPARATION)
+				Enter_Jump();
+		}
+		else if (m_bIsJumping && m_PlayerState != STATE.JUMP_PREPARATION)
+		{
+			// Il retombe : il tombe s'il n'atterrit pas dans le sens de sa glisse.
+			Vector3 velocity = rigidbody.velocity;
+			velocity.y = 0.0f;
+			if (_force_fall || Vector3.Angle(m_myTransform.forward, velocity) > m_SnowboarderPhysicController.m_SpinToleranceAngle)
+				Enter_Falling();
+			else
+				Enter_Landing();
+		}
 	}
 
     /// <summary>
@@ -604,22 +847,34 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void FeetMode_Restart()
     {
+		// Regular, sans flip.
+		m_WantedFeetInformations = new FEET_MANAGER_INFORMATIONS();
+		FeetMode_ApplyInformations();
 	}
 
     public void FeetMode_Update()
     {
+		// Le mode voulu s'applique dès qu'il diffère du mode courant.
+		if (m_WantedFeetInformations.FeetMode != m_CurrentFeetInformations.FeetMode || m_WantedFeetInformations.ItIsInFlipMode != m_CurrentFeetInformations.ItIsInFlipMode)
+			FeetMode_ApplyInformations();
 	}
 
     public void FeetMode_ApplyInformations()
     {
+		m_CurrentFeetInformations = m_WantedFeetInformations;
+
+		// En goofy, le modèle fait un demi-tour sur la planche.
+		m_PlayerModel.localRotation = Quaternion.Euler(0.0f, m_CurrentFeetInformations.FeetMode == FEET_MODE.GOOFY ? 180.0f : 0.0f, 0.0f);
 	}
 
     public void FeetMode_SetFlipMode(bool _it_must_apply_flip)
     {
+		m_WantedFeetInformations.ItIsInFlipMode = _it_must_apply_flip;
 	}
 
     public void FeetMode_SwitchMode()
     {
+		m_WantedFeetInformations.FeetMode = m_WantedFeetInformations.FeetMode == FEET_MODE.REGULAR ? FEET_MODE.GOOFY : FEET_MODE.REGULAR;
     }
 	#endregion
 
@@ -637,6 +892,9 @@ public class SnowboarderAI : MonoBehaviour
 	
 	public void Vibrate()
 	{
+		// Selon l'option de vibration (oui par défaut).
+		if (PlayerPrefs.GetInt("Vibration", 1) == 1)
+			Handheld.Vibrate();
 	}
 	
 	private void ResetRotationAndApplyFeetMode()
@@ -648,6 +906,20 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void UpdateDirectionLimit()
     {
+		// Le point de respawn donne la direction du niveau ; il ne peut pas s'en écarter de plus de m_WaypointLimitAngle.
+		m_LevelLimitAngle = m_SpawnPoint.eulerAngles.y;
+		float angle = Mathf.DeltaAngle(m_LevelLimitAngle, m_myTransform.eulerAngles.y);
+		if (angle < -m_WaypointLimitAngle)
+			m_DirectionLimit = LEVEL_LIMIT.LOCK_LEFT;
+		else if (angle > m_WaypointLimitAngle)
+			m_DirectionLimit = LEVEL_LIMIT.LOCK_RIGHT;
+		else
+			m_DirectionLimit = LEVEL_LIMIT.UNLOCK;
+
+		if (m_DirectionLimit == LEVEL_LIMIT.LOCK_LEFT)
+			m_SnowboarderPhysicController.CurrentFaceAngle = m_LevelLimitAngle - m_WaypointLimitAngle;
+		else if (m_DirectionLimit == LEVEL_LIMIT.LOCK_RIGHT)
+			m_SnowboarderPhysicController.CurrentFaceAngle = m_LevelLimitAngle + m_WaypointLimitAngle;
 	}
 	
 	public void CreateChallengeWithCurrentInformations( int _score )
@@ -674,6 +946,12 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void Enter_Pause()
 	{
+		m_IsInPause = true;
+
+		// Le joueur et la caméra se figent.
+		m_SnowboarderPhysicController.enabled = false;
+		rigidbody.isKinematic = true;
+		m_Camera.Enter_Pause();
 	}
 	
 	/// <summary>
@@ -689,10 +967,34 @@ public class SnowboarderAI : MonoBehaviour
 
 	public void Exit_Pause()
 	{
+		m_IsInPause = false;
+		m_SnowboarderPhysicController.enabled = true;
+		rigidbody.isKinematic = m_PlayerState == STATE.RESPAWN;
+		m_Camera.Exit_Pause();
 	}
 
 	public void Restart()
 	{
+		m_PlayerScore = 0;
+		m_bIsLevelFinished = false;
+		m_bIsIntroFinished = false;
+		m_HasFalling = false;
+		m_IsInPause = false;
+		m_SnowboarderPhysicController.enabled = true;
+		rigidbody.isKinematic = false;
+
+		m_myAudioSource.Stop();
+		TrailParticules.emit = false;
+		PouderParticules.emit = false;
+		FallingParticules.emit = false;
+		CollisionParticules.emit = false;
+
+		// Le joueur, la caméra et les portes du départ reprennent au début.
+		m_SnowboarderPhysicController.Restart();
+		FeetMode_Restart();
+		m_Camera.CameraRestart();
+		((StartingDoor)FindObjectOfType(typeof(StartingDoor))).SendMessage("Restart");
+		Enter_LevelIntro();
 	}
 
     /// <summary>
@@ -701,14 +1003,48 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void Awake()
     {
+		m_myTransform = transform;
+		m_SnowboarderPhysicController = GetComponent<SnowboarderPhysic>();
+		Changing_StartingOffsetX = StartingOffsetX;
+		Changing_StartingOffsetZ = StartingOffsetZ;
+
+		// Le type de course choisi au menu : pas de saut en slalom.
+		GAME_TYPE game_type = (GAME_TYPE)PlayerPrefs.GetInt("GameType", 0);
+		m_ItIsInSlalomMode = game_type == GAME_TYPE.SLALOM;
+		m_ItIsInBigAirMode = game_type == GAME_TYPE.BIG_AIR;
+		m_JumpAreDisabled = m_ItIsInSlalomMode;
 	}
 	
 	public void Start()
 	{
+		Restart();
 	}
 	
 	public void Update()
 	{
+		if (m_IsInPause)
+			return;
+
+		m_StateTimer += Time.deltaTime;
+		switch (m_PlayerState)
+		{
+			case STATE.LEVEL_INTRO:			Update_LevelIntro();				break;
+			case STATE.LEVEL_ENDING:		Update_LevelEnding();				break;
+			case STATE.RIDE:				Update_Ride();						break;
+			case STATE.CORNER_CUT:			Update_CornerCut();					break;
+			case STATE.JUMP_PREPARATION:	Update_JumpPreparation();			break;
+			case STATE.JUMP:				Update_Jump();						break;
+			case STATE.LANDING:				Update_Landing();					break;
+			case STATE.FALLING:				Update_Falling();					break;
+			case STATE.TRICKING:			Update_Tricking();					break;
+			case STATE.JUMP_TO_GRINDING:	Update_JumpToGrindingGrinding();	break;
+			case STATE.GRINDING:			Update_Grinding();					break;
+			case STATE.GRINDING_FALLING:	Update_GrindingFalling();			break;
+			case STATE.BOOST_MODE:			Update_BoostMode();					break;
+			case STATE.COLLISION:			Update_Collision();					break;
+			case STATE.RESPAWN:				Update_Respawn();					break;
+			case STATE.MINI_COLLISION:		Update_MiniCollision();				break;
+		}
 	}
     
 	/// <summary>
@@ -717,6 +1053,15 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	private void LateUpdate()
 	{
+		FeetMode_Update();
+
+		// L'état et la vitesse à l'écran, pour déboguer sur l'appareil.
+		if (_DebugOnDevice)
+		{
+			Vector3 velocity = rigidbody.velocity;
+			velocity.y = 0.0f;
+			HudStateDebug.text = m_PlayerState + " " + Mathf.RoundToInt(velocity.magnitude);
+		}
 	}
 
     //=======================================================================================
@@ -871,6 +1216,11 @@ public class SnowboarderAI : MonoBehaviour
 	private float			m_TimeBeforeBoostTimer;
 
 	/// <summary>
+	/// Temps passé dans l'état courant, remis à zéro par chaque Enter_.
+	/// </summary>
+	private float			m_StateTimer;
+
+	/// <summary>
 	/// Je dois démarrer à 8 secondes aprés le premier touché de pied.
 	/// Chaque 8 secondes je dois mettre l'état player idle .
 	/// </summary>
@@ -923,6 +1273,11 @@ public class SnowboarderAI : MonoBehaviour
     /// NULL si le player est un garçon. Pointe vers son character controller lors de sa création.
     /// </summary>
 	private Transform		m_PlayerModel;
+
+	/// <summary>
+	/// Dernier point de respawn passé (le point de départ au début). Il donne aussi la direction du niveau.
+	/// </summary>
+	private Transform		m_SpawnPoint;
 	
 	/// <summary>
 	/// This has no initializer, so it holds the zero value of SPIN until it is assigned.

@@ -117,19 +117,39 @@ public class SnowboarderFollowCamera : MonoBehaviour {
 	/// </summary>
 	public void CameraRestart()
 	{
+		m_GameIsPaused = false;
+		isLevelIsOver = false;
+		m_CurrentIntroFrame = 0;
+		m_IntroTimer = 0.0f;
+		m_ShakeTimer = 0.0f;
+		m_ShakeTargetValue = 0.0f;
+		m_ShakeValueX = 0.0f;
+		m_ShakeValueY = 0.0f;
+		m_XOffsetValue = 0.0f;
+
+		// Back to the riding mode's values.
+		m_current_distance = m_DistanceInRidingMode;
+		m_current_height = m_HeightInRidingMode;
+		m_current_offset = m_HeightOffsetInRidingMode;
+		m_current_fov = m_FovInRidingMode;
+		camera.fieldOfView = m_current_fov;
 	}
 
 	public void Awake () 
 	{
+		SnowboarderAIController = m_ModelTarget.GetComponent<SnowboarderAI>();
 	}
 
 	// Use this for initialization
 	public void Start () 
 	{
+		CameraRestart();
 	}
 		
 	public void StartLandingEffect()
 	{
+		m_ShakeTimer = m_ShakeDurationLanding;
+		m_ShakeTargetValue = m_ShakeLimitLanding;
 	}
 	
 	/// <summary>
@@ -138,25 +158,110 @@ public class SnowboarderFollowCamera : MonoBehaviour {
 	/// </summary>
 	void LateUpdate () 
 	{	
+		if (m_GameIsPaused || isLevelIsOver)
+			return;
+
+		// Intro: from one intro position to the next, then the player may ride.
+		if (m_CurrentIntroFrame < m_IntroPosition.Length)
+		{
+			m_IntroTimer += Time.deltaTime;
+			Transform from = m_IntroPosition[m_CurrentIntroFrame];
+			Transform to = m_IntroPosition[Mathf.Min(m_CurrentIntroFrame + 1, m_IntroPosition.Length - 1)];
+			transform.position = Vector3.Lerp(from.position, to.position, m_IntroTimer / m_IntroTransitionTimer);
+			transform.rotation = Quaternion.Slerp(from.rotation, to.rotation, m_IntroTimer / m_IntroTransitionTimer);
+			if (m_IntroTimer >= m_IntroTransitionTimer)
+			{
+				m_IntroTimer = 0.0f;
+				m_CurrentIntroFrame++;
+				if (m_CurrentIntroFrame == m_IntroPosition.Length)
+					SnowboarderAIController.Message_IntroIsOver();
+			}
+			return;
+		}
+
+		UpdateShake();
+		MoveCamera();
 	}
 
 	private void UpdateShake()
 	{
+		// Falling or hitting something: the player can't move, shake once.
+		if (!SnowboarderAIController.ItCanMove && m_ShakeTargetValue == 0.0f)
+		{
+			m_ShakeTimer = m_ShakeDuration;
+			m_ShakeTargetValue = m_ShakeLimitFalling;
+		}
+
+		if (m_ShakeTimer > 0.0f)
+		{
+			m_ShakeTimer -= Time.deltaTime;
+			m_ShakeValueX = Mathf.Sin(m_ShakeTimer * 70.0f) * m_ShakeTargetValue;
+			m_ShakeValueY = Mathf.Cos(m_ShakeTimer * 50.0f) * m_ShakeTargetValue;
+		}
+		else
+		{
+			m_ShakeValueX = 0.0f;
+			m_ShakeValueY = 0.0f;
+			if (SnowboarderAIController.ItCanMove)
+				m_ShakeTargetValue = 0.0f;
+		}
 	}
 	
 	private void MoveCamera()
 	{
+		// The mode's distance, height, offset and FOV: boost, tricking (in the air), grinding (moving on a rail without turning) or riding.
+		float distance = m_DistanceInRidingMode, height = m_HeightInRidingMode, offset = m_HeightOffsetInRidingMode;
+		int fov = m_FovInRidingMode;
+		if (SnowboarderAIController.IsInBoostMode)
+		{
+			distance = m_DistanceInBoostMode; height = m_HeightInBoostMode; offset = m_HeightOffsetInBoostMode; fov = m_FovInBoostMode;
+		}
+		else if (SnowboarderAIController.IsJumping || SnowboarderAIController.IsTricking)
+		{
+			distance = m_DistanceInTrickingMode; height = m_HeightInTrickingMode; offset = m_HeightOffsetInTrickingMode; fov = m_FovInTrickingMode;
+		}
+		else if (SnowboarderAIController.ItCanMove && !SnowboarderAIController.ItCanTurn)
+		{
+			distance = m_DistanceInGrindMode; height = m_HeightInGrindMode; offset = m_HeightOffsetInGrindMode; fov = m_FovInGrindMode;
+		}
+
+		m_current_distance = Mathf.Lerp(m_current_distance, distance, m_TransitionSpeed * Time.deltaTime);
+		m_current_height = Mathf.Lerp(m_current_height, height, m_TransitionSpeed * Time.deltaTime);
+		m_current_offset = Mathf.Lerp(m_current_offset, offset, m_TransitionSpeed * Time.deltaTime);
+		m_current_fov = (int)Mathf.MoveTowards(m_current_fov, fov, Mathf.Ceil(m_FovSpeed * Time.deltaTime));
+		camera.fieldOfView = Mathf.Lerp(camera.fieldOfView, m_current_fov, 1.0f - m_FovTransitionSpeed / 1000.0f);
+
+		// Behind the player, following his rotation and height with damping, shifted aside while he turns.
+		Vector3 target = m_ModelTarget.position;
+		float angle = Mathf.LerpAngle(transform.eulerAngles.y, m_ModelTarget.eulerAngles.y, m_RotationDamping * Time.deltaTime);
+		float camera_height = Mathf.Lerp(transform.position.y, target.y + m_current_height, m_HeightDamping * Time.deltaTime);
+		float turn = Mathf.Clamp(Mathf.DeltaAngle(angle, m_ModelTarget.eulerAngles.y), -m_MaxXOffset, m_MaxXOffset);
+		m_XOffsetValue = Mathf.MoveTowards(m_XOffsetValue, turn, m_XOffsetSpeed * Time.deltaTime);
+
+		// The sideways shift moves the camera and the point it aims at together, so it keeps its angle.
+		Quaternion rotation = Quaternion.Euler(0.0f, angle, 0.0f);
+		Vector3 side = rotation * Vector3.right * m_XOffsetValue;
+		Vector3 position = target - rotation * Vector3.forward * m_current_distance + side;
+		position.y = camera_height;
+		transform.position = position;
+		transform.LookAt(target + side + Vector3.up * m_current_offset);
+
+		// The shake moves the camera without turning it.
+		transform.position += rotation * new Vector3(m_ShakeValueX, m_ShakeValueY, 0.0f);
 	}
 
 	private void LevelIsOver()
 	{
+		isLevelIsOver = true;
 	}
 
 	public void Enter_Pause()
 	{
+		m_GameIsPaused = true;
 	}
 
 	public void Exit_Pause()
 	{
+		m_GameIsPaused = false;
 	}
 }

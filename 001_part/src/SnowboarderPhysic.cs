@@ -113,71 +113,105 @@ public class SnowboarderPhysic : MonoBehaviour {
 
 	private SPIN	m_CurrentSpinDirection;
 
+	private Vector3		m_desiredMovementDirection;								// Where the board goes (its facing while on the ground).
+	private Vector3		m_desiredFacingDirection;								// Where the board faces.
+	private Vector3[]	m_GrindSplinePointTable;								// The rail's spline points (grinding).
+
 	/// <summary>
 	/// These are write-only setters used by other components to push state in.
 	/// </summary>
 	public bool ItIsInGindingMode{
 		set{
+			m_bItIsInGindingMode = value;
 		}
 	}
 	public bool  ItForcesRotation{
 		get
 		{
-
-			// This getter always returns true, whatever the state.
-			return true;
+			return m_bForcedRotationModeHorizontal;
 		}
 	}
 	
 	public bool ItIsGrounded{
 		set{
+			m_Grounded = value;
 		}
 	}
 	
 	public Vector3	desiredMovementDirection{
 		set{
+			m_desiredMovementDirection = value;
 		}
 	}
 
 	public Vector3[]	GrindSplinePointTable{
 		set{
+			m_GrindSplinePointTable = value;
 		}
 	}
 
 	public Vector3	desiredFacingDirection{
 		set{
+			m_desiredFacingDirection = value;
 		}
 	}
 	
 	public float CurrentGroundDistance{
 		set{
+			m_CurrentGroundDistance = value;
 		}
 	}
 
 	public float CurrentFaceAngle{
 		set{
+			m_CurrentFaceAngle = value;
 		}
 	}
 
 	private void ComputeUpVector()
 	{
+		// Tilts the board onto the ground under it.
+		RaycastHit hit;
+		if (m_Grounded && Physics.Raycast(transform.position, -Vector3.up, out hit, m_GroundDetectionDistance, groundLayers))
+			transform.rotation = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;
 	}
 
 	private void UpdateFacingDirection()
 	{
+		m_desiredFacingDirection = Quaternion.Euler(0.0f, m_CurrentFaceAngle, 0.0f) * Vector3.forward;
+		transform.rotation = Quaternion.LookRotation(m_desiredFacingDirection);
+
+		// On the ground the board goes where it faces, in the air it keeps its course.
+		if (m_Grounded)
+			m_desiredMovementDirection = m_desiredFacingDirection;
 	}
 
 	public void ForceCollisionVelocity()
 	{
+		// Thrown back: the AI gives the repulsion as the desired movement.
+		m_bForcedRotationModeHorizontal = false;
+		rigidbody.velocity = m_desiredMovementDirection;
 	}
 
 	public void ForceRidingVelocity()
 	{
-
+		// The board goes where it faces again, at the same speed.
+		Vector3 velocity = rigidbody.velocity;
+		float speed = new Vector3(velocity.x, 0.0f, velocity.z).magnitude;
+		m_desiredMovementDirection = m_desiredFacingDirection;
+		rigidbody.velocity = m_desiredFacingDirection * speed + Vector3.up * velocity.y;
 	}
 	
 	private void UpdateVelocity()
 	{
+		// Speeds up toward the maximum speed where the board goes, or brakes to a stop when it can't move.
+		Vector3 velocity = rigidbody.velocity;
+		Vector3 targetVelocity = SnowboarderAIController.ItCanMove ? m_desiredMovementDirection * maxForwardSpeed : Vector3.zero;
+		Vector3 velocityChange = targetVelocity - velocity;
+		velocityChange.x = Mathf.Clamp(velocityChange.x, -maxVelocityChange, maxVelocityChange);
+		velocityChange.z = Mathf.Clamp(velocityChange.z, -maxVelocityChange, maxVelocityChange);
+		velocityChange.y = 0.0f;
+		rigidbody.velocity = velocity + velocityChange;
 	}
 
 
@@ -210,23 +244,53 @@ public class SnowboarderPhysic : MonoBehaviour {
 //**************************************************************//
 	void OnCollisionEnter(Collision collisionInfo)
 	{
+		// An obstacle hit head-on stops the rider, from the side it only bumps him.
+		if (collisionInfo.gameObject.tag == "Obstacle" && SnowboarderAIController.ItCanMove)
+		{
+			if (Vector3.Dot(collisionInfo.contacts[0].normal, transform.forward) < -0.7f)
+				SnowboarderAIController.SendMessage("Enter_Collision");
+			else
+				SnowboarderAIController.Enter_MiniCollision();
+		}
+		OnCollisionStay(collisionInfo);
 	}
 
 	void OnCollisionStay( Collision collisionInfo )
 	{
+		// Sliding along the terrain's limits.
+		if (collisionInfo.gameObject.tag == "Border")
+		{
+			m_bForcedRotationModeHorizontal = true;
+			m_bItSlideToLeft = Vector3.Dot(collisionInfo.contacts[0].normal, transform.right) < 0.0f;
+		}
 	}
 
 	void OnCollisionExit( Collision collisionInfo )
 	{
+		if (collisionInfo.gameObject.tag == "Border")
+			m_bForcedRotationModeHorizontal = false;
 	}
 
 	private void UpdateBorderSlide()
 	{
+		// The terrain's limit turns the board away from it.
+		if (m_bForcedRotationModeHorizontal)
+			m_CurrentFaceAngle += (m_bItSlideToLeft ? -1.0f : 1.0f) * m_BorderSlidingRotationSpeed * Time.deltaTime;
 	}
 
 	//***************************************************************//
 	public void StartJump( Vector3 _velocity , JUMP_MODE _mode )
 	{
+		// The jump's height depends on what started it.
+		float height = m_JumpHeight;
+		if (_mode == JUMP_MODE.VIA_BUTTON)
+			height = m_JumpHeightViaButton;
+		else if (_mode == JUMP_MODE.AFTER_GRIND || _mode == JUMP_MODE.DURING_GRIND)
+			height = m_JumpHeightAfterGrinding;
+
+		_velocity.y = Mathf.Sqrt(2.0f * height * gravity);
+		rigidbody.velocity = _velocity;
+		m_Grounded = false;
 	}
 
 	public void StartMoveToFirstGrindPoint()
@@ -251,6 +315,24 @@ public class SnowboarderPhysic : MonoBehaviour {
 
 	private void UpdateControls()
 	{	
+		// Accelerometer, or the arrow keys.
+		float input = Input.acceleration.x;
+		if (Input.GetKey(KeyCode.LeftArrow))
+			input = -1.0f;
+		if (Input.GetKey(KeyCode.RightArrow))
+			input = 1.0f;
+
+		// Nothing in the dead zone, then the play zone gives the full rotation.
+		float percent = Mathf.Clamp01((Mathf.Abs(input) - m_DeadZoneValue) / m_PlayZoneValue) * Mathf.Sign(input);
+		m_RotationPercentValue = Mathf.Lerp(m_RotationPercentValue, percent, 1.0f / m_AcceleratorFilteringValue);
+
+		if (SnowboarderAIController.ItCanTurn && !m_bForcedRotationModeHorizontal)
+			m_CurrentFaceAngle += m_RotationPercentValue * (m_Grounded ? maxRotationSpeed : jumpRotationSpeed) * Time.deltaTime;
+
+		// Space, or a touch, to jump.
+		m_jumping = Input.GetKeyDown(KeyCode.Space) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began);
+		if (m_jumping && SnowboarderAIController.ItCanJump)
+			SnowboarderAIController.Enter_JumpPreparation(JUMP_MODE.VIA_BUTTON);
 	}
 
 	/// <summary>
@@ -259,26 +341,50 @@ public class SnowboarderPhysic : MonoBehaviour {
 	/// </summary>
 	public void Initialize( SnowboarderSpecificParameters _specific_parameters )		// It comes from player's specific parameters at start.This allows to make mode speed mode etc of the snowboarder.
 	{
+		maxRotationSpeed			= _specific_parameters.m_maxRotationSpeed;
+		maxForwardSpeed				= _specific_parameters.m_maxForwardSpeed;
+		m_BoostModeSpeed			= _specific_parameters.m_BoostModeSpeed;
+		m_BoostRotationPercent		= _specific_parameters.m_BoostRotationPercent;
+		jumpRotationSpeed			= _specific_parameters.m_jumpRotationSpeed;
+		jumpRotationSpeedForFlip	= _specific_parameters.m_jumpRotationSpeedForFlip;
+		m_JumpHeight				= _specific_parameters.m_jumpHeight;
+		m_JumpHeightViaButton		= _specific_parameters.m_JumpHeightViaButton;
+		m_GrindForceFactor			= _specific_parameters.m_GrindForceFactor;
 	}
 
 	public void ForceZeroVelocity()
 	{
+		rigidbody.velocity = Vector3.zero;
 	}
 
 	public void Restart()
 	{
+		m_bItIsInGrindingPreparation = false;
+		m_bItIsInGindingMode = false;
+		m_bForcedRotationModeHorizontal = false;
+		m_Grounded = false;
+		m_jumping = false;
+		m_RotationPercentValue = 0.0f;
+		m_CurrentFaceAngle = transform.eulerAngles.y;
+		ForceZeroVelocity();
 	}
 	
 	public void Awake()
 	{
+		SnowboarderAIController = GetComponent<SnowboarderAI>();
 	}
 	
 	public void Start()
 	{
+		Initialize(GetComponent<SnowboarderSpecificParameters>());
 	}
 	
 	public void Update() 
 	{
+		UpdateControls();
+		UpdateBorderSlide();
+		UpdateFacingDirection();
+		ComputeUpVector();
 	}
 
 	/// <summary>
@@ -287,5 +393,13 @@ public class SnowboarderPhysic : MonoBehaviour {
 	/// </summary>
 	public void FixedUpdate() 
 	{
+		if (rigidbody.isKinematic)
+			return;
+
+		if (m_Grounded)
+			UpdateVelocity();
+
+		// Our own gravity, the rigidbody's is off.
+		rigidbody.velocity += Vector3.down * gravity * Time.deltaTime;
 	}
 }

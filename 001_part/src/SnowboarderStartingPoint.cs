@@ -18,5 +18,10 @@ public class SnowboarderStartingPoint : MonoBehaviour {
 
 	private void Awake() 
 	{
+		// The rider chosen in the menu, handed to the player's AI.
+		Transform[] models = { ModelType1, ModelType2, ModelType3, ModelType4, ModelType5, ModelType6 };
+		selected_player = PlayerPrefs.GetInt("CharacterIndex", 0);
+		m_PlayerModel = models[selected_player];
+		((SnowboarderAI)FindObjectOfType(typeof(SnowboarderAI))).CreatePlayerModelFromPrefab(m_PlayerModel);
 	}
 }

@@ -28,36 +28,50 @@ public class StartingDoor : MonoBehaviour {
 
 	public void OnTriggerEnter( Collider other )
 	{
+		if (other.tag == "Player")
+			OnActivation();
 	}
 	
 	//************************************************************/
 
 	private void OnActivation()
 	{
+		ItIsActive = true;
 	}
 	
 	//************************************************************/
 
 	private void OnDeactivation()
 	{
+		ItIsActive = false;
 	}
 	
 	//************************************************************/
 
 	private void Restart()
 	{
+		// Closed.
+		OnDeactivation();
+		ForceDoors(0.0f);
 	}
 	
 	//************************************************************/
 
 	private void UpdateDoors( float _value )
 	{
+		// Opens until the doors are square to the gate.
+		ForceDoors(Mathf.Min(DoorRotation + _value, 90.0f));
+		if (DoorRotation >= 90.0f)
+			OnDeactivation();
 	}
 	
 	//************************************************************/
 	
 	private void ForceDoors( float _value )
 	{
+		DoorRotation = _value;
+		LeftDoor.localRotation = Quaternion.Euler(0.0f, -DoorRotation, 0.0f);
+		RightDoor.localRotation = Quaternion.Euler(0.0f, DoorRotation, 0.0f);
 	}
 	
 	//************************************************************/
@@ -70,12 +84,15 @@ public class StartingDoor : MonoBehaviour {
 
 	public void Start()
 	{
+		Restart();
 	}
 	
 	//************************************************************/
 
 	public void Update()
 	{
+		if (ItIsActive)
+			UpdateDoors(DoorRotationSpeed * Time.deltaTime);
 	}
 	
 }

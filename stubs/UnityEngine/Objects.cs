@@ -178,6 +178,9 @@ namespace UnityEngine
 		public Transform transform { get { return m_GameObject.transform; } }
 		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 		public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
+		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+		public Animation animation { get { return GetComponent<Animation>(); } }
+		public Camera camera { get { return GetComponent<Camera>(); } }
 		public T GetComponent<T>() where T : class { return m_GameObject.GetComponent<T>(); }
 		public Component GetComponent(Type _type) { return m_GameObject.GetComponent(_type); }
 		public Component GetComponent(string _type) { return m_GameObject.GetComponent(_type); }

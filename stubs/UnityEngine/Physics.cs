@@ -128,9 +128,9 @@ namespace UnityEngine
 			foreach (KeyValuePair<Collider, Collider> p in s_Triggers)
 				if (!triggers.Contains(p)) Tell(p, "OnTriggerExit");
 			foreach (KeyValuePair<KeyValuePair<Collider, Collider>, Collision> c in contacts)
-				Player.Call(c.Key.Key, s_Contacts.ContainsKey(c.Key) ? "OnCollisionStay" : "OnCollisionEnter", c.Value);
+				SendToAll(c.Key.Key.gameObject, s_Contacts.ContainsKey(c.Key) ? "OnCollisionStay" : "OnCollisionEnter", c.Value);
 			foreach (KeyValuePair<KeyValuePair<Collider, Collider>, Collision> c in s_Contacts)
-				if (!contacts.ContainsKey(c.Key)) Player.Call(c.Key.Key, "OnCollisionExit", c.Value);
+				if (!contacts.ContainsKey(c.Key) && !c.Key.Key.m_Destroyed) SendToAll(c.Key.Key.gameObject, "OnCollisionExit", c.Value);
 			s_Triggers = triggers;
 			s_Contacts = contacts;
 		}
@@ -142,7 +142,7 @@ namespace UnityEngine
 			if (!_pair.Value.m_Destroyed) SendToAll(_pair.Value.gameObject, _message, _pair.Key);
 		}
 
-		private static void SendToAll(GameObject _go, string _message, Collider _other)
+		private static void SendToAll(GameObject _go, string _message, object _other)
 		{
 			foreach (Component c in _go.m_Components.ToArray())
 				if (c is MonoBehaviour && ((MonoBehaviour)c).enabled) Player.Call(c, _message, _other);

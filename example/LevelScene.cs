@@ -1,0 +1,178 @@
+// The level scene, built in code as a level's scene file would hold it: a course of boxes going down
+// along +z in steps (start doors, ground, borders, spawn points, a jump ramp, an obstacle, the finish),
+// the rider, the follow camera, the HUD object and the ghost objects, with their inspector values.
+using UnityEngine;
+
+public static class LevelScene
+{
+	private const int PlayerLayer = 9;
+
+	public static void Build()
+	{
+		// Ground segments 40 long, each one 0.5 lower than the one before.
+		for (int i = 0; i < 9; i++)
+			Box("Ground" + i, new Vector3(0, Top(40 * i) - 0.5f, 10 + 40 * i), new Vector3(20, 1, 40), false, "Untagged");
+		Box("BorderLeft", new Vector3(-10.5f, -2, 170), new Vector3(1, 16, 360), false, "Border");
+		Box("BorderRight", new Vector3(10.5f, -2, 170), new Vector3(1, 16, 360), false, "Border");
+
+		GameObject gate = Box("StartingDoor", new Vector3(0, 2, 6), new Vector3(20, 4, 1), true, "Untagged");
+		StartingDoor door = gate.AddComponent<StartingDoor>();
+		door.LeftDoor = Child(gate, "LeftDoor", new Vector3(-5, 2, 6));
+		door.RightDoor = Child(gate, "RightDoor", new Vector3(5, 2, 6));
+		door.DoorRotationSpeed = 90;
+
+		foreach (float z in new float[] { 80, 160, 240 })
+			Box("SpawnPoint", new Vector3(0, Top(z) + 1, z), new Vector3(20, 4, 1), true, "Respawn");
+		Box("JumpRamp", new Vector3(0, Top(53) + 1, 53), new Vector3(6, 4, 6), true, "Ramp");
+		Box("Obstacle", new Vector3(0, Top(200) + 1.5f, 200), new Vector3(4, 3, 2), false, "Obstacle");
+		Box("Finish", new Vector3(0, Top(290) + 2, 290), new Vector3(20, 6, 1), true, "Finish");
+		// Room left for the later pieces: the rail (z 100-140), the slalom gates and the bonus
+		// (z 210-280), the culling zones around the segments.
+
+		// The six riders' models, kept out of the scene as prefabs are.
+		GameObject prefabs = new GameObject("Prefabs");
+		prefabs.active = false;
+		Transform[] models = new Transform[6];
+		for (int i = 0; i < 6; i++)
+		{
+			models[i] = Child(prefabs, "Rider" + i, Vector3.zero);
+			models[i].gameObject.AddComponent<Animation>();
+		}
+		GameObject start = new GameObject("StartingPoint");
+		start.transform.position = new Vector3(0, 1, 0);
+		SnowboarderStartingPoint point = start.AddComponent<SnowboarderStartingPoint>();
+		point.ModelType1 = models[0]; point.ModelType2 = models[1]; point.ModelType3 = models[2];
+		point.ModelType4 = models[3]; point.ModelType5 = models[4]; point.ModelType6 = models[5];
+
+		SnowboarderAI rider = Rider();
+		rider.m_Camera = FollowCamera(rider.transform, start.transform);
+
+		GameObject hud = new GameObject("HUD");
+		hud.AddComponent<SnowboarderInterface>();
+		hud.AddComponent<ScoreSequence>();
+		hud.AddComponent<SuccesManager>();
+		GameObject ghost = new GameObject("Ghost");
+		ghost.AddComponent<SnowboarderGhost>();
+		ghost.AddComponent<GhostPlayer>();
+		new GameObject("MultiplayerGhost").AddComponent<MultiplayerGhost>();
+	}
+
+	private static SnowboarderAI Rider()
+	{
+		GameObject go = new GameObject("Rider");
+		go.tag = "Player";
+		go.layer = PlayerLayer;
+		go.transform.position = new Vector3(0, 1, 0);
+		go.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+		go.AddComponent<Rigidbody>().useGravity = false;
+
+		SnowboarderSpecificParameters specific = go.AddComponent<SnowboarderSpecificParameters>();
+		specific.m_maxRotationSpeed = 90;
+		specific.m_maxForwardSpeed = 20;
+		specific.m_BoostModeSpeed = 28;
+		specific.m_BoostRotationPercent = 0.5f;
+		specific.m_jumpRotationSpeed = 240;
+		specific.m_jumpRotationSpeedForFlip = 360;
+		specific.m_jumpHeight = 4;
+		specific.m_JumpHeightViaButton = 3;
+		specific.m_BoostReloadSpeed = 1;
+		specific.m_BoostActivationSpeed = 15;
+		specific.m_GrindForceFactor = 1;
+
+		SnowboarderPhysic physic = go.AddComponent<SnowboarderPhysic>();
+		physic.groundLayers = ~(1 << PlayerLayer);
+		physic.maxVelocityChange = 0.12f;
+		physic.m_BorderSlidingRotationSpeed = 90;
+		physic.m_JumpHeightAfterGrinding = 2;
+
+		SnowboarderAI ai = go.AddComponent<SnowboarderAI>();
+		go.AddComponent<GhostRecorder>();
+		ai._DebugOnDevice = true;
+		GUIText debug = new GameObject("StateDebug").AddComponent<GUIText>();
+		ai.HudStateDebug = debug;
+		ai.m_CollisionRepulsionForce = 6;
+		ai.m_WaypointLimitAngle = 70;
+		ai.m_myAudioSource = go.AddComponent<AudioSource>();
+		ai.RidingSound = new AudioClip("riding");
+		ai.JumpSound = new AudioClip("jump");
+		ai.LandingSound = new AudioClip("landing");
+		ai.TurnLeft = new AudioClip("turn_left");
+		ai.TurnRight = new AudioClip("turn_right");
+		ai.CollisionSound = new AudioClip("collision");
+		ai.StunnedSound = new AudioClip("stunned");
+		ai.ReadySound = new AudioClip("ready");
+		ai.RaceOverSound = new AudioClip("race_over");
+		ai.MaleVictorySound = new AudioClip("victory_male");
+		ai.FemaleVictorySound = new AudioClip("victory_female");
+		ai.TrailParticules = Emitter(go, "Trail");
+		ai.PouderParticules = Emitter(go, "Powder");
+		ai.FallingParticules = Emitter(go, "Falling");
+		ai.GrindParticules = Emitter(go, "Grind");
+		ai.GatesParticules = Emitter(go, "Gates");
+		ai.TrickParticules = Emitter(go, "Trick");
+		ai.BoostParticules = Emitter(go, "Boost");
+		ai.CollisionParticules = Emitter(go, "Collision");
+		return ai;
+	}
+
+	private static SnowboarderFollowCamera FollowCamera(Transform _rider, Transform _start)
+	{
+		GameObject go = new GameObject("Main Camera");
+		go.tag = "MainCamera";
+		go.AddComponent<Camera>();
+		SnowboarderFollowCamera follow = go.AddComponent<SnowboarderFollowCamera>();
+		follow.m_ModelTarget = _rider;
+		follow.m_DistanceInRidingMode = 8; follow.m_HeightInRidingMode = 4; follow.m_HeightOffsetInRidingMode = 1.5f;
+		follow.m_DistanceInTrickingMode = 11; follow.m_HeightInTrickingMode = 5; follow.m_HeightOffsetInTrickingMode = 1;
+		follow.m_DistanceInGrindMode = 7; follow.m_HeightInGrindMode = 3; follow.m_HeightOffsetInGrindMode = 1.5f;
+		follow.m_DistanceInBoostMode = 10; follow.m_HeightInBoostMode = 3; follow.m_HeightOffsetInBoostMode = 1;
+		follow.m_FovInRidingMode = 60; follow.m_FovInTrickingMode = 70; follow.m_FovInGrindMode = 65; follow.m_FovInBoostMode = 80;
+		follow.m_HeightDamping = 3;
+		follow.m_RotationDamping = 3;
+		follow.m_TransitionSpeed = 2;
+		follow.m_FovSpeed = 30;
+		follow.m_FovTransitionSpeed = 800;
+		follow.m_ShakeDuration = 0.8f; follow.m_ShakeLimitFalling = 0.4f;
+		follow.m_ShakeDurationLanding = 0.3f; follow.m_ShakeLimitLanding = 0.2f;
+		follow.m_ShakeLimitGrind = 0.1f;
+		follow.m_MaxXOffset = 2;
+		follow.m_XOffsetSpeed = 2;
+		follow.m_IntroTransitionTimer = 1.5f;
+		Vector3[] intro = { new Vector3(12, 6, 25), new Vector3(-10, 4, 12), new Vector3(0, 4, -8) };
+		follow.m_IntroPosition = new Transform[intro.Length];
+		for (int i = 0; i < intro.Length; i++)
+		{
+			follow.m_IntroPosition[i] = new GameObject("CameraIntro" + i).transform;
+			follow.m_IntroPosition[i].position = intro[i];
+			follow.m_IntroPosition[i].LookAt(_start);
+		}
+		return follow;
+	}
+
+	/// <summary>The top of the ground at z.</summary>
+	private static float Top(float _z) { return -0.5f * Mathf.Floor((_z + 10) / 40); }
+
+	private static GameObject Box(string _name, Vector3 _center, Vector3 _size, bool _trigger, string _tag)
+	{
+		GameObject go = new GameObject(_name);
+		go.tag = _tag;
+		go.transform.position = _center;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = _size;
+		box.isTrigger = _trigger;
+		return go;
+	}
+
+	private static Transform Child(GameObject _parent, string _name, Vector3 _position)
+	{
+		Transform child = new GameObject(_name).transform;
+		child.position = _position;
+		child.parent = _parent.transform;
+		return child;
+	}
+
+	private static ParticleEmitter Emitter(GameObject _parent, string _name)
+	{
+		return Child(_parent, _name, _parent.transform.position).gameObject.AddComponent<ParticleEmitter>();
+	}
+}
