@@ -46,6 +46,7 @@ public static class LevelScene
 
 		SnowboarderAI rider = Rider();
 		rider.m_Camera = FollowCamera(rider.transform, start.transform);
+		ScenePieces(rider.gameObject);
 
 		GameObject hud = new GameObject("HUD");
 		hud.AddComponent<SnowboarderInterface>();
@@ -147,6 +148,39 @@ public static class LevelScene
 			follow.m_IntroPosition[i].LookAt(_start);
 		}
 		return follow;
+	}
+
+	/// <summary>Culling zones (their decor is 3D text), the balloon, an object following the rider, the fader and combined chalets.</summary>
+	private static void ScenePieces(GameObject _rider)
+	{
+		new GameObject("Culling").AddComponent<CullingManager>().Player = _rider.transform;
+		string[] decor = { "the start village", "the pine forest", "the lake and the finish" };
+		for (int i = 0; i < 3; i++)
+		{
+			CullingZone zone = Box("CullingZone" + i, new Vector3(0, 0, 50 + 100 * i), new Vector3(40, 40, 100), true, "Untagged").AddComponent<CullingZone>();
+			zone.zoneID = i;
+			zone.m_IsDecor = true;
+			Child(zone.gameObject, "Decor", zone.transform.position).gameObject.AddComponent<TextMesh>().text = decor[i];
+		}
+
+		GameObject balloon = new GameObject("Montgolfiere");
+		balloon.transform.position = new Vector3(40, 20, 150);
+		balloon.AddComponent<MontgolfiereMoveUp>();
+		new GameObject("Snowfall").AddComponent<followObject>().target = _rider;
+
+		Fader fader = new GameObject("Fader").AddComponent<Fader>();
+		fader.fadeOutTexture = new Texture2D("black_screen");
+		fader.fadeSpeed = 1.5f;
+		fader.drawDepth = -1000;
+
+		GameObject chalets = new GameObject("Chalets");
+		chalets.AddComponent<CombineChildren>();
+		for (int i = 0; i < 3; i++)
+		{
+			Transform chalet = Child(chalets, "Chalet" + i, new Vector3(-20, 0, 20 + 10 * i));
+			chalet.gameObject.AddComponent<MeshFilter>().mesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.up, Vector3.right }, triangles = new[] { 0, 1, 2 } };
+			chalet.gameObject.AddComponent<MeshRenderer>().material = new Material { name = "chalet_wood" };
+		}
 	}
 
 	/// <summary>The top of the ground at z.</summary>

@@ -174,6 +174,7 @@ public class SnowboarderAI : MonoBehaviour
 	
 	public void StartAFadeIn()
 	{
+		((Fader)FindObjectOfType(typeof(Fader))).fadeIn();
 	}
 
 	/// <summary>
@@ -702,6 +703,7 @@ public class SnowboarderAI : MonoBehaviour
 		rigidbody.isKinematic = true;
 		m_SnowboarderPhysicController.CurrentFaceAngle = m_SpawnPoint.eulerAngles.y;
 		m_PlayerModel.animation.CrossFade("idle");
+		StartAFadeIn();
    	}
 
     /// <summary>
@@ -994,6 +996,7 @@ public class SnowboarderAI : MonoBehaviour
 		FeetMode_Restart();
 		m_Camera.CameraRestart();
 		((StartingDoor)FindObjectOfType(typeof(StartingDoor))).SendMessage("Restart");
+		CullingManager.RC.CullingRestart();
 		Enter_LevelIntro();
 	}
 
