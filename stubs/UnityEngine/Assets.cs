@@ -36,7 +36,7 @@ namespace UnityEngine
 	public class Projector : Behaviour { }
 
 	/// <summary>Reads file:// addresses only; the read is done by the first frame that asks.</summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		public string url;
 		public string error;
@@ -50,10 +50,8 @@ namespace UnityEngine
 		}
 		public bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }
-		public byte[] bytes { get { return m_Bytes; } }
 		public string text { get { return m_Bytes == null ? "" : System.Text.Encoding.UTF8.GetString(m_Bytes); } }
 		public AssetBundle assetBundle { get { return m_Bytes == null ? null : new AssetBundle { name = Path.GetFileName(url) }; } }
-		public void Dispose() { }
 	}
 
 	/// <summary>A bundle read from a file: the objects asked of it are blank placeholders of that name.</summary>
@@ -64,6 +62,5 @@ namespace UnityEngine
 			GameObject go = new GameObject(_name, true);
 			return go;
 		}
-		public void Unload(bool _all) { }
 	}
 }

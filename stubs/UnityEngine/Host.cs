@@ -14,10 +14,8 @@ namespace UnityEngine
 		internal static int s_FrameCount;
 		internal static bool s_InFixed;
 		public static float fixedDeltaTime = 0.02f;
-		public static float timeScale = 1f;
 		public static float time { get { return s_InFixed ? s_FixedTime : s_Time; } }
 		public static float deltaTime { get { return s_InFixed ? fixedDeltaTime : Player.FrameTime; } }
-		public static float realtimeSinceStartup { get { return s_Time; } }
 		public static int frameCount { get { return s_FrameCount; } }
 	}
 
@@ -33,11 +31,9 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	/// <summary>Input as the host holds it for this frame: keys, acceleration, one touch, GUI clicks.</summary>
@@ -74,15 +70,14 @@ namespace UnityEngine
 			{
 				Vector2 delta = s_PreviousTouch.HasValue ? s_Touch.Value - s_PreviousTouch.Value : Vector2.zero;
 				TouchPhase phase = !s_PreviousTouch.HasValue ? TouchPhase.Began : (delta.magnitude > 0 ? TouchPhase.Moved : TouchPhase.Stationary);
-				s_Touches.Add(new Touch { position = s_Touch.Value, deltaPosition = delta, phase = phase, tapCount = 1 });
+				s_Touches.Add(new Touch { position = s_Touch.Value, deltaPosition = delta, phase = phase });
 			}
 			else if (s_PreviousTouch.HasValue)
-				s_Touches.Add(new Touch { position = s_PreviousTouch.Value, phase = TouchPhase.Ended, tapCount = 1 });
+				s_Touches.Add(new Touch { position = s_PreviousTouch.Value, phase = TouchPhase.Ended });
 		}
 
 		public static bool GetKey(KeyCode _key) { return s_Now.Contains(_key); }
 		public static bool GetKeyDown(KeyCode _key) { return s_Now.Contains(_key) && !s_Before.Contains(_key); }
-		public static bool GetKeyUp(KeyCode _key) { return !s_Now.Contains(_key) && s_Before.Contains(_key); }
 		public static int touchCount { get { return s_Touches.Count; } }
 		public static Touch GetTouch(int _index) { return s_Touches[_index]; }
 		public static Touch[] touches { get { return s_Touches.ToArray(); } }
@@ -98,8 +93,6 @@ namespace UnityEngine
 	{
 		internal static string s_LevelName;
 		public static string persistentDataPath { get { return Folder("SNOWBOARDER_DATA", "snowboarder-data"); } }
-		public static string loadedLevelName { get { return s_LevelName; } }
-		public static int loadedLevel { get { return Array.IndexOf(Player.SceneNames, s_LevelName); } }
 
 		/// <summary>The scene is left at the end of this frame and the host builds the named one.</summary>
 		public static void LoadLevel(string _name) { Player.RequestLevel(_name); }
@@ -143,7 +136,6 @@ namespace UnityEngine
 			File.WriteAllLines(s_Path, lines);
 		}
 
-		public static bool HasKey(string _key) { return Values().ContainsKey(_key); }
 		public static void SetInt(string _key, int _value) { Set(_key, _value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string _key, float _value) { Set(_key, _value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string _key, string _value) { Set(_key, _value); }
@@ -172,7 +164,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object _message) { Console.Error.WriteLine("log: " + _message); }
-		public static void LogWarning(object _message) { Console.Error.WriteLine("warning: " + _message); }
 		public static void LogError(object _message) { Console.Error.WriteLine("error: " + _message); }
 		public static void LogException(Exception _e) { Console.Error.WriteLine("exception: " + _e); }
 	}

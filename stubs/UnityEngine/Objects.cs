@@ -230,12 +230,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator _routine) { return Player.StartCoroutine(this, _routine); }
 		public Coroutine StartCoroutine(string _method) { return Player.StartCoroutine(this, (IEnumerator)Player.Invoke(this, _method, null)); }
-		public void StopAllCoroutines() { Player.StopCoroutines(this); }
-		public void Invoke(string _method, float _delay) { Player.Schedule(this, _method, _delay, -1); }
-		public void InvokeRepeating(string _method, float _delay, float _rate) { Player.Schedule(this, _method, _delay, _rate); }
-		public void CancelInvoke() { Player.CancelSchedule(this, null); }
-		public void CancelInvoke(string _method) { Player.CancelSchedule(this, _method); }
-		public static void print(object _message) { Debug.Log(_message); }
+		public void Invoke(string _method, float _delay) { Player.Schedule(this, _method, _delay); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -261,8 +256,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
-		public int childCount { get { return m_Children.Count; } }
-		public Transform GetChild(int _index) { return m_Children[_index]; }
 		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 		public Transform Find(string _name)
 		{
@@ -293,8 +286,6 @@ namespace UnityEngine
 		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 _p) { return position + rotation * Vector3.Scale(lossyScale, _p); }
-		public Vector3 TransformDirection(Vector3 _d) { return rotation * _d; }
-		public Vector3 InverseTransformDirection(Vector3 _d) { return Quaternion.Inverse(rotation) * _d; }
 		public Vector3 InverseTransformPoint(Vector3 _p)
 		{
 			Vector3 s = lossyScale, l = Quaternion.Inverse(rotation) * (_p - position);
@@ -304,15 +295,6 @@ namespace UnityEngine
 		public void Translate(Vector3 _d) { position += rotation * _d; }
 		public void Translate(float _x, float _y, float _z) { Translate(new Vector3(_x, _y, _z)); }
 		public void Translate(Vector3 _d, Space _space) { if (_space == Space.World) position += _d; else Translate(_d); }
-		public void Rotate(Vector3 _euler) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(_euler); }
-		public void Rotate(float _x, float _y, float _z) { Rotate(new Vector3(_x, _y, _z)); }
-		public void Rotate(Vector3 _axis, float _angle) { m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(_angle, _axis); }
-		public void RotateAround(Vector3 _point, Vector3 _axis, float _angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(_angle, _axis);
-			position = _point + q * (position - _point);
-			rotation = q * rotation;
-		}
 		public void LookAt(Vector3 _target) { rotation = Quaternion.LookRotation(_target - position); }
 		public void LookAt(Transform _target) { LookAt(_target.position); }
 	}

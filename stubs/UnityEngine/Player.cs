@@ -35,7 +35,7 @@ namespace UnityEngine
 		private static Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 
 		private class Routine { public MonoBehaviour Owner; public Coroutine Handle; public float WakeTime; public Coroutine WaitFor; }
-		private class Scheduled { public MonoBehaviour Owner; public string Method; public float Time; public float Rate; }
+		private class Scheduled { public MonoBehaviour Owner; public string Method; public float Time; }
 
 		internal static void Register(GameObject _go) { s_Objects.Add(_go); }
 		internal static GameObject[] SceneObjects() { return s_Objects.ToArray(); }
@@ -214,12 +214,6 @@ namespace UnityEngine
 			return handle;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour _owner)
-		{
-			foreach (Routine r in s_Routines) if (r.Owner == (Object)_owner) r.Handle.m_Done = true;
-			s_Routines.RemoveAll(r => r.Handle.m_Done);
-		}
-
 		private static void Step(Routine _r)
 		{
 			_r.WaitFor = null;
@@ -244,14 +238,9 @@ namespace UnityEngine
 			s_Routines.RemoveAll(r => r.Handle.m_Done);
 		}
 
-		internal static void Schedule(MonoBehaviour _owner, string _method, float _delay, float _rate)
+		internal static void Schedule(MonoBehaviour _owner, string _method, float _delay)
 		{
-			s_Scheduled.Add(new Scheduled { Owner = _owner, Method = _method, Time = Time.time + _delay, Rate = _rate });
-		}
-
-		internal static void CancelSchedule(MonoBehaviour _owner, string _method)
-		{
-			s_Scheduled.RemoveAll(s => s.Owner == (Object)_owner && (_method == null || s.Method == _method));
+			s_Scheduled.Add(new Scheduled { Owner = _owner, Method = _method, Time = Time.time + _delay });
 		}
 
 		private static void RunScheduled()
@@ -260,7 +249,7 @@ namespace UnityEngine
 			{
 				if (s.Owner.m_Destroyed) { s_Scheduled.Remove(s); continue; }
 				if (Time.time + 1e-6f < s.Time || !s.Owner.enabled || !s.Owner.gameObject.activeInHierarchy) continue;
-				if (s.Rate < 0) s_Scheduled.Remove(s); else s.Time += s.Rate;
+				s_Scheduled.Remove(s);
 				Call(s.Owner, s.Method, null);
 			}
 		}

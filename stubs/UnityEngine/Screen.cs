@@ -20,7 +20,6 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public class GUIStyle { }
 
 	public class GUISkin : Object { }
 
@@ -44,7 +43,6 @@ namespace UnityEngine
 	{
 		public Texture texture;
 		public Color color = Color.white;
-		public Rect pixelInset;
 		void IScreenElement.Draw()
 		{
 			if (color.a > 0.05f) Player.Show("image: " + (texture != null ? texture.name : name) + GUIText.Alpha(color.a));
@@ -66,7 +64,6 @@ namespace UnityEngine
 		public static bool changed;
 
 		public static void Label(Rect _r, string _text) { Player.Show("label: " + _text); }
-		public static void Label(Rect _r, string _text, GUIStyle _style) { Label(_r, _text); }
 		public static void Box(Rect _r, string _text) { Player.Show("box: " + _text); }
 		public static void DrawTexture(Rect _r, Texture _t) { if (_t != null && color.a > 0.05f) Player.Show("image: " + _t.name + GUIText.Alpha(color.a)); }
 
@@ -77,7 +74,6 @@ namespace UnityEngine
 			changed |= clicked;
 			return clicked;
 		}
-		public static bool Button(Rect _r, string _text, GUIStyle _style) { return Button(_r, _text); }
 		public static bool Button(Rect _r, Texture _t) { return Button(_r, _t != null ? _t.name : ""); }
 
 		/// <summary>Clicking its text flips it.</summary>
