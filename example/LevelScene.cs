@@ -54,6 +54,7 @@ public static class LevelScene
 		GameObject ghost = new GameObject("Ghost");
 		ghost.AddComponent<SnowboarderGhost>();
 		ghost.AddComponent<GhostPlayer>();
+		Ghost(ghost, rider, models);
 		new GameObject("MultiplayerGhost").AddComponent<MultiplayerGhost>();
 	}
 
@@ -147,6 +148,23 @@ public static class LevelScene
 			follow.m_IntroPosition[i].LookAt(_start);
 		}
 		return follow;
+	}
+
+	/// <summary>The ghost's five rider models and its name over it, the rider's link to it, the camera that follows it.</summary>
+	private static void Ghost(GameObject _ghost, SnowboarderAI _rider, Transform[] _models)
+	{
+		SnowboarderGhost ghost = _ghost.GetComponent<SnowboarderGhost>();
+		ghost.ModelType1 = _models[0]; ghost.ModelType2 = _models[1]; ghost.ModelType3 = _models[2];
+		ghost.ModelType4 = _models[3]; ghost.ModelType5 = _models[4];
+		_ghost.GetComponent<GhostPlayer>().m_ghost_name_mesh = Child(_ghost, "GhostName", new Vector3(0, 2.5f, 0)).gameObject.AddComponent<TextMesh>();
+		_rider.m_Ghost = ghost;
+		GameObject go = new GameObject("GhostCamera");
+		go.AddComponent<Camera>();
+		SnowboarderGhostCamera camera = go.AddComponent<SnowboarderGhostCamera>();
+		camera.target = _ghost.transform;
+		camera.view_distance = 6; camera.view_height = 3; camera.targetHeightOffset = 1;
+		camera.heightDamping = 3; camera.rotationDamping = 3;
+		camera.FOVMinimal = 55; camera.FOVMaximal = 75; camera.FOVSpeed = 1;
 	}
 
 	/// <summary>The top of the ground at z.</summary>

@@ -1,6 +1,9 @@
 using System;
 using UnityEngine;
 using System.Runtime.InteropServices;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 
 [AddComponentMenu("Snowboarder/Player/Ghost Recorder")]
 public class GhostRecorder : MonoBehaviour
@@ -28,6 +31,22 @@ public class GhostRecorder : MonoBehaviour
 	private SnowboarderAI SnowboarderAIController;
 
 	private bool m_GhostHasStart;
+
+	private List<string> m_Frames = new List<string>();		// En-tête (nom, score, modèle), puis une frame par ligne.
+
+	private string	m_GhostName;
+
+	private int		m_GhostScore;
+
+	[DllImport ("__Internal")] private static extern string GetOpenFeintPlayerName();
+
+	/// <summary>
+	/// Le fichier ghost d'un type ("yourself", "friend", "world") pour un level, dans le dossier data comme sur le serveur.
+	/// </summary>
+	public static string GhostFileName(string _ghost_type, int _level)
+	{
+		return "ghost_level" + _level + "_" + _ghost_type + ".txt";
+	}
 	
 	/// <param name="_file"></param>
 	/// <param name="_level"></param>
@@ -39,6 +58,8 @@ public class GhostRecorder : MonoBehaviour
 	/// </summary>
 	private void SaveGhost( string _ghost_type )
 	{
+		m_Frames[0] = m_GhostName + "\t" + m_GhostScore + "\t" + PlayerPrefs.GetInt("CharacterIndex", 0);
+		File.WriteAllLines(Path.Combine(Application.persistentDataPath, GhostFileName(_ghost_type, PlayerPrefs.GetInt("LevelIndex", 0))), m_Frames.ToArray());
 	}
 
 	/// <summary>
@@ -46,14 +67,20 @@ public class GhostRecorder : MonoBehaviour
 	/// </summary>
 	private void StartRaceRecording( )
 	{
+		// Le ghost du joueur part en même temps que lui.
+		m_GhostHasStart = true;
+		RecordFrame(++m_CurrentFrameIndex, 0.0f);
+		SnowboarderAIController.m_Ghost.StartGhostPlaying();
 	}
 
 	public void SetGhostName(string _name)
 	{
+		m_GhostName = _name;
 	}
 	
 	public void SetGhostScore(int _score)
 	{
+		m_GhostScore = _score;
 	}
 	
 	/// <summary>
@@ -61,10 +88,21 @@ public class GhostRecorder : MonoBehaviour
 	/// </summary>
 	private void RecordGhost(bool _record_world_ghost)
 	{
+		// Le meilleur ghost du joueur sur ce level, et celui du monde quand il l'a battu.
+		string own = Path.Combine(Application.persistentDataPath, GhostFileName("yourself", PlayerPrefs.GetInt("LevelIndex", 0)));
+		if (!File.Exists(own) || m_GhostScore >= int.Parse(File.ReadAllLines(own)[0].Split('\t')[1]))
+			SaveGhost("yourself");
+		if (_record_world_ghost)
+			SaveGhost("world");
 	}
 
 	private void RecordFrame(int _frame_index,float _time)
 	{
+		// L'animation jouée par le modèle du joueur, parmi les siennes.
+		Animation model = GetComponentInChildren<Animation>();
+		string animation = Array.Find(new string[] { "idle", "ride", "turn_left", "turn_right", "jump", "landing", "fall", "collision", "stunned", "stop", "victory" }, model.IsPlaying);
+		Vector3 p = transform.position, r = transform.eulerAngles;
+		m_Frames.Add(string.Format(CultureInfo.InvariantCulture, "{0:F3} {1:F2} {2:F2} {3:F2} {4:F1} {5:F1} {6:F1} {7}", _time, p.x, p.y, p.z, r.x, r.y, r.z, animation ?? "ride"));
 	}
 	
 	/// <summary>
@@ -74,10 +112,19 @@ public class GhostRecorder : MonoBehaviour
 	/// </summary>
 	public void SendGhost(int _index)
 	{
+		ServerRequest_SendGhost(GhostFileName("yourself", _index), _index, m_GhostScore);
 	}
 	
 	public void Restart()
 	{
+		// Un nouvel enregistrement attend le départ ; le ghost reprend au début.
+		m_GhostHasStart = false;
+		m_CurrentFrameIndex = 0;
+		m_TimeBuffer = 0.1f;
+		m_CurrentTime = 0.0f;
+		m_Frames.Clear();
+		m_Frames.Add("");
+		SnowboarderAIController.m_Ghost.Restart();
 	}
 	
 	/// <summary>
@@ -88,10 +135,13 @@ public class GhostRecorder : MonoBehaviour
 	/// </summary>
 	public void Awake()
 	{
+		SnowboarderAIController = GetComponent<SnowboarderAI>();
 	}
 	
 	public void Start()
 	{
+		SetGhostName(GetOpenFeintPlayerName());
+		Restart();
 	}
 	
 	/// <summary>
@@ -100,5 +150,21 @@ public class GhostRecorder : MonoBehaviour
 	/// </summary>
 	public void Update()
 	{
+		// La course part quand le joueur peut bouger ; l'enregistrement s'arrête à l'arrivée.
+		if (!m_GhostHasStart)
+		{
+			if (SnowboarderAIController.ItCanMove)
+				StartRaceRecording();
+			return;
+		}
+		if (SnowboarderAIController.IsLevelFinish)
+			return;
+		m_CurrentTime += Time.deltaTime;
+		m_TimeBuffer -= Time.deltaTime;
+		if (m_TimeBuffer <= 0.0f)
+		{
+			m_TimeBuffer += 0.1f;
+			RecordFrame(++m_CurrentFrameIndex, m_CurrentTime);
+		}
 	}
 }

@@ -261,6 +261,7 @@ public class SnowboarderAI : MonoBehaviour
 		m_Camera.SendMessage("LevelIsOver");
 		if (SnowboarderInterface.singleton != null)
 			SnowboarderInterface.singleton.EndRace(m_PlayerScore);
+		((SnowboarderInterface)FindObjectOfType(typeof(SnowboarderInterface))).UpdateAndRecordGhost();
 		SendScore(m_PlayerScore);
 	}
 

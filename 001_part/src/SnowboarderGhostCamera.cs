@@ -24,6 +24,7 @@ public class SnowboarderGhostCamera : MonoBehaviour {
 	// Use this for initialization
 	void Awake () 
 	{
+		SnowboarderAIController = (SnowboarderAI)FindObjectOfType(typeof(SnowboarderAI));
 	}
 	
 	void Start()
@@ -32,5 +33,14 @@ public class SnowboarderGhostCamera : MonoBehaviour {
 	
 	// Update is called once per frame
 	void LateUpdate () {
+		// Behind the target, damped in height and rotation, looking a bit above it.
+		float angle = Mathf.LerpAngle(transform.eulerAngles.y, target.eulerAngles.y, rotationDamping * Time.deltaTime);
+		float height = Mathf.Lerp(transform.position.y, target.position.y + view_height, heightDamping * Time.deltaTime);
+		Vector3 position = target.position - Quaternion.Euler(0.0f, angle, 0.0f) * Vector3.forward * view_distance;
+		transform.position = new Vector3(position.x, height, position.z);
+		transform.LookAt(target.position + Vector3.up * targetHeightOffset);
+
+		// The faster the ride, the wider the view.
+		camera.fieldOfView = Mathf.Clamp(FOVMinimal + SnowboarderAIController.rigidbody.velocity.magnitude * FOVSpeed, FOVMinimal, FOVMaximal);
 	}
 }

@@ -287,6 +287,11 @@ public class SnowboarderInterface : MonoBehaviour {
 	
 	public void UpdateAndRecordGhost()
 	{
+		// The race's ghost: saved as the player's best (and the world's when beaten), then sent to the server.
+		GhostRecorder recorder = (GhostRecorder)FindObjectOfType(typeof(GhostRecorder));
+		recorder.SetGhostScore(m_UserScore);
+		recorder.SendMessage("RecordGhost", m_HasBeatWorldRecord);
+		recorder.SendGhost(PlayerPrefs.GetInt("LevelIndex", 0));
 	}
 		
 	//******************************************************************//

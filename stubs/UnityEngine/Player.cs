@@ -48,8 +48,13 @@ namespace UnityEngine
 			s_LevelToLoad = null; s_LastScreen = "";
 			Physics.Reset();
 			Time.s_Time = 0; Time.s_FixedTime = 0; Time.s_FrameCount = 0;
+			// The native stand-in reads the settings with getenv: hand it those set in this process.
+			foreach (DictionaryEntry e in Environment.GetEnvironmentVariables())
+				if (((string)e.Key).StartsWith("SNOWBOARDER_")) setenv((string)e.Key, (string)e.Value, 1);
 			Build(_scene);
 		}
+
+		[DllImport("libc")] private static extern int setenv(string _name, string _value, int _overwrite);
 
 		/// <summary>As a scene file is read: every object is in place with its values before the first Awake.</summary>
 		private static void Build(string _scene)

@@ -58,6 +58,21 @@ static void print_page(const char *title, const char *name)
 	fflush(stdout);
 }
 
+/* Copies a file; 0 when it can't be read or written. */
+static int copy_file(const char *from, const char *to)
+{
+	char buffer[4096];
+	size_t n;
+	FILE *in = fopen(from, "rb"), *out = in ? fopen(to, "wb") : NULL;
+	if (out)
+	{
+		while ((n = fread(buffer, 1, sizeof buffer, in)) > 0) fwrite(buffer, 1, n, out);
+		fclose(out);
+	}
+	if (in) fclose(in);
+	return out != NULL;
+}
+
 /* ---- the game's server ---- */
 
 char *GetOpenFeintPlayerName(void) { return strdup(player_name()); }
@@ -72,20 +87,27 @@ int ServerRequest_HiScore(int level, int score)
 /* A challenge: the level, the score to beat and the ghost file, which is copied to the server. */
 void CreateChallenge(int level, int score, const char *filename)
 {
-	char line[1400], path[1200], buffer[4096];
+	char line[1400], path[1200];
 	const char *base = strrchr(filename, '/') ? strrchr(filename, '/') + 1 : filename;
-	FILE *in = fopen(filename, "rb"), *out;
-	size_t n;
 	snprintf(line, sizeof line, "%d\t%d\t%s\t%s", level, score, player_name(), base);
 	append_line("challenges.txt", line);
 	server_file(path, sizeof path, base);
-	if (in && (out = fopen(path, "wb")))
-	{
-		while ((n = fread(buffer, 1, sizeof buffer, in)) > 0) fwrite(buffer, 1, n, out);
-		fclose(out);
-	}
-	if (in) fclose(in);
+	copy_file(filename, path);
 }
+
+/* A ghost file, by its name: sent from the data folder to the server folder, downloaded back. */
+static int copy_ghost(const char *file, int send)
+{
+	char data[1024], here[1200], there[1200];
+	folder(data, sizeof data, "SNOWBOARDER_DATA", "snowboarder-data");
+	snprintf(here, sizeof here, "%s/%s", data, file);
+	server_file(there, sizeof there, file);
+	return send ? copy_file(here, there) : copy_file(there, here);
+}
+
+int ServerRequest_SendGhost(const char *file, int level, int score) { return copy_ghost(file, 1); }
+
+int ServerRequest_DownloadGhost(const char *file) { return copy_ghost(file, 0); }
 
 /* ---- Game Center ---- */
 
