@@ -55,6 +55,19 @@ public static class LevelScene
 		ghost.AddComponent<SnowboarderGhost>();
 		ghost.AddComponent<GhostPlayer>();
 		new GameObject("MultiplayerGhost").AddComponent<MultiplayerGhost>();
+		Hud(hud.GetComponent<SnowboarderInterface>());
+	}
+
+	/// <summary>The HUD's sounds, trick pad and snow effect (hidden until shown).</summary>
+	private static void Hud(SnowboarderInterface _hud)
+	{
+		_hud.m_SoundAudioSource = _hud.gameObject.AddComponent<AudioSource>();
+		_hud.m_ValidateClip = new AudioClip("validate");
+		_hud.m_CancelClip = new AudioClip("cancel");
+		_hud.m_ScoreLoopEndofRaceClip = new AudioClip("score_loop");
+		_hud.HudPadImage = new GameObject("HudPad").AddComponent<GUITexture>();
+		_hud.HudSnowImage = new GameObject("HudSnow").AddComponent<GUITexture>();
+		_hud.HudPadImage.enabled = _hud.HudSnowImage.enabled = false;
 	}
 
 	private static SnowboarderAI Rider()

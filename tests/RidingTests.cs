@@ -65,7 +65,7 @@ public class RidingTests
 	{
 		StringWriter transcript = Game.Boot();
 		Game.Play("1 level=Level0", "330", "1 Space", "14 RightArrow", "80");
-		Assert.Matches("text: JUMP 20\n  \\* animation: fall\n  \\* vibrate\n.*\ntext: FALLING", transcript.ToString());
+		Assert.Matches("text: JUMP 20\n(?:[li].*\n)*  \\* animation: fall\n  \\* vibrate\n.*\ntext: FALLING", transcript.ToString());
 		Assert.Contains("text: RESPAWN", transcript.ToString());
 		Assert.Equal(80f, Rider().position.z, 0);
 		Assert.Equal(0f, Rider().eulerAngles.y);
@@ -147,6 +147,6 @@ public class RidingTests
 		Game.Play("1");
 		Assert.Equal(0f, Find("LeftDoor").localEulerAngles.y);
 		Assert.Equal(new Vector3(0, 1, 0), Rider().position);
-		Assert.EndsWith("text: LEVEL_INTRO 0\n", transcript.ToString());
+		Assert.Matches("text: LEVEL_INTRO 0\n[^-]*$", transcript.ToString());
 	}
 }

@@ -162,14 +162,21 @@ public class SnowboarderInterface : MonoBehaviour {
 	
 	public void UserCanSkipIntro()
 	{
+		// The camera's intro is over: the race HUD waits for the starting line.
+		ChangeHudMode( HUD_MODE.INGAME );
 	}
 
 	public void StartRace()
 	{
+		m_RaceHasBeenStarted = true;
+		m_StartTime = Time.time;
 	}
 
 	public void DisplayPlayerStats()
 	{
+		GUI.Label( new Rect( 60, 60, 360, 30 ), "Time: " + m_SlalomTotalTimeText + "   Tricks: " + m_StatsTrickCount + "   Spins: " + m_StatsSpinCount + "   Gates: " + m_StatsGatesCount );
+		GUI.Label( new Rect( 60, 90, 360, 30 ), "Best combo: " + m_StatsMaximumChainTricksCount + "   Highest jump: " + m_StatsMaxJumpHeight.ToString( "F1" ) + " m   Bonus: " + g_CollectedBonusCount );
+		GUI.Label( new Rect( 60, 120, 360, 30 ), "Riding: " + m_StatsRidingDurationString + "   In the air: " + m_StatsInAirDurationString + "   Grinding: " + m_StatsGrindingDistance.ToString( "F0" ) + " m" );
 	}
 
 	public void GoToScoreDisplayMode()			// Not used.
@@ -178,39 +185,47 @@ public class SnowboarderInterface : MonoBehaviour {
 
 	public void IncreaseTrickCount( int value ) // Shaun game controller
 	{		
+		m_StatsTrickCount += value;
 
 	}
 
 	public void SetTremplinTricksCount( int value )
 	{
+		m_StatsTrickTremplinCount = value;
 
 	}
 
 	public void SetSlalomTotalGateCount( int total_gates )
 	{
+		m_SlalomTotalGatesCount = total_gates;
 	}
 	
 	public void AddSlalomValidatedGateCount()
 	{
+		m_SlalomValidatedGatesCount++;
 	}
 
 	public void IncreaseSpinCount( int value )
 	{
+		m_StatsSpinCount += value;
 	}
 	
 
 	public void IncreaseGatesCount()
 	{		
+		m_StatsGatesCount++;
 	}
 
 	public void SetComboMaxCount( int value )
 	{
+		m_StatsMaximumChainTricksCount = Mathf.Max( m_StatsMaximumChainTricksCount, value );
 	}
 
 	//*****************************************************************//
 
 	public void SetMaxJumpHeight(float value)
 	{			
+		m_StatsMaxJumpHeight = Mathf.Max( m_StatsMaxJumpHeight, value );
 	}
 
 	public void SetMultiplayerBigAirJumpDistance(float value)
@@ -219,22 +234,26 @@ public class SnowboarderInterface : MonoBehaviour {
 	
 	public void AddRidingDuration(float value)
 	{
+		m_StatsRidingDuration += value;
 	}
 
 	public void AddInAirDuration(float value)
 	{
+		m_StatsInAirDuration += value;
 	}
 
 //*****************************************************************//	
 	
 	public void AddGrindDistance(float value)
 	{
+		m_StatsGrindingDistance += value;
 	}
 
 //****************************************************************************//
 	
 	public void HasBeatWorldRecord(bool value)
 	{
+		m_HasBeatWorldRecord = value;
 	}
 	
 	/// <summary>
@@ -242,10 +261,12 @@ public class SnowboarderInterface : MonoBehaviour {
 	/// </summary>
 	public void SetBoostStep( float value ) // Such as m_BoostSpeedRapportToLevel...(Based on level's MaxVelocity).
 	{
+		m_BoostStep = value;
 	}
 	
 	public void SetMultiplicator( int index )
 	{
+		m_MultiplicatorIndex = index;
 
 	}
 	
@@ -254,6 +275,7 @@ public class SnowboarderInterface : MonoBehaviour {
 
 	public void SetScoreToAdd( int score_to_add )
 	{
+		m_ScoreToAdd = score_to_add;
 
 	}
 
@@ -262,6 +284,7 @@ public class SnowboarderInterface : MonoBehaviour {
 	
 	public void SetScore( int score )
 	{
+		m_UserScore = score;
 	}
 
 	//*****************************************************************//
@@ -269,18 +292,34 @@ public class SnowboarderInterface : MonoBehaviour {
 	
 	public void EnterPause()
 	{
+		m_HadBlackBandBeforePause = m_TargetBlackBandPosition < 1.0f;
+		ForceHideBlackBands();
+		precTime = Time.time;
+		m_SoundAudioSource.PlayOneShot( m_ValidateClip );
+		ChangeHudMode( HUD_MODE.PAUSE );
+		((SnowboarderAI)FindObjectOfType( typeof( SnowboarderAI ) )).Enter_Pause();
+		GetComponent<ScoreSequence>().Enter_Pause();
 	}
 
 	//*****************************************************************//
 	
 	public void ExitPause( )
 	{
+		m_SoundAudioSource.PlayOneShot( m_CancelClip );
+		ChangeHudMode( m_OldHudMode );
+		if( m_HadBlackBandBeforePause )
+			ShowBlackBand();
+		ResumeGame();
 	}
 	
 	//*****************************************************************//
 	
 	public void ResumeGame()
 	{
+		// The race clock doesn't count the pause.
+		m_StartTime += Time.time - precTime;
+		((SnowboarderAI)FindObjectOfType( typeof( SnowboarderAI ) )).Exit_Pause();
+		GetComponent<ScoreSequence>().Exit_Pause();
 	}
 	
 	//*****************************************************************//
@@ -293,11 +332,13 @@ public class SnowboarderInterface : MonoBehaviour {
 	
 	public void ShowBlackBand()
 	{
+		m_TargetBlackBandPosition = 0.0f;
 	}
 	
 	//******************************************************************//
 	public void HideBlackBand()
 	{
+		m_TargetBlackBandPosition = 1.0f;
 	}
 	
 	/// <summary>
@@ -305,76 +346,173 @@ public class SnowboarderInterface : MonoBehaviour {
 	/// </summary>
 	public void ForceHideBlackBands()
 	{
+		m_TargetBlackBandPosition = m_CurrentBlackBandPosition = 1.0f;
 	}
 
 	//******************************************************************//
  
 	public void UpdateBlackBand()
 	{
+		m_CurrentBlackBandPosition = Mathf.MoveTowards( m_CurrentBlackBandPosition, m_TargetBlackBandPosition, 2.0f * Time.deltaTime );
 	}
 	
 	//******************************************************************//	
 	public void DisplayTrickHud()
 	{
+		HudPadImage.enabled = true;
 	}
 	
 	//******************************************************************//	
 	public void HideTrickHud()
 	{
+		HudPadImage.enabled = false;
 	}
 	
 	//******************************************************************//
 	public void DisplayBoostFX()
 	{
+		m_bItsMustDisplayBoostFx = true;
+		HudSnowImage.enabled = true;
 	}
 	
 	//******************************************************************//
 	public void HideBoostFX()
 	{
+		m_bItsMustDisplayBoostFx = false;
+		HudSnowImage.enabled = false;
 	}
 
 	//********************************
 	public void IncreaseBonusScoreValue( int _score )
 	{
+		g_BonusScoreValue += _score;
+		g_CollectedBonusCount++;
 	}
 
 	//**********************************************************//
 	
 	public void UserWantRestart() // Called by PauseCanvas
 	{
+		ResumeGame();
+		Restart();
 	}
 
 	//**********************************************************//
 	
 	public void Restart()
 	{	
+		// A finished race leaves its ghost before the next one.
+		if( m_ShouldReccordGhostBeforeLeaving )
+			UpdateAndRecordGhost();
+		m_ShouldReccordGhostBeforeLeaving = m_RaceHasBeenStarted = m_HasBeatLocalRecord = m_HasBeatFriendRecord = m_HasBeatWorldRecord = false;
+		m_UserScore = m_DisplayedUserScore = m_MultiplicatorIndex = m_ScoreToAdd = m_minute = m_second = m_dixieme = 0;
+		m_StatsTrickCount = m_StatsSpinCount = m_StatsGatesCount = m_StatsMaximumChainTricksCount = m_StatsTrickTremplinCount = m_SlalomValidatedGatesCount = g_BonusScoreValue = g_CollectedBonusCount = 0;
+		m_StatsGrindingDistance = m_StatsInAirDuration = m_StatsMaxJumpHeight = m_StatsRidingDuration = m_BoostTimer = 0.0f;
+		HideTrickHud();
+		HideBoostFX();
+		Start();
+		((SnowboarderAI)FindObjectOfType( typeof( SnowboarderAI ) )).Restart();
+		GetComponent<ScoreSequence>().Restart();
 	}
 //**********************************************************//
 //**********************************************************//
 // IPHONE FUNCTIONS
 //**********************************************************//
 //**********************************************************//
+	[DllImport ("__Internal")] private static extern int ItemPercentReady( string _item_id );	// Percent of the item delivered by the store.
+
 	public void Awake()
 	{
+		_singleton = this;
+		// The lite version until the store has delivered the full version.
+		g_LiteVersion = ItemPercentReady( "full_version" ) < 100;
+		GAME_TYPE game_type = (GAME_TYPE)PlayerPrefs.GetInt( "GameType", 0 );
+		m_ItIsInSlalomMode = game_type == GAME_TYPE.SLALOM;
+		m_ItIsInBigairMode = game_type == GAME_TYPE.BIG_AIR;
 	}
 
 	// Use this for initialization
 	public void Start()
 	{
+		// The friend's or the world's ghost, else the player's own record.
+		GAME_MODE mode = (GAME_MODE)PlayerPrefs.GetInt( "GameMode", 0 );
+		m_IntroScoreToBeatString = PlayerPrefs.GetInt( mode >= GAME_MODE.FRIEND ? "ScoreToBeat" : "Record" + PlayerPrefs.GetInt( "GameType", 0 ) + PlayerPrefs.GetInt( "LevelIndex", 0 ), 0 ).ToString();
+		ForceHideBlackBands();
+		ChangeHudMode( HUD_MODE.INTRO );
 	}
 	
 //**********************************************************//
 //**********************************************************//	
 	public void Update()
 	{
+		// Escape pauses the race, and steps back out of the pause pages.
+		if( Input.GetKeyDown( KeyCode.Escape ) )
+		{
+			if( m_HudMode == HUD_MODE.INTRO || m_HudMode == HUD_MODE.INGAME )
+				EnterPause();
+			else if( m_HudMode == HUD_MODE.PAUSE )
+				ExitPause();
+			else if( m_HudMode == HUD_MODE.OPTIONS || m_HudMode == HUD_MODE.EXIT_CONFIRM )
+				ChangeHudMode( HUD_MODE.PAUSE );
+		}
+		m_ExitTimer += Time.deltaTime;
+		m_DisplayedUserScore = (int)Mathf.MoveTowards( m_DisplayedUserScore, m_UserScore, 10 + Mathf.Abs( m_UserScore - m_DisplayedUserScore ) / 10 );
+		switch( m_HudMode )
+		{
+			case HUD_MODE.INTRO:
+				if( ((SnowboarderAI)FindObjectOfType( typeof( SnowboarderAI ) )).ItCanMove )
+					UserCanSkipIntro();
+				break;
+			case HUD_MODE.INGAME:
+				if( m_RaceHasBeenStarted )
+				{
+					m_CurrentTime = Time.time - m_StartTime;
+					m_minute = (int)( m_CurrentTime / 60 );
+					m_second = (int)m_CurrentTime % 60;
+					m_dixieme = (int)( m_CurrentTime * 10 ) % 10;
+				}
+				// The boost bar fills by its step up to three ranks, and empties in boost.
+				m_BoostTimer = Mathf.Clamp( m_BoostTimer + ( m_bItsMustDisplayBoostFx ? -1.0f : m_BoostStep ) * Time.deltaTime, 0.0f, 3.0f );
+				m_BoostImageIndex = (int)m_BoostTimer;
+				UpdateBlackBand();
+				break;
+			case HUD_MODE.SENDING_MESSAGE:
+				if( m_ShouldReccordGhostBeforeLeaving )
+					UpdateAndRecordGhost();
+				Application.LoadLevel( "Menu" );
+				break;
+		}
 	}
 	
 	public void EnterOptionsPage()
 	{
+		m_OptionsSelectedLanguage = PlayerPrefs.GetInt( "Language", 0 );
+		m_OptionsSoundVolumeSliderValue = PlayerPrefs.GetFloat( "SoundVolume", 1.0f );
+		m_OptionsMusicVolumeSliderValue = PlayerPrefs.GetFloat( "MusicVolume", 1.0f );
+		m_OptionsSensibilitSliderValue = PlayerPrefs.GetFloat( "Sensitivity", 0.5f );
+		m_OptionsAccelerometerToogle = PlayerPrefs.GetInt( "Accelerometer", 1 ) == 1;
+		m_OptionsVibrationToogle = PlayerPrefs.GetInt( "Vibration", 1 ) == 1;
+		ChangeHudMode( HUD_MODE.OPTIONS );
 	}
 	
 	public void OnGUI()
 	{
+		GUI.skin = gSkin;
+		switch( m_HudMode )
+		{
+			case HUD_MODE.INTRO:	OnGui_Intro();	break;
+			case HUD_MODE.INGAME:	OnGui_InGame();	break;
+			case HUD_MODE.PAUSE:	OnGui_Pause();	break;
+			case HUD_MODE.OPTIONS:	OnGui_Options();	break;
+			case HUD_MODE.RACE_FINISHED:	OnGui_RaceFinished();	break;
+			case HUD_MODE.SCORE:	OnGui_Score();	break;
+			case HUD_MODE.WIN:	OnGui_Win();	break;
+			case HUD_MODE.LOSE:	OnGui_Lose();	break;
+			case HUD_MODE.EXIT_CONFIRM:	OnGui_ExitConfirmation();	break;
+			case HUD_MODE.SENDING_MESSAGE:	OnGui_SendingMessage();	break;
+			case HUD_MODE.SLALOM_SCORE:	OnGui_SlalomScore();	break;
+			case HUD_MODE.TREMPLIN_SCORE:	OnGui_TremplinScore();	break;
+		}
 	}
 	
 	/// <summary>
@@ -382,6 +520,10 @@ public class SnowboarderInterface : MonoBehaviour {
 	/// </summary>
 	void ChangeHudMode( HUD_MODE _new_mode )
 	{
+		// The old mode is the race's, put back after the pause pages.
+		if( m_HudMode == HUD_MODE.INTRO || m_HudMode == HUD_MODE.INGAME )
+			m_OldHudMode = m_HudMode;
+		m_HudMode = _new_mode;
 	}
 
 	//******************************************************************************************//
@@ -397,14 +539,38 @@ public class SnowboarderInterface : MonoBehaviour {
 	
 	public void OnGui_Intro()
 	{
+		GUI.Label( new Rect( 140, 40, 200, 30 ), "Score to beat: " + m_IntroScoreToBeatString );
 	}
 	
 	public void OnGui_InGame()
 	{	
+		GUI.Label( new Rect( 10, 10, 150, 30 ), "Score: " + m_DisplayedUserScore );
+		if( m_MultiplicatorIndex > 1 )
+			GUI.Label( new Rect( 10, 40, 150, 30 ), "x" + m_MultiplicatorIndex );
+		if( m_ScoreToAdd > 0 )
+			GUI.Label( new Rect( 10, 70, 150, 30 ), "+" + m_ScoreToAdd );
+		GUI.Label( new Rect( 390, 10, 80, 30 ), m_minute + ":" + m_second.ToString( "00" ) + "." + m_dixieme );
+		GUI.DrawTexture( new Rect( 10, 280, 120, 30 ), (Texture)Resources.Load( "boost" + m_BoostImageIndex ) );
+		if( m_bItsMustDisplayBoostFx )
+			GUI.Label( new Rect( 190, 140, 100, 30 ), "BOOST" );
+		if( m_CurrentBlackBandPosition < 1.0f )
+		{
+			GUI.DrawTexture( new Rect( 0, -40 * m_CurrentBlackBandPosition, Screen.width, 40 ), (Texture)Resources.Load( "black" ) );
+			GUI.DrawTexture( new Rect( 0, Screen.height - 40 + 40 * m_CurrentBlackBandPosition, Screen.width, 40 ), (Texture)Resources.Load( "black" ) );
+		}
 	}
 	
 	public void OnGui_Pause()
 	{
+		GUI.Label( new Rect( 190, 40, 100, 30 ), "Pause" );
+		if( GUI.Button( new Rect( 170, 80, 140, 30 ), "Resume" ) )
+			ExitPause();
+		if( GUI.Button( new Rect( 170, 120, 140, 30 ), "Options" ) )
+			EnterOptionsPage();
+		if( GUI.Button( new Rect( 170, 160, 140, 30 ), "Restart" ) )
+			UserWantRestart();
+		if( GUI.Button( new Rect( 170, 200, 140, 30 ), "Exit" ) )
+			ChangeHudMode( HUD_MODE.EXIT_CONFIRM );
 	}
 
 	public void OnGui_Pause_Multiplayer()
@@ -413,22 +579,77 @@ public class SnowboarderInterface : MonoBehaviour {
 
 	public void OnGui_Options()
 	{		
+		if( GUI.Button( new Rect( 10, 270, 100, 40 ), "Back" ) )
+			ChangeHudMode( HUD_MODE.PAUSE );
+		GUI.changed = false;
+		GUI.Label( new Rect( 40, 60, 150, 30 ), "Language: " + new string[] { "EN", "FR", "DE", "ES", "IT" }[ (int)m_OptionsSelectedLanguage ] );
+		if( GUI.Button( new Rect( 200, 60, 120, 30 ), "Language" ) )
+			m_OptionsSelectedLanguage = ( m_OptionsSelectedLanguage + 1 ) % 5;
+		GUI.Label( new Rect( 40, 100, 150, 30 ), "Sound volume" );
+		m_OptionsSoundVolumeSliderValue = GUI.HorizontalSlider( new Rect( 200, 100, 240, 30 ), m_OptionsSoundVolumeSliderValue, 0.0f, 1.0f );
+		GUI.Label( new Rect( 40, 140, 150, 30 ), "Music volume" );
+		m_OptionsMusicVolumeSliderValue = GUI.HorizontalSlider( new Rect( 200, 140, 240, 30 ), m_OptionsMusicVolumeSliderValue, 0.0f, 1.0f );
+		GUI.Label( new Rect( 40, 180, 150, 30 ), "Sensitivity" );
+		m_OptionsSensibilitSliderValue = GUI.HorizontalSlider( new Rect( 200, 180, 240, 30 ), m_OptionsSensibilitSliderValue, 0.0f, 1.0f );
+		m_OptionsAccelerometerToogle = GUI.Toggle( new Rect( 40, 220, 180, 30 ), m_OptionsAccelerometerToogle, "Accelerometer" );
+		m_OptionsVibrationToogle = GUI.Toggle( new Rect( 240, 220, 180, 30 ), m_OptionsVibrationToogle, "Vibration" );
+		if( !GUI.changed )
+			return;
+		m_SoundAudioSource.volume = m_OptionsSoundVolumeSliderValue;
+		PlayerPrefs.SetInt( "Language", (int)m_OptionsSelectedLanguage );
+		PlayerPrefs.SetFloat( "SoundVolume", m_OptionsSoundVolumeSliderValue );
+		PlayerPrefs.SetFloat( "MusicVolume", m_OptionsMusicVolumeSliderValue );
+		PlayerPrefs.SetFloat( "Sensitivity", m_OptionsSensibilitSliderValue );
+		PlayerPrefs.SetInt( "Accelerometer", m_OptionsAccelerometerToogle ? 1 : 0 );
+		PlayerPrefs.SetInt( "Vibration", m_OptionsVibrationToogle ? 1 : 0 );
 	}
 	
 	public void OnGui_RaceFinished()
 	{
+		if( m_ExitTimer < 2.0f )
+		{
+			GUI.Label( new Rect( 140, 120, 200, 40 ), "Race finished" );
+			return;
+		}
+		DisplayPlayerStats();
+		if( GUI.Button( new Rect( 370, 270, 100, 40 ), "Next" ) )
+		{
+			m_DisplayedUserScore = 0;
+			m_SoundAudioSource.PlayOneShot( m_ScoreLoopEndofRaceClip );
+			ChangeHudMode( m_ItIsInSlalomMode ? HUD_MODE.SLALOM_SCORE : ( m_ItIsInBigairMode ? HUD_MODE.TREMPLIN_SCORE : HUD_MODE.SCORE ) );
+		}
 	}
 	
 	public void OnGui_Score()
 	{
+		GUI.Label( new Rect( 140, 60, 200, 30 ), "Score: " + m_DisplayedUserScore );
+		if( m_HasBeatLocalRecord || m_HasBeatFriendRecord || m_HasBeatWorldRecord )
+			GUI.Label( new Rect( 140, 90, 200, 30 ), "New record!" );
+		if( g_LiteVersion )
+			GUI.Label( new Rect( 60, 220, 360, 30 ), "Lite version: get the full version from the menu" );
+		if( GUI.Button( new Rect( 10, 270, 100, 40 ), "Restart" ) )
+			Restart();
+		if( GUI.Button( new Rect( 370, 270, 100, 40 ), "OK" ) )
+		{
+			// Against a ghost, the win or lose screen comes first.
+			if( (GAME_MODE)PlayerPrefs.GetInt( "GameMode", 0 ) == GAME_MODE.SOLO )
+				ChangeHudMode( HUD_MODE.SENDING_MESSAGE );
+			else
+				ChangeHudMode( m_UserScore > int.Parse( m_IntroScoreToBeatString ) ? HUD_MODE.WIN : HUD_MODE.LOSE );
+		}
 	}
 
 	public void OnGui_TremplinScore()
 	{	
+		GUI.Label( new Rect( 140, 120, 200, 30 ), "Tricks: " + m_StatsTrickTremplinCount + "   Highest jump: " + m_StatsMaxJumpHeight.ToString( "F1" ) + " m" );
+		OnGui_Score();
 	}
 	
 	public void OnGui_SlalomScore()
 	{	
+		GUI.Label( new Rect( 140, 120, 200, 30 ), "Time: " + m_SlalomTotalTimeText + "   Gates: " + m_SlalomValidatedGatesCount + " / " + m_SlalomTotalGatesCount );
+		GUI.Label( new Rect( 140, 150, 200, 30 ), "Penalties: " + m_SlalomPenalitiesText );
+		OnGui_Score();
 	}
 
 	public void DEBUG_DisplayScoreToBeat()
@@ -437,18 +658,30 @@ public class SnowboarderInterface : MonoBehaviour {
 
 	public void OnGui_Lose()
 	{
+		GUI.Label( new Rect( 140, 100, 200, 40 ), "The ghost wins" );
+		if( GUI.Button( new Rect( 370, 270, 100, 40 ), "OK" ) )
+			ChangeHudMode( HUD_MODE.SENDING_MESSAGE );
 	}
 	
 	public void OnGui_Win()
 	{	
+		GUI.Label( new Rect( 140, 100, 200, 40 ), "You beat the ghost!" );
+		if( GUI.Button( new Rect( 370, 270, 100, 40 ), "OK" ) )
+			ChangeHudMode( HUD_MODE.SENDING_MESSAGE );
 	}
 	
 	public void OnGui_SendingMessage()
 	{	
+		GUI.Label( new Rect( 190, 140, 100, 30 ), "Sending..." );
 	}
 
 	public void OnGui_ExitConfirmation()
 	{	
+		GUI.Label( new Rect( 140, 100, 200, 30 ), "Quit the race?" );
+		if( GUI.Button( new Rect( 100, 160, 100, 40 ), "Yes" ) )
+			Application.LoadLevel( "Menu" );
+		if( GUI.Button( new Rect( 280, 160, 100, 40 ), "No" ) )
+			ChangeHudMode( HUD_MODE.PAUSE );
 	}
 	
 	public void OnGui_DisconnectConfirm()
@@ -484,6 +717,25 @@ public class SnowboarderInterface : MonoBehaviour {
 	/// </summary>
 	public void EndRace( int final_score )	// Called at when the score screen is displayed. 
 	{
+		m_UserScore = final_score;
+		m_ExitTimer = 0.0f;
+		m_ShouldReccordGhostBeforeLeaving = true;
+		m_SlalomTotalTimeText = m_minute + ":" + m_second.ToString( "00" ) + "." + m_dixieme;
+		m_SlalomPenalitiesText = ( m_SlalomTotalGatesCount - m_SlalomValidatedGatesCount ) + " missed gates";
+		m_StatsRidingDurationString = m_StatsRidingDuration.ToString( "F1" ) + " s";
+		m_StatsInAirDurationString = m_StatsInAirDuration.ToString( "F1" ) + " s";
+		// The player's own record on this level is kept; a ghost's score is the one to beat.
+		string record = "Record" + PlayerPrefs.GetInt( "GameType", 0 ) + PlayerPrefs.GetInt( "LevelIndex", 0 );
+		m_HasBeatLocalRecord = final_score > PlayerPrefs.GetInt( record, 0 );
+		if( m_HasBeatLocalRecord )
+			PlayerPrefs.SetInt( record, final_score );
+		GAME_MODE mode = (GAME_MODE)PlayerPrefs.GetInt( "GameMode", 0 );
+		bool beaten = final_score > int.Parse( m_IntroScoreToBeatString );
+		m_HasBeatFriendRecord = beaten && mode == GAME_MODE.FRIEND;
+		m_HasBeatWorldRecord |= beaten && mode == GAME_MODE.WORLD;
+		HideTrickHud();
+		HideBoostFX();
+		ChangeHudMode( HUD_MODE.RACE_FINISHED );
 
 	}
 }

@@ -1,0 +1,98 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The HUD, the pause and the end of a race (jobs 33-35) in Level0, loaded straight from the input.</summary>
+public class HudTests
+{
+	private static Vector3 Rider() { return GameObject.FindWithTag("Player").transform.position; }
+
+	[Fact]
+	public void TheIntroShowsTheScoreToBeatThenTheRaceShowsTheScoreAndTheClock()
+	{
+		StringWriter transcript = Game.Boot();
+		PlayerPrefs.SetInt("Record00", 1200);
+		Game.Play("1 level=Level0", "100");
+		Assert.EndsWith("label: Score to beat: 1200\n", transcript.ToString());
+		Game.Play("200");
+		Assert.EndsWith("label: Score: 0\nlabel: 0:04.1\nimage: boost0\n", transcript.ToString());
+	}
+
+	[Fact]
+	public void TheBoostBarFillsByItsStepAndEmptiesInBoostTheBandsSlideInAndOut()
+	{
+		StringWriter transcript = Game.Boot();
+		Game.Play("1 level=Level0", "200");
+		SnowboarderInterface hud = SnowboarderInterface.singleton;
+		hud.SetBoostStep(1);
+		hud.ShowBlackBand();
+		hud.DisplayTrickHud();
+		Game.Play("45");
+		Assert.EndsWith("image: boost1\nimage: black\nimage: black\n", transcript.ToString());
+		Assert.Contains("image: HudPad\n", transcript.ToString());
+		hud.DisplayBoostFX();
+		hud.HideBlackBand();
+		Game.Play("30");
+		Assert.EndsWith("image: HudSnow\nlabel: Score: 0\nlabel: 0:03.2\nimage: boost0\nlabel: BOOST\n", transcript.ToString());
+	}
+
+	[Fact]
+	public void EscapePausesRiderAndClockTheOptionsAreKeptAndResumeGoesOn()
+	{
+		StringWriter transcript = Game.Boot();
+		Game.Play("1 level=Level0", "250", "1 Escape");
+		Vector3 paused = Rider();
+		Game.Play("30", "1 click=Options", "1 click=Vibration", "1 Escape");
+		Assert.Equal(paused, Rider());
+		Assert.EndsWith("label: Pause\n[Resume]\n[Options]\n[Restart]\n[Exit]\n", transcript.ToString());
+		Assert.Equal(0, PlayerPrefs.GetInt("Vibration"));
+		Game.Play("1 click=Resume", "4");
+		Assert.True(Rider().z > paused.z + 2f);
+		Assert.Contains("label: 0:02.4\nimage: boost0\n  * sound: validate", transcript.ToString());
+		Assert.EndsWith("label: 0:02.6\nimage: boost0\n", transcript.ToString());
+	}
+
+	[Fact]
+	public void RestartFromThePauseStartsAgainAndExitAsksFirst()
+	{
+		StringWriter transcript = Game.Boot();
+		Game.Play("1 level=Level0", "250", "1 Escape", "1 click=Restart", "1");
+		Assert.Equal(new Vector3(0, 1, 0), Rider());
+		Assert.EndsWith("label: Score to beat: 0\n", transcript.ToString());
+		Game.Play("1 Escape", "1 click=Exit", "1 click=No", "1 click=Exit");
+		Assert.DoesNotContain("=== loading scene Menu", transcript.ToString());
+		Game.Play("1 click=Yes");
+		Assert.EndsWith("label: Quit the race?\n[Yes]\n[No]\n=== loading scene Menu\n", transcript.ToString());
+	}
+
+	[Fact]
+	public void AtTheFinishRaceFinishedThenStatsThenScoreThenTheGhostScreenThenTheMenu()
+	{
+		StringWriter transcript = Game.Boot();
+		PlayerPrefs.SetInt("GameMode", (int)GAME_MODE.YOURSELF);
+		Game.Play("1 level=Level0", "440", "8 RightArrow", "20", "8 LeftArrow", "250");
+		Assert.Contains("label: Race finished", transcript.ToString());
+		Assert.Contains("label: Riding: 0.0 s   In the air: 0.8 s   Grinding: 0 m\n", transcript.ToString());
+		Game.Play("1 click=Next", "10");
+		Assert.EndsWith("label: Score: 0\nlabel: Lite version: get the full version from the menu\n[Restart]\n[OK]\n", transcript.ToString());
+		Game.Play("1 click=OK", "1");
+		Assert.Contains("label: The ghost wins", transcript.ToString());
+		Game.Play("1 click=OK", "1");
+		Assert.Contains("label: Sending...\n=== loading scene Menu", transcript.ToString());
+	}
+
+	[Fact]
+	public void BeatingTheFriendsGhostIsAWinAndTheLevelsNewRecordIsKept()
+	{
+		StringWriter transcript = Game.Boot();
+		PlayerPrefs.SetInt("GameMode", (int)GAME_MODE.FRIEND);
+		PlayerPrefs.SetInt("ScoreToBeat", 400);
+		Game.Play("1 level=Level0", "150");
+		SnowboarderInterface.singleton.EndRace(500);
+		Game.Play("61", "1 click=Next", "20");
+		Assert.Contains("label: Score: 500\nlabel: New record!", transcript.ToString());
+		Assert.Equal(500, PlayerPrefs.GetInt("Record00"));
+		Game.Play("1 click=OK", "1");
+		Assert.Contains("label: You beat the ghost!", transcript.ToString());
+	}
+}
