@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>Ghosts (jobs 39, 40): Level0's ride to the finish (as in RidingTests) is recorded, saved, sent; a ride in a ghost mode plays it.</summary>
 public class GhostTests
 {
-	private static readonly string[] Finish = { "1 level=Level0", "440", "8 RightArrow", "20", "8 LeftArrow", "250" };
+	private static readonly string[] Finish = { "1 level=Level0", "440", "8 RightArrow", "20", "8 LeftArrow", "250", "1 click=Next", "1 click=OK", "1 click=OK", "1" };
 	private static string Data(string _name) { return Path.Combine(Game.Folder, "data", _name); }
 	private static string Server(string _name) { return Path.Combine(Game.Folder, "server", _name); }
 	private static Transform Find(string _name) { return GameObject.Find(_name).transform; }

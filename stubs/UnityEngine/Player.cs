@@ -91,7 +91,6 @@ namespace UnityEngine
 				if (go.activeInHierarchy)
 					foreach (Component c in go.m_Components.ToArray())
 						if (c is IScreenElement && (!(c is Behaviour) || ((Behaviour)c).enabled) && !c.m_Destroyed) ((IScreenElement)c).Draw();
-			GUI.color = Color.white;
 			Broadcast("OnGUI");
 			string screen = string.Join("\n", s_Screen);
 			if (screen != s_LastScreen)
@@ -130,7 +129,9 @@ namespace UnityEngine
 					foreach (Component c in go.m_Components.ToArray())
 					{
 						MonoBehaviour mb = c as MonoBehaviour;
-						if (mb != null && mb.enabled && mb.m_Started && go.activeInHierarchy && !mb.m_Destroyed) Call(mb, _message, null);
+						if (mb == null || !mb.enabled || !mb.m_Started || !go.activeInHierarchy || mb.m_Destroyed) continue;
+						GUI.color = Color.white;	// each OnGUI starts with the GUI's state anew, as in Unity
+						Call(mb, _message, null);
 					}
 		}
 
