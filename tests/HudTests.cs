@@ -74,7 +74,7 @@ public class HudTests
 		Assert.Contains("label: Race finished", transcript.ToString());
 		Assert.Contains("label: Riding: 0.0 s   In the air: 0.8 s   Grinding: 0 m\n", transcript.ToString());
 		Game.Play("1 click=Next", "10");
-		Assert.EndsWith("label: Score: 0\nlabel: Lite version: get the full version from the menu\n[Restart]\n[OK]\n", transcript.ToString());
+		Assert.EndsWith("label: Score: 0\nlabel: Lite version: get the full version from the menu\n[Restart]\n[Challenge a friend]\n[OK]\n", transcript.ToString());
 		Game.Play("1 click=OK", "1");
 		Assert.Contains("label: The ghost wins", transcript.ToString());
 		Game.Play("1 click=OK", "1");

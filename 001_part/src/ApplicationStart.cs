@@ -84,6 +84,9 @@ public class ApplicationStart : MonoBehaviour {
 			text.enabled = true;
 
 		m_number_text.enabled = true;
+
+		// La communauté (leaderboards, achievements) est prête pour tout le jeu.
+		new OpenFeint();
     }
 	
 	/// <summary>

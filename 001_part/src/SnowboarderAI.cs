@@ -263,6 +263,10 @@ public class SnowboarderAI : MonoBehaviour
 		if (SnowboarderInterface.singleton != null)
 			SnowboarderInterface.singleton.EndRace(m_PlayerScore);
 		SendScore(m_PlayerScore);
+		SuccesManager.singleton.UnlockCheckPointsCount(m_PlayerScore);
+		if (!m_HasFalling)
+			SuccesManager.singleton.UnlockNoFalling();
+		SuccesManager.singleton.ValidateUnlockedAchievements();
 	}
 
     /// <summary>
@@ -516,6 +520,7 @@ public class SnowboarderAI : MonoBehaviour
 		FallingParticules.emit = true;
 		m_PlayerModel.animation.CrossFade("fall");
 		Vibrate();
+		SuccesManager.singleton.UnlockCheckTricksFaillingCount();
 		if (ScoreSequence.instance != null)
 			ScoreSequence.instance.Cancel();
 	}
@@ -839,6 +844,9 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void SendScore( int _score )
 	{
+		int level = PlayerPrefs.GetInt("LevelIndex", 0);
+		ServerRequest_HiScore(level, _score);
+		OpenFeint.singleton.submitHighscore_forLeaderboard(_score, "level" + level);
 	}
 
     #region feet_mode
@@ -926,6 +934,13 @@ public class SnowboarderAI : MonoBehaviour
 	
 	public void CreateChallengeWithCurrentInformations( int _score )
 	{
+		// Le meilleur ghost du joueur, à son nom, devient le défi.
+		int level = PlayerPrefs.GetInt("LevelIndex", 0);
+		string challenge = System.IO.Path.Combine(Application.persistentDataPath, "challenge_" + GetOpenFeintPlayerName() + "_level" + level + ".txt");
+		System.IO.File.Copy(System.IO.Path.Combine(Application.persistentDataPath, GhostRecorder.GhostFileName("yourself", level)), challenge, true);
+		CreateChallenge(level, _score, challenge);
+		SuccesManager.singleton.UnlockChallengeAFriend();
+		SuccesManager.singleton.ValidateUnlockedAchievements();
 	}
 	
 	/// <summary>

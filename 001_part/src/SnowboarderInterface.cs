@@ -634,6 +634,12 @@ public class SnowboarderInterface : MonoBehaviour {
 			GUI.Label( new Rect( 60, 220, 360, 30 ), "Lite version: get the full version from the menu" );
 		if( GUI.Button( new Rect( 10, 270, 100, 40 ), "Restart" ) )
 			Restart();
+		if( GUI.Button( new Rect( 190, 270, 100, 40 ), "Challenge a friend" ) )
+		{
+			UpdateAndRecordGhost();
+			m_ShouldReccordGhostBeforeLeaving = false;
+			((SnowboarderAI)FindObjectOfType( typeof( SnowboarderAI ) )).CreateChallengeWithCurrentInformations( m_UserScore );
+		}
 		if( GUI.Button( new Rect( 370, 270, 100, 40 ), "OK" ) )
 		{
 			// Against a ghost, the win or lose screen comes first.
@@ -738,6 +744,10 @@ public class SnowboarderInterface : MonoBehaviour {
 		bool beaten = final_score > int.Parse( m_IntroScoreToBeatString );
 		m_HasBeatFriendRecord = beaten && mode == GAME_MODE.FRIEND;
 		m_HasBeatWorldRecord |= beaten && mode == GAME_MODE.WORLD;
+		if( m_HasBeatFriendRecord )
+			SuccesManager.singleton.UnlockFriendBeaten();
+		if( m_HasBeatWorldRecord )
+			SuccesManager.singleton.UnlockWorldRecord();
 		HideTrickHud();
 		HideBoostFX();
 		ChangeHudMode( HUD_MODE.RACE_FINISHED );

@@ -1,0 +1,58 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Scores, achievements and challenges (jobs 36-38): Level0 ridden round the obstacle to the finish.</summary>
+public class ScoresTests
+{
+	private static readonly string[] Finish = { "1 level=Level0", "440", "8 RightArrow", "20", "8 LeftArrow", "250", "1 click=Next", "10" };
+	private static string Server(string _name) { return File.ReadAllText(Path.Combine(Game.Folder, "server", _name)); }
+
+	[Fact]
+	public void AFinishedRaceLeavesItsHiscoreOnTheServerAndTheLeaderboard()
+	{
+		Game.Boot();
+		Game.Play(Finish);
+		Assert.Equal("0\t0\tPlayer\n", Server("hiscores.txt"));
+		Assert.Equal("0\tPlayer\t0\n", Server("leaderboard_level0.txt"));
+	}
+
+	[Fact]
+	public void TheAchievementsEarnedInARaceAreUnlockedTogetherAndOnlyOnce()
+	{
+		Game.Boot();
+		PlayerPrefs.SetInt("CharacterIndex", 1);
+		Game.Play(Finish);
+		Assert.Equal("PlayInJapan\nPlayGordon\nNoFalling\n", Server("achievements.txt"));
+		Game.Play("1 click=Restart", "440", "8 RightArrow", "20", "8 LeftArrow", "250");
+		Assert.Equal("PlayInJapan\nPlayGordon\nNoFalling\n", Server("achievements.txt"));
+	}
+
+	[Fact]
+	public void ThePlayersBestGhostIsSentAsAChallengeUnderHisName()
+	{
+		Game.Boot();
+		Game.Play(Finish);
+		Game.Play("1 click=Challenge_a_friend", "1");
+		Assert.Equal("0\t0\tPlayer\tchallenge_Player_level0.txt\n", Server("challenges.txt"));
+		Assert.Equal(Server("ghost_level0_yourself.txt"), Server("challenge_Player_level0.txt"));
+		Assert.EndsWith("ChallengeAFriend\n", Server("achievements.txt"));
+	}
+
+	[Fact]
+	public void CountedAchievementsWaitForTheirGoalAndPlacesAddUpToEverywhere()
+	{
+		Game.Boot();
+		Game.Play("1 level=Level0", "1");
+		SuccesManager achievements = SuccesManager.singleton;
+		for (int i = 0; i < 9; i++) achievements.UnlockCheckTricksFaillingCount();
+		achievements.UnlockPlayInChile();
+		achievements.UnlockPlayInAlaska();
+		achievements.ValidateUnlockedAchievements();
+		Assert.DoesNotContain("Falls10", Server("achievements.txt"));
+		achievements.UnlockCheckTricksFaillingCount();
+		achievements.UnlockPlayInSpain();
+		achievements.ValidateUnlockedAchievements();
+		Assert.EndsWith("Falls10\nPlayInSpain\nEveryWhere\n", Server("achievements.txt"));
+	}
+}
