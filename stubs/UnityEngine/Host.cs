@@ -138,7 +138,6 @@ namespace UnityEngine
 
 		public static void SetInt(string _key, int _value) { Set(_key, _value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string _key, float _value) { Set(_key, _value.ToString("R", CultureInfo.InvariantCulture)); }
-		public static void SetString(string _key, string _value) { Set(_key, _value); }
 		public static int GetInt(string _key) { return GetInt(_key, 0); }
 		public static int GetInt(string _key, int _default)
 		{
@@ -163,7 +162,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object _message) { Console.Error.WriteLine("log: " + _message); }
 		public static void LogError(object _message) { Console.Error.WriteLine("error: " + _message); }
 		public static void LogException(Exception _e) { Console.Error.WriteLine("exception: " + _e); }
 	}

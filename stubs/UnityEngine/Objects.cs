@@ -170,12 +170,6 @@ namespace UnityEngine
 			foreach (GameObject go in Player.SceneObjects()) if (go.tag == _tag && go.activeInHierarchy) return go;
 			return null;
 		}
-		public static GameObject[] FindGameObjectsWithTag(string _tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in Player.SceneObjects()) if (go.tag == _tag && go.activeInHierarchy) list.Add(go);
-			return list.ToArray();
-		}
 	}
 
 	public class Component : Object
