@@ -24,5 +24,6 @@ public static class MenuScene
 		menu.m_MusicSource = new GameObject("MenuMusic").AddComponent<AudioSource>();
 		menu.m_MusicSource.clip = new AudioClip("menu_music");
 		menu.m_MusicSource.loop = true;
+		new GameObject("ObjectDownloader").AddComponent<AssetBundleHandler>();
 	}
 }

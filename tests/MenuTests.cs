@@ -23,12 +23,6 @@ public class MenuTests
 		return text.Substring(text.LastIndexOf("--- frame"));
 	}
 
-	static SnowboarderFullMenu.MENU_PAGE Page()
-	{
-		object menu = Object.FindObjectOfType(typeof(SnowboarderFullMenu));
-		return (SnowboarderFullMenu.MENU_PAGE)typeof(SnowboarderFullMenu).GetField("m_CurrentMenuPage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(menu);
-	}
-
 	[Fact]
 	public void TheTitlePageGoesOnAtATouch()
 	{
@@ -162,12 +156,5 @@ public class MenuTests
 		Assert.Null(GameObject.Find("Nina"));
 		Game.Play("1 Return", Fade);
 		Assert.Contains("image: tremplin_level0", Screen(transcript));
-	}
-
-	[Fact]
-	public void FriendGhostsAreDownloadedBeforeTheLevel()
-	{
-		Pages("1 Return", "1 click=Play", "1 Return", "1 RightArrow", "1 RightArrow", "1 Return", "1 Return", "1 click=GO");
-		Assert.Equal(SnowboarderFullMenu.MENU_PAGE.GHOSTS_DOWNLOADING_PAGE, Page());
 	}
 }

@@ -359,10 +359,12 @@ public class SnowboarderFullMenu : MonoBehaviour {
 
 	public void SetNextDLC()
 	{
+		m_SelectedDLCIndex = ( m_SelectedDLCIndex + 1 ) % 2;
 	}
 
 	public void SetPreviousDLC()
 	{
+		m_SelectedDLCIndex = ( m_SelectedDLCIndex + 1 ) % 2;
 	}
 
 	void DisplayLoadingScreen()
@@ -386,6 +388,7 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	private void DisplayMainMenuModel( int _index )
 	{
 		HidePlayerPageModels();
+		PrepareShaunModelLoading();
 		m_CurrentModel = m_Player_Models[ _index ];
 		if( m_CurrentModel != null )		// Shaun is there only once his bundle is loaded.
 		{
@@ -699,10 +702,25 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	
 	void EnterRankingPage()
 	{
+		// The level left last time; its friend and world ghosts give the scores to beat.
+		m_SelectedLevelIndex = GetChallengeLevelIndex();
+		ServerRequest_DownloadGhost( GhostRecorder.GhostFileName( "friend", m_SelectedLevelIndex ) );
+		ServerRequest_DownloadGhost( GhostRecorder.GhostFileName( "world", m_SelectedLevelIndex ) );
+		UpdateGhostInformations();
+		DisplayLeaderBoard( m_SelectedLevelIndex );
 	}
 	
 	void OnRankingPage()
 	{
+		GUI.Label( new Rect( 140, 40, 200, 20 ), "Level " + ( m_SelectedLevelIndex + 1 ) + " / " + m_LevelCount );
+		for( int i = 0; i < 3; i++ )
+			GUI.Label( new Rect( 60, 80 + i * 30, 360, 24 ), (GAME_MODE)( i + 1 ) + ": " + ( m_GhostInfo_Name[ i ] == null ? "-" : m_GhostInfo_Name[ i ] + " " + m_GhostInfo_Score[ i ] + " (" + m_GhostInfo_Model[ i ] + ")" ) );
+		// The player's own ghost becomes a challenge for his friends.
+		if( m_GhostInfo_Name[ 0 ] != null && GUI.Button( new Rect( 370, 270, 100, 40 ), "Challenge" ) && m_IsFadeOver )
+		{
+			m_SoundSource.PlayOneShot( m_ValidateClip );
+			CreateChallengeFromMenu( m_SelectedLevelIndex, m_GhostInfo_Score[ 0 ], Path.Combine( m_Document_Path, GhostRecorder.GhostFileName( "yourself", m_SelectedLevelIndex ) ) );
+		}
 	}
 	
 	void OnLevelLoadingPage()
@@ -719,10 +737,17 @@ public class SnowboarderFullMenu : MonoBehaviour {
 //*****************************************************//
 	void EnterGhostsDownloadingPage()
 	{		
+		// The ghost of the chosen mode (friend or world), before the level.
+		m_ItMustLoadLevel = ServerRequest_DownloadGhost( GhostRecorder.GhostFileName( m_SelectedGameMode.ToString().ToLower(), m_SelectedLevelIndex ) );
+		if( m_ItMustLoadLevel )
+			SaveScoresToBeat();
 	}
 	
 	void OnGhostsDownloadingPage()
 	{		
+		GUI.Label( new Rect( 140, 140, 200, 30 ), "Downloading ghosts..." );
+		if( m_IsFadeOver )
+			ChangeToPage( m_ItMustLoadLevel ? MENU_PAGE.LEVEL_LOADING_PAGE : MENU_PAGE.INTERNET_ERROR_PAGE );
 	}
 //*****************************************************//
 //*****************************************************//	
@@ -760,6 +785,7 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	
 	void DisplayLeaderBoard( int _level )
 	{
+		OpenFeint.singleton.launchLeaderboard( "level" + _level );		// The leaderboard that the race end fills.
 	}
 //*****************************************************//
 //*****************************************************//	
@@ -811,14 +837,23 @@ public class SnowboarderFullMenu : MonoBehaviour {
 //*****************************************************//
 	public void EnterDLCMenuPage()
 	{
+		AddProductInfoNeeded( m_DlcPack1Name );
+		AddProductInfoNeeded( m_DlcPack2Name );
+		RequestProductInfo();
+		RestoreTransaction();			// The packs bought before come back.
 	}
 	
 	public void OnDLCMenuPage()
 	{
+		DisplayMenuItem( m_SelectedDLCIndex, 2, "dlc", "_" + m_CurrentLanguagePrefix );
+		GUI.Label( new Rect( 140, 40, 200, 20 ), m_SelectedDLCIndex == 0 ? m_DlcPack1Name : m_DlcPack2Name );
+		if( m_CurrentTransactionStatus == DLC_STATUS.ERROR || m_CurrentTransactionStatus == DLC_STATUS.USER_CANCEL )
+			GUI.Label( new Rect( 140, 240, 200, 20 ), "The purchase was refused" );
 	}
 
 	private void ExitDLCMenuPage()
 	{
+		m_MenuPageBeforDlcDownloading = m_CurrentMenuPage;		// Where the purchase goes back to.
 	}
 
 	
@@ -848,19 +883,41 @@ public class SnowboarderFullMenu : MonoBehaviour {
 //*****************************************************//
 	private void EnterInternetErrorPage()
 	{
+		m_ItMustLoadLevel = false;
+		m_SoundSource.PlayOneShot( m_CancelClip );
 	}
 	
 	private void OnInternetErrorPage()
 	{
+		GUI.Label( new Rect( 100, 120, 280, 30 ), "The server can't be reached" );
+		if( GUI.Button( new Rect( 190, 270, 100, 40 ), "OK" ) && m_IsFadeOver )		// Back to the level page.
+			ChangeToPage( new MENU_PAGE[] { MENU_PAGE.LEVEL_PAGE, MENU_PAGE.TREMPLIN_LEVEL_PAGE, MENU_PAGE.SLALOM_LEVEL_PAGE }[ m_SelectedModeIndex ] );
 	}
 //*****************************************************//
 
 	void SaveScoresToBeat()					// Used to make bench test
 	{
+		// The HUD shows the downloaded ghost's score as the one to beat.
+		UpdateGhostInformations();
+		PlayerPrefs.SetInt( "ScoreToBeat", m_GhostInfo_Score[ (int)m_SelectedGameMode - 1 ] );
 	}
 
 	private void UpdateGhostInformations()	// Updating name model and score.
 	{	
+		// First line of the yourself, friend and world ghost files: name, score, rider.
+		m_GhostInfo_Score = new int[ 3 ];
+		m_GhostInfo_Model = new string[ 3 ];
+		m_GhostInfo_Name = new string[ 3 ];
+		for( int i = 0; i < 3; i++ )
+		{
+			string file = Path.Combine( m_Document_Path, GhostRecorder.GhostFileName( ( (GAME_MODE)( i + 1 ) ).ToString().ToLower(), m_SelectedLevelIndex ) );
+			if( !File.Exists( file ) )
+				continue;
+			string[] info = File.ReadAllLines( file )[ 0 ].Split( '\t' );
+			m_GhostInfo_Name[ i ] = info[ 0 ];
+			m_GhostInfo_Score[ i ] = int.Parse( info[ 1 ] );
+			m_GhostInfo_Model[ i ] = m_Model_Name[ int.Parse( info[ 2 ] ) ];
+		}
 	}
 
 	public void Awake()
@@ -890,6 +947,8 @@ public class SnowboarderFullMenu : MonoBehaviour {
 		m_SelectedGameMode = (GAME_MODE)PlayerPrefs.GetInt( "GameMode", 0 );
 		m_SelectedLevelIndex = PlayerPrefs.GetInt( "LevelIndex", 0 );
 		m_SelectedCharacterIndex = PlayerPrefs.GetInt( "CharacterIndex", 0 );
+		if( OpenFeint.singleton == null )
+			new OpenFeint();
 	}
 	
 	public void Start()
@@ -912,6 +971,8 @@ public class SnowboarderFullMenu : MonoBehaviour {
 			case MENU_PAGE.LEVEL_PAGE:
 			case MENU_PAGE.TREMPLIN_LEVEL_PAGE:
 			case MENU_PAGE.SLALOM_LEVEL_PAGE:	SetNextLevel();			break;
+			case MENU_PAGE.RANKING_PAGE:		SetNextLevel();		SetChallengeLevelIndex( m_SelectedLevelIndex );		EnterRankingPage();		break;
+			case MENU_PAGE.DLC_PAGE:			SetNextDLC();			break;
 			case MENU_PAGE.HELP_PAGE:
 				m_HelpIndex = ( m_HelpIndex + 1 ) % 4;
 				m_HelpDisplayedTexture = null;
@@ -932,6 +993,8 @@ public class SnowboarderFullMenu : MonoBehaviour {
 			case MENU_PAGE.LEVEL_PAGE:
 			case MENU_PAGE.TREMPLIN_LEVEL_PAGE:
 			case MENU_PAGE.SLALOM_LEVEL_PAGE:	SetPreviousLevel();		break;
+			case MENU_PAGE.RANKING_PAGE:		SetPreviousLevel();		SetChallengeLevelIndex( m_SelectedLevelIndex );		EnterRankingPage();		break;
+			case MENU_PAGE.DLC_PAGE:			SetPreviousDLC();		break;
 			case MENU_PAGE.HELP_PAGE:
 				m_HelpIndex = ( m_HelpIndex + 3 ) % 4;
 				m_HelpDisplayedTexture = null;
@@ -952,6 +1015,7 @@ public class SnowboarderFullMenu : MonoBehaviour {
 			case MENU_PAGE.MAIN_PAGE:		next = MENU_PAGE.GAME_TYPE_PAGE;	break;
 			case MENU_PAGE.GAME_TYPE_PAGE:	next = MENU_PAGE.GAME_MODE_PAGE;	break;
 			case MENU_PAGE.GAME_MODE_PAGE:
+				PrepareMultiplayerGhostLoading();
 				next = m_SelectedGameMode == GAME_MODE.MULTIPLAYER ? MENU_PAGE.MULTIPLAYER_PAGE : MENU_PAGE.PLAYER_PAGE;
 				break;
 			case MENU_PAGE.PLAYER_PAGE:		// The level page of the game type.
@@ -964,6 +1028,8 @@ public class SnowboarderFullMenu : MonoBehaviour {
 				m_CurrentTipIndex = Time.frameCount % 4;
 				next = m_SelectedGameMode == GAME_MODE.FRIEND || m_SelectedGameMode == GAME_MODE.WORLD ? MENU_PAGE.GHOSTS_DOWNLOADING_PAGE : MENU_PAGE.LEVEL_LOADING_PAGE;
 				break;
+			case MENU_PAGE.DLC_PAGE:		next = MENU_PAGE.DLC_WANT_TO_BUY;	break;
+			case MENU_PAGE.DLC_WANT_TO_BUY:	StartDlcDownload();		next = MENU_PAGE.DLC_WAIT_APPLE;	break;
 		}
 		if( next == MENU_PAGE.NONE )
 			return;
@@ -974,6 +1040,7 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	public void Update () // All menu input commands.
 	{
 		UpdateAlpha();
+		TryToLoadShaunModel();
 
 		// The model turns on itself on the main page; on the player page it follows the drag, grows while held and recenters when let go.
 		if( m_CurrentModel != null )
@@ -1027,6 +1094,9 @@ public class SnowboarderFullMenu : MonoBehaviour {
 			case MENU_PAGE.TREMPLIN_LEVEL_PAGE:
 			case MENU_PAGE.SLALOM_LEVEL_PAGE:
 			case MENU_PAGE.HELP_PAGE:
+			case MENU_PAGE.RANKING_PAGE:
+			case MENU_PAGE.DLC_PAGE:
+			case MENU_PAGE.DLC_WANT_TO_BUY:
 				break;
 			default:
 				return;
@@ -1084,11 +1154,11 @@ public class SnowboarderFullMenu : MonoBehaviour {
 			case MENU_PAGE.TREMPLIN_LEVEL_PAGE:		OnTremplinLevelPage();	back = MENU_PAGE.PLAYER_PAGE;	browse = true;	validate = m_ItCanDisplayGoButton ? "GO" : null;	break;
 			case MENU_PAGE.SLALOM_LEVEL_PAGE:		OnSlalomLevelPage();	back = MENU_PAGE.PLAYER_PAGE;	browse = true;	validate = m_ItCanDisplayGoButton ? "GO" : null;	break;
 			case MENU_PAGE.LEVEL_LOADING_PAGE:		OnLevelLoadingPage();			break;
-			case MENU_PAGE.RANKING_PAGE:			OnRankingPage();				break;
+			case MENU_PAGE.RANKING_PAGE:			OnRankingPage();		back = MENU_PAGE.MAIN_PAGE;		browse = true;	break;
 			case MENU_PAGE.GHOSTS_DOWNLOADING_PAGE:	OnGhostsDownloadingPage();		break;
 			case MENU_PAGE.INTERNET_ERROR_PAGE:		OnInternetErrorPage();			break;
-			case MENU_PAGE.DLC_PAGE:				OnDLCMenuPage();				break;
-			case MENU_PAGE.DLC_WANT_TO_BUY:			OnDLC_WantBuy();				break;
+			case MENU_PAGE.DLC_PAGE:				OnDLCMenuPage();		back = MENU_PAGE.MAIN_PAGE;		browse = true;	validate = "Buy";	break;
+			case MENU_PAGE.DLC_WANT_TO_BUY:			OnDLC_WantBuy();		back = m_MenuPageBeforDlcDownloading;	validate = "Yes";	break;
 			case MENU_PAGE.DLC_WAIT_APPLE:			OnDLC_WaitApple();				break;
 			case MENU_PAGE.DLC_WAIT_SERVER:			OnDLC_WaitServer();				break;
 			case MENU_PAGE.DLC_IN_PROGRESS:			OnDLC_InProgress();				break;
@@ -1124,22 +1194,42 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	/// </summary>
 	void StartDlcDownload()												// Test Downloading Pack. 
 	{
+		PreparePayment( System.Environment.GetEnvironmentVariable( "SNOWBOARDER_STORE_SERVER" ) ?? "http://127.0.0.1:8080/store" );
+		MakePayment( m_SelectedDLCIndex == 0 ? m_DlcPack1Name : m_DlcPack2Name );
+		m_CurrentTransactionStatus = DLC_STATUS.WAIT_APPLE;
 	}
 
 	void LoadShaunModel()												// Load Assebundle file for Shaun model.
 	{
+		m_ItMustLoadShaunModel = false;
+		WWW bundle = new WWW( "file://" + Path.Combine( m_Document_Path, m_Assetbundle_Filename ) );
+		if( bundle.error != null )
+			return;
+		m_Player_Models[ m_CharacterCount - 1 ] = (Transform)Instantiate( ( (GameObject)bundle.assetBundle.Load( "Shaun" ) ).transform );
+		m_Player_Models[ m_CharacterCount - 1 ].gameObject.SetActiveRecursively( false );
+		m_AssetBundle_Loaded = true;
+		if( m_CurrentMenuPage == MENU_PAGE.PLAYER_PAGE || m_CurrentMenuPage == MENU_PAGE.MAIN_PAGE )
+			DisplayMainMenuModel( m_SelectedCharacterIndex );
 	}
 
 	void LoadMultiplayerGhost()											// Load Assebundle file for multiplayer ghost.
 	{	
+		m_ItMustLoadMultiplayerGhost = false;
+		WWW bundle = new WWW( "file://" + Path.Combine( m_Document_Path, m_Multiplayerbundle_Filename ) );
+		if( bundle.error == null )
+			m_MultiplayerBundle_Loaded = bundle.assetBundle.Load( "MultiplayerGhost" ) != null;
 	}
 
 	void PrepareShaunModelLoading()										// Set model name depending on selection at the level page menu.
 	{	
+		m_ItMustLoadShaunModel = m_SelectedCharacterIndex == m_CharacterCount - 1 && !m_AssetBundle_Loaded;
+		precTime = Time.time;
 	}
 	
 	void PrepareMultiplayerGhostLoading()								// Set model name depending on selection at the level page menu.
 	{	
+		m_ItMustLoadMultiplayerGhost = m_SelectedGameMode == GAME_MODE.MULTIPLAYER && !m_MultiplayerBundle_Loaded;
+		precTime = Time.time;
 	}
 
 	/// <summary>
@@ -1148,6 +1238,12 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	/// </summary>
 	void TryToLoadShaunModel()											// Method to prevent Shaun modle selction flickering effec. (Intend to work like a SDL timer)...
 	{
+		if( Time.time - precTime < 0.5 )			// The choice hasn't settled yet.
+			return;
+		if( m_ItMustLoadShaunModel )
+			LoadShaunModel();
+		if( m_ItMustLoadMultiplayerGhost )
+			LoadMultiplayerGhost();
 	}
 	
 //*****************************************************//
@@ -1157,10 +1253,12 @@ public class SnowboarderFullMenu : MonoBehaviour {
 //*****************************************************//
 	public void EnterDLC_WantBuy()
 	{				
+		m_CurrentTransactionStatus = DLC_STATUS.WAIT_USER;
 	}
 	
 	public void OnDLC_WantBuy()
 	{
+		GUI.Label( new Rect( 140, 120, 200, 30 ), "Buy this pack?" );
 	}
 	
 	public void EnterDLC_WaitApple()
@@ -1169,6 +1267,17 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	
 	public void OnDLC_WaitApple()
 	{
+		GUI.Label( new Rect( 140, 120, 200, 30 ), "Asking the App Store..." );
+		if( !m_IsFadeOver )
+			return;
+		m_CurrentTransactionStatus = (SnowboarderFullMenu.DLC_STATUS)ItemPercentReady( m_SelectedDLCIndex == 0 ? m_DlcPack1Name : m_DlcPack2Name );
+		if( m_CurrentTransactionStatus == DLC_STATUS.ERROR || m_CurrentTransactionStatus == DLC_STATUS.USER_CANCEL )
+		{
+			m_SoundSource.PlayOneShot( m_CancelClip );		// Refused: back where the purchase started.
+			ChangeToPage( m_MenuPageBeforDlcDownloading );
+		}
+		else if( m_CurrentTransactionStatus != DLC_STATUS.WAIT_APPLE && m_CurrentTransactionStatus != DLC_STATUS.INIT_READY )
+			ChangeToPage( MENU_PAGE.DLC_WAIT_SERVER );
 	}	
 	
 	public void EnterDLC_WaitServer()
@@ -1178,30 +1287,50 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	
 	public void OnDLC_WaitServer()
 	{
+		GUI.Label( new Rect( 140, 120, 200, 30 ), "Waiting for the server..." );
+		if( m_IsFadeOver && ItemPercentReady( m_SelectedDLCIndex == 0 ? m_DlcPack1Name : m_DlcPack2Name ) != (int)DLC_STATUS.WAIT_SERVER )
+			ChangeToPage( MENU_PAGE.DLC_IN_PROGRESS );
 	}
 
 	public void EnterDLC_InProgress()
 	{
+		m_CurrentTransactionStatus = DLC_STATUS.DOWNLOADING;
 	}
 	
 	public void OnDLC_InProgress()
 	{			
+		GUI.Label( new Rect( 140, 120, 200, 30 ), "Downloading " + Mathf.Clamp( (int)m_CurrentTransactionStatus, 0, 100 ) + "%" );
+		if( !m_IsFadeOver )
+			return;
+		m_CurrentTransactionStatus = (SnowboarderFullMenu.DLC_STATUS)ItemPercentReady( m_SelectedDLCIndex == 0 ? m_DlcPack1Name : m_DlcPack2Name );
+		if( m_CurrentTransactionStatus >= DLC_STATUS.VALIDATING )
+			ChangeToPage( MENU_PAGE.DLC_INSTALLING );
 	}
 	
 	public void EnterDlc_Installing()
 	{	
+		// The pack's bundle, downloaded into the data folder, is loaded.
+		WWW bundle = new WWW( "file://" + Path.Combine( m_Document_Path, ( m_SelectedDLCIndex == 0 ? m_DlcPack1Name : m_DlcPack2Name ) + ".bundle" ) );
+		m_CurrentTransactionStatus = bundle.error == null ? DLC_STATUS.ASSET_LOADED : DLC_STATUS.ERROR;
 	}
 	
 	public void OnDlc_Installing()
 	{
+		GUI.Label( new Rect( 140, 120, 200, 30 ), "Installing..." );
+		if( m_IsFadeOver )
+			ChangeToPage( m_CurrentTransactionStatus == DLC_STATUS.ASSET_LOADED ? MENU_PAGE.DLC_COMPLETE : m_MenuPageBeforDlcDownloading );
 	}
 	
 	public void EnterDLC_Complete()
 	{			
+		m_SoundSource.PlayOneShot( m_ValidateClip );
 	}
 	
 	public void OnDLC_Complete()
 	{
+		GUI.Label( new Rect( 140, 120, 200, 30 ), "Download complete" );
+		if( GUI.Button( new Rect( 190, 270, 100, 40 ), "OK" ) && m_IsFadeOver )
+			ChangeToPage( m_MenuPageBeforDlcDownloading );
 	}
 	
 //*****************************************************//

@@ -109,6 +109,38 @@ int ServerRequest_SendGhost(const char *file, int level, int score) { return cop
 
 int ServerRequest_DownloadGhost(const char *file) { return copy_ghost(file, 0); }
 
+/* A challenge from the menu: a ghost of the phone offered to the friends, on the server as the level's friend ghost. */
+void CreateChallengeFromMenu(int level, int score, const char *filename)
+{
+	char name[64], line[300], path[1200];
+	snprintf(name, sizeof name, "ghost_level%d_friend.txt", level);
+	snprintf(line, sizeof line, "%d\t%d\t%s\t%s", level, score, player_name(), name);
+	append_line("challenges.txt", line);
+	server_file(path, sizeof path, name);
+	copy_file(filename, path);
+	printf("  * OpenFeint: challenge on level %d, score %d\n", level, score);
+	fflush(stdout);
+}
+
+/* The level of the challenges, kept in the server folder from one start to the next (0 at first). */
+static int challenge_level(int set, int index)
+{
+	char path[1200];
+	FILE *f;
+	server_file(path, sizeof path, "challenge_level.txt");
+	if ((f = fopen(path, set ? "w" : "r")))
+	{
+		if (set) fprintf(f, "%d\n", index);
+		else if (fscanf(f, "%d", &index) != 1) index = 0;
+		fclose(f);
+	}
+	return index;
+}
+
+int GetChallengeLevelIndex(void) { return challenge_level(0, 0); }
+
+void SetChallengeLevelIndex(int index) { challenge_level(1, index); }
+
 /* ---- Game Center ---- */
 
 /* An achievement is unlocked once: its id is added to achievements.txt unless already there. */
@@ -178,18 +210,52 @@ void OpenFeint_ChallengeCompleted(void)
 /* ---- the App Store ---- */
 
 /* It answers unpaid: every payment is refused and nothing downloads. Only a test's own call to
- * Store_TestAnswerPaid, a function of this stand-in alone, makes it answer paid. An item's state
+ * Store_TestAnswerPaid, a function of this stand-in alone, makes it answer paid (0 forgets what was
+ * paid); a paid item's bundle is put in the data folder. An item's state
  * (DLC_STATUS) is 100 once paid; otherwise the store's last answer, given once: -3 ERROR after a
  * refused payment, else -2 INIT_READY. */
 static int s_answer_paid;
-static char s_refused[256], s_paid[256];
+static char s_refused[256], s_paid[256], s_products[512], s_store[512];
 
-void Store_TestAnswerPaid(int paid) { s_answer_paid = paid; }
+void Store_TestAnswerPaid(int paid) { s_answer_paid = paid; if (!paid) s_paid[0] = 0; }
+
+/* The products asked about, a space after each. */
+int AddProductInfoNeeded(const char *item_id)
+{
+	int fits = !strstr(s_products, item_id) && strlen(s_products) + strlen(item_id) + 2 <= sizeof s_products;
+	if (fits) strcat(strcat(s_products, item_id), " ");
+	return fits;
+}
+
+int RequestProductInfo(void)
+{
+	printf("  * App Store: product info of %s\n", s_products);
+	fflush(stdout);
+	return s_products[0] != 0;
+}
+
+/* The address of the server that delivers the paid items. */
+void PreparePayment(const char *server_address) { snprintf(s_store, sizeof s_store, "%s", server_address); }
+
+/* A paid item is delivered: its bundle, a blank placeholder, in the data folder. */
+static void deliver(const char *item_id)
+{
+	char data[1024], path[1400];
+	FILE *f;
+	folder(data, sizeof data, "SNOWBOARDER_DATA", "snowboarder-data");
+	snprintf(path, sizeof path, "%s/%s.bundle", data, item_id);
+	if ((f = fopen(path, "wb"))) fclose(f);
+}
 
 void MakePayment(const char *item_id)
 {
 	snprintf(s_answer_paid ? s_paid : s_refused, sizeof s_paid, "%s", item_id);
+	if (s_answer_paid) deliver(item_id);
+	printf(s_answer_paid ? "  * App Store: %s paid, delivered by %s\n" : "  * App Store: payment of %s refused\n", item_id, s_store);
+	fflush(stdout);
 }
+
+void RestoreTransaction(void) { if (s_paid[0]) deliver(s_paid); }
 
 int ItemPercentReady(const char *item_id)
 {
