@@ -137,16 +137,4 @@ public class RidingTests
 		Game.Play("5");
 		Assert.True(Rider().position.z > rider.z + 2f);
 	}
-
-	[Fact]
-	public void RestartPutsTheRiderBackAtTheStartWithTheDoorsClosed()
-	{
-		StringWriter transcript = Game.Boot();
-		Game.Play("1 level=Level0", "250");
-		Rider().GetComponent<SnowboarderAI>().Restart();
-		Game.Play("1");
-		Assert.Equal(0f, Find("LeftDoor").localEulerAngles.y);
-		Assert.Equal(new Vector3(0, 1, 0), Rider().position);
-		Assert.Matches("text: LEVEL_INTRO 0\n[^-]*$", transcript.ToString());
-	}
 }

@@ -223,8 +223,6 @@ namespace UnityEngine
 		internal bool m_Awoken, m_Started;
 
 		public Coroutine StartCoroutine(IEnumerator _routine) { return Player.StartCoroutine(this, _routine); }
-		public Coroutine StartCoroutine(string _method) { return Player.StartCoroutine(this, (IEnumerator)Player.Invoke(this, _method, null)); }
-		public void Invoke(string _method, float _delay) { Player.Schedule(this, _method, _delay); }
 	}
 
 	public class Transform : Component, IEnumerable

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: the scene, the frame loop (Awake, Start, FixedUpdate and physics,
-// Update, coroutines and Invoke, LateUpdate, OnGUI), level loading through the host, the screen
+// Update, coroutines, LateUpdate, OnGUI), level loading through the host, the screen
 // transcript, and the linking of "__Internal" to the native stand-in. Time advances by a fixed
 // frame time so that runs repeat exactly.
 using System;
@@ -26,7 +26,6 @@ namespace UnityEngine
 		private static List<MonoBehaviour> s_ToStart = new List<MonoBehaviour>();
 		private static List<KeyValuePair<Object, float>> s_ToDestroy = new List<KeyValuePair<Object, float>>();
 		private static List<Routine> s_Routines = new List<Routine>();
-		private static List<Scheduled> s_Scheduled = new List<Scheduled>();
 		private static string s_LevelToLoad;
 		private static List<Component> s_Loading;
 		private static List<string> s_Screen = new List<string>();
@@ -35,7 +34,6 @@ namespace UnityEngine
 		private static Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 
 		private class Routine { public MonoBehaviour Owner; public Coroutine Handle; public float WakeTime; public Coroutine WaitFor; }
-		private class Scheduled { public MonoBehaviour Owner; public string Method; public float Time; }
 
 		internal static void Register(GameObject _go) { s_Objects.Add(_go); }
 		internal static GameObject[] SceneObjects() { return s_Objects.ToArray(); }
@@ -44,7 +42,7 @@ namespace UnityEngine
 		public static void Start(string _scene)
 		{
 			foreach (GameObject go in SceneObjects()) DestroyNow(go);
-			s_Objects.Clear(); s_ToStart.Clear(); s_ToDestroy.Clear(); s_Routines.Clear(); s_Scheduled.Clear();
+			s_Objects.Clear(); s_ToStart.Clear(); s_ToDestroy.Clear(); s_Routines.Clear();
 			s_LevelToLoad = null; s_LastScreen = "";
 			Physics.Reset();
 			Time.s_Time = 0; Time.s_FixedTime = 0; Time.s_FrameCount = 0;
@@ -83,7 +81,6 @@ namespace UnityEngine
 				Time.s_InFixed = false;
 			}
 			Broadcast("Update");
-			RunScheduled();
 			RunRoutines();
 			Broadcast("LateUpdate");
 			s_Screen.Clear();
@@ -181,12 +178,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static object Invoke(Component _c, string _method, object _value)
-		{
-			MethodInfo m = Find(_c.GetType(), _method);
-			return m == null ? null : Invoke(_c, m, _value);
-		}
-
 		private static object Invoke(Component _c, MethodInfo _m, object _value)
 		{
 			object[] args = _m.GetParameters().Length == 0 ? null : new object[] { _value };
@@ -242,22 +233,6 @@ namespace UnityEngine
 				Step(r);
 			}
 			s_Routines.RemoveAll(r => r.Handle.m_Done);
-		}
-
-		internal static void Schedule(MonoBehaviour _owner, string _method, float _delay)
-		{
-			s_Scheduled.Add(new Scheduled { Owner = _owner, Method = _method, Time = Time.time + _delay });
-		}
-
-		private static void RunScheduled()
-		{
-			foreach (Scheduled s in s_Scheduled.ToArray())
-			{
-				if (s.Owner.m_Destroyed) { s_Scheduled.Remove(s); continue; }
-				if (Time.time + 1e-6f < s.Time || !s.Owner.enabled || !s.Owner.gameObject.activeInHierarchy) continue;
-				s_Scheduled.Remove(s);
-				Call(s.Owner, s.Method, null);
-			}
 		}
 
 		internal static void Destroy(Object _o, float _delay)
