@@ -55,6 +55,52 @@ public static class LevelScene
 		ghost.AddComponent<SnowboarderGhost>();
 		ghost.AddComponent<GhostPlayer>();
 		new GameObject("MultiplayerGhost").AddComponent<MultiplayerGhost>();
+		Tricks(rider, hud);
+	}
+
+	/// <summary>The rail, the gates, the big ramp, the corner cut zone and the bonuses (off the straight line), with the tricks' values.</summary>
+	private static void Tricks(SnowboarderAI _ai, GameObject _hud)
+	{
+		Box("Rail", new Vector3(-6, Top(130) + 0.4f, 130), new Vector3(0.4f, 0.8f, 36), true, "Untagged").AddComponent<RailCollisionScript>();
+		Box("Gate0", new Vector3(-5, Top(90) + 2, 90), new Vector3(4, 4, 1), true, "Gate");
+		Box("Gate1", new Vector3(-5, Top(250) + 2, 250), new Vector3(4, 4, 1), true, "Gate");
+		Box("BigRamp", new Vector3(-6, Top(199) + 1, 199), new Vector3(6, 4, 8), true, "Ramp");
+		Box("CornerCut", new Vector3(-6, Top(65) + 4, 65), new Vector3(10, 8, 10), true, "CornerCut");
+		Box("BonusScore_500", new Vector3(-2, Top(100) + 1, 100), new Vector3(2, 2, 2), true, "Untagged").AddComponent<BonusScoreDisplacer>();
+		Box("BonusMultiplicator_2", new Vector3(-6, Top(262) + 1, 262), new Vector3(2, 2, 2), true, "Untagged").AddComponent<BonusScoreDisplacer>();
+
+		_ai.m_TimeBeforeGrabScoring = 0.2f;
+		_ai.BoostMaximumValue = 4;
+		_ai.m_TimeBeforeBoost = 0.5f;
+		_ai.m_BigAirBoostBonusValue = 6;
+		_ai.HudGrindCurveImage = Image("grind_curve");
+		_ai.HudGrindPointImage = Image("grind_point");
+		foreach (string name in new[] { "StartGrindSound", "GrindingSound", "BoostSound", "BoostLoopSound", "CornerCutSoundLeft", "CornerCutSoundRight", "GateSound", "BonusSound", "MaleWhooSound", "FemaleWhooSound" })
+			typeof(SnowboarderAI).GetField(name).SetValue(_ai, new AudioClip(name.Replace("Sound", "").ToLower()));
+		SnowboarderPhysic physic = _ai.GetComponent<SnowboarderPhysic>();
+		physic.maxVelocityChangeInRampBoost = 0.5f;
+		physic.m_CornerCutRotationSpeed = 90;
+		physic.m_GrindMaximumSpeed = 18;
+		physic.m_GrindMaximumRandomAnglePosition = 10;
+		physic.m_GrindMinimumRandomSpeed = 5;
+		physic.m_GrindMaximumRandomSpeed = 15;
+
+		_hud.AddComponent<AudioSource>();
+		_hud.GetComponent<SnowboarderInterface>().AdviceDuration = 2;
+		ScoreSequence score = _hud.GetComponent<ScoreSequence>();
+		score.m_SimpleGrabScore = 100; score.m_DoubleGrabScore = 250; score.m_SpinScore = 150; score.m_FlipScore = 400; score.m_GateScore = 50;
+		score.m_DisplayedScoreSpeed = 900; score.m_GrindScoreSpeed = 60; score.m_ScaleWhenChange = 1.5f;
+		score.m_TimeBeforeValidation = 1; score.m_DisplayFadeSpeed = 2;
+		foreach (string name in new[] { "ClockSound", "MultiplierSound", "FemaleYeahSound", "MaleYeahSound", "FemaleWhooSound", "MaleWhooSound", "ScoreRiseSound" })
+			typeof(ScoreSequence).GetField(name).SetValue(score, new AudioClip(name.Replace("Sound", "").ToLower()));
+	}
+
+	private static GUITexture Image(string _texture)
+	{
+		GUITexture image = new GameObject(_texture).AddComponent<GUITexture>();
+		image.texture = new Texture2D(_texture);
+		image.enabled = false;
+		return image;
 	}
 
 	private static SnowboarderAI Rider()
@@ -72,7 +118,7 @@ public static class LevelScene
 		specific.m_BoostModeSpeed = 28;
 		specific.m_BoostRotationPercent = 0.5f;
 		specific.m_jumpRotationSpeed = 240;
-		specific.m_jumpRotationSpeedForFlip = 360;
+		specific.m_jumpRotationSpeedForFlip = 540;
 		specific.m_jumpHeight = 4;
 		specific.m_JumpHeightViaButton = 3;
 		specific.m_BoostReloadSpeed = 1;

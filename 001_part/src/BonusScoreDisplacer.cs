@@ -9,10 +9,16 @@ public class BonusScoreDisplacer : MonoBehaviour
 
     void Start()
     {		
+		// It grows in.
+		transform.localScale = Vector3.zero;
     }
 	
 	void Update()
 	{
+		if (scale_done)
+			return;
+		transform.localScale = Vector3.MoveTowards(transform.localScale, Vector3.one, ScaleSpeed * Time.deltaTime);
+		scale_done = transform.localScale == Vector3.one;
 	}
 
 	/// <summary>
@@ -20,5 +26,16 @@ public class BonusScoreDisplacer : MonoBehaviour
 	/// </summary>
 	public void OnTriggerEnter(Collider other)
 	{
+		// The rider passes: the bonus (its value follows the last '_' of its name) adds its score or multiplier, and goes.
+		SnowboarderAI player = other.GetComponent<SnowboarderAI>();
+		if (player == null || ScoreSequence.instance == null)
+			return;
+		int value = int.Parse(name.Substring(name.LastIndexOf('_') + 1));
+		if (name.StartsWith("BonusMultiplicator"))
+			ScoreSequence.instance.IncreaseMultiplicatorThroughBonus(value);
+		else
+			ScoreSequence.instance.IncreaseScoreThroughBonus(value);
+		player.m_myAudioSource.PlayOneShot(player.BonusSound);
+		Destroy(gameObject);
 	}
 }

@@ -98,78 +98,156 @@ public class ScoreSequence : MonoBehaviour
 	
 	public void Enter_Pause()
 	{
+		m_IsInPause = true;
 	}
 	
 	public void Exit_Pause()
 	{
+		m_IsInPause = false;
 	}
 
 	public void ForceRestart()
 	{
+		m_IsInPause = false;
+		Restart();
 	}
 
 	public void Restart()
 	{
+		HideCurrentDisplay();
+		m_AdviceTimer = 0.0F;
+		m_TimeWithoutImprovment = 0.0F;
 	}
 
 	private void IncreaseMultiplicator()
 	{
+		// Figure enchaînée : multiplicateur +1 ; la validation attend.
+		if (m_CurrentScore > 0)
+		{
+			m_CurrentMultiplicator++;
+			m_MultiplicatorScale = m_ScaleWhenChange;
+			GetComponent<AudioSource>().PlayOneShot(MultiplierSound);
+			if (SnowboarderInterface.singleton != null)
+				SnowboarderInterface.singleton.SetMultiplicator(m_CurrentMultiplicator);
+		}
+		m_OldCamembertValue = 0;
+		m_TimeWithoutImprovment = 0.0F;
+		m_ScoreScale = m_ScaleWhenChange;
 	}
 	
 	public void IncreaseMultiplicatorThroughBonus(int _bonus_multiplicator)
 	{
+		m_CurrentMultiplicator += _bonus_multiplicator;
+		m_MultiplicatorScale = m_ScaleWhenChange;
+		GetComponent<AudioSource>().PlayOneShot(MultiplierSound);
+		DisplayAdvice("x" + m_CurrentMultiplicator);
 	}
 	
 	public void HideCurrentDisplay( )
 	{
+		m_CurrentScore = 0;
+		m_DisplayedScore = 0;
+		m_CurrentMultiplicator = 1;
+		m_CurrentSpin = 0;
+		m_CurrentGrab = GRAB.NONE;
+		m_OldCamembertValue = 0;
+		System.Array.Clear(m_TremplinMode, 0, m_TremplinMode.Length);
 	}
 	
 	public void IncreaseSpin( bool is_front_side )
 	{
+		IncreaseMultiplicator();
+		m_SpinIsFrontSide = is_front_side;
+		m_CurrentSpin += 180;
+		m_SpinScale = m_ScaleWhenChange;
+		m_CurrentScore += m_SpinScore;
 	}
 
 	public void SetBackFlip()
 	{
+		IncreaseMultiplicator();
+		m_CurrentScore += m_FlipScore;
+		GetComponent<AudioSource>().PlayOneShot(m_MalePlayer ? MaleWhooSound : FemaleWhooSound);
+		DisplayAdvice("BACK FLIP");
 	}
 	
 	public void SetFrontFlip()
 	{
+		IncreaseMultiplicator();
+		m_CurrentScore += m_FlipScore;
+		GetComponent<AudioSource>().PlayOneShot(m_MalePlayer ? MaleWhooSound : FemaleWhooSound);
+		DisplayAdvice("FRONT FLIP");
 	}
 	
 	public void IncreaseGrab( GRAB _grab )
 	{
+		// En tremplin, un grab par séquence.
+		if (m_ItIsInTremplinMode && m_TremplinMode[(int)_grab])
+			return;
+		m_TremplinMode[(int)_grab] = true;
+		IncreaseMultiplicator();
+		SetGrab(_grab);
+		m_CurrentScore += _grab >= GRAB.DOUBLE_TAIL ? m_DoubleGrabScore : m_SimpleGrabScore;
 	}
 	
 	public void SetSlalomGate()
 	{
+		IncreaseMultiplicator();
+		SetGrab(GRAB.GATE);
+		m_CurrentScore += m_GateScore;
+		Validate();
 	}
 
 	public void SetGrab( GRAB _grab )
 	{
+		m_CurrentGrab = _grab;
+		m_GrabScale = m_ScaleWhenChange;
 	}
 
 	public void IncreaseScoreDuringGrind()
 	{
+		if (m_CurrentGrab != GRAB.GRIND)
+		{
+			IncreaseMultiplicator();
+			SetGrab(GRAB.GRIND);
+		}
+		m_CurrentScore += Mathf.RoundToInt(m_GrindScoreSpeed * Time.deltaTime);
 	}
 	
 	public void IncreaseScoreThroughBonus(int _score_to_add)
 	{
+		GameObject.FindWithTag("Player").SendMessage("OnScoreSequenceValidated", _score_to_add);
+		if (SnowboarderInterface.singleton != null)
+			SnowboarderInterface.singleton.IncreaseBonusScoreValue(_score_to_add);
+		DisplayAdvice("+" + _score_to_add);
 	}
 
 	public void Validate()
 	{
+		if (m_CurrentScore > 0 && m_OldCamembertValue == 0)
+		{
+			m_OldCamembertValue = 4;
+			m_TimeWithoutImprovment = 0.0F;
+		}
 	}
 	
 	public void Cancel()
 	{
+		if (m_CurrentScore > 0)
+			DisplayAdvice("Land straight to keep your tricks");
+		HideCurrentDisplay();
 	}
 	
 	public void Awake()
 	{
+		instance = this;
+		m_TremplinMode = new bool[System.Enum.GetValues(typeof(GRAB)).Length];
+		m_ItIsInTremplinMode = (GAME_TYPE)PlayerPrefs.GetInt("GameType", 0) == GAME_TYPE.BIG_AIR;
 	}
 
 	public void Start()
 	{
+		Restart();
 	}
 	
     /// <summary>
@@ -177,6 +255,34 @@ public class ScoreSequence : MonoBehaviour
     /// </summary>
     public void Update()
     {
+		if (m_IsInPause)
+			return;
+
+		float step = Time.deltaTime;
+		m_MultiplicatorScale = Mathf.MoveTowards(m_MultiplicatorScale, 1.0F, step);
+		m_ScoreScale = Mathf.MoveTowards(m_ScoreScale, 1.0F, step);
+		m_SpinScale = Mathf.MoveTowards(m_SpinScale, 1.0F, step);
+		m_GrabScale = Mathf.MoveTowards(m_GrabScale, 1.0F, step);
+		m_AdviceTimer -= step;
+		m_AdvicePosition = Mathf.Lerp(m_AdvicePosition, 0.0F, 5.0F * step);
+		m_AdviceEffectPosition = Mathf.Sin(m_AdviceTimer * 10.0F) * 4.0F;
+
+		m_DisplayedScore = (int)Mathf.MoveTowards(m_DisplayedScore, m_CurrentScore, m_DisplayedScoreSpeed * step);
+
+		// Le camembert se vide (un tic par quart), puis la séquence va au joueur.
+		m_TimeWithoutImprovment += step;
+		if (m_OldCamembertValue == 0)
+			return;
+		int camembert = Mathf.CeilToInt(4.0F * (1.0F - m_TimeWithoutImprovment / m_TimeBeforeValidation));
+		if (camembert < m_OldCamembertValue && camembert > 0)
+			GetComponent<AudioSource>().PlayOneShot(ClockSound);
+		m_OldCamembertValue = camembert;
+		if (camembert > 0)
+			return;
+		GameObject.FindWithTag("Player").SendMessage("OnScoreSequenceValidated", m_CurrentScore * m_CurrentMultiplicator);
+		GetComponent<AudioSource>().PlayOneShot(ScoreRiseSound);
+		GetComponent<AudioSource>().PlayOneShot(m_MalePlayer ? MaleYeahSound : FemaleYeahSound);
+		HideCurrentDisplay();
 	}
 
 	/// <summary>
@@ -185,10 +291,29 @@ public class ScoreSequence : MonoBehaviour
 	/// </summary>
 	public void OnGUI()
 	{
+		if (m_IsInPause)
+			return;
+
+		GUI.skin = m_Skin;
+		if (m_CurrentScore > 0)
+		{
+			GUI.Label(new Rect(10, 10, 160 * m_ScoreScale, 30 * m_MultiplicatorScale), m_DisplayedScore + " x" + m_CurrentMultiplicator);
+			if (m_CurrentSpin > 0)
+				GUI.Label(new Rect(10, 70, 160 * m_SpinScale, 30 * m_SpinScale), (m_SpinIsFrontSide ? "FRONTSIDE " : "BACKSIDE ") + m_CurrentSpin);
+		}
+		if (m_CurrentGrab != GRAB.NONE)
+			GUI.Label(new Rect(10, 40, 160 * m_GrabScale, 30 * m_GrabScale), m_CurrentGrab.ToString().Replace('_', ' '));
+		if (m_AdviceTimer > 0.0F)
+		{
+			GUI.color = new Color(1, 1, 1, Mathf.Clamp01(m_AdviceTimer * m_DisplayFadeSpeed));
+			GUI.Label(new Rect(m_AdvicePosition + m_AdviceEffectPosition, Screen.height * 0.5F, Screen.width, 40), m_AdviceString);
+			GUI.color = Color.white;
+		}
 	}
 
 	public void DisplayStartRaceMessage()
 	{
+		DisplayAdvice("GO!");
 	}
 
 	public void DisplayStartRaceMessage_Multiplayer()
@@ -197,5 +322,8 @@ public class ScoreSequence : MonoBehaviour
 	
 	public void DisplayAdvice(string _advice_text)
 	{
+		m_AdviceString = _advice_text;
+		m_AdviceTimer = GetComponent<SnowboarderInterface>().AdviceDuration;
+		m_AdvicePosition = Screen.width;
 	}
 }

@@ -373,6 +373,17 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void Enter_CornerCut(CORNER_CUT _direction)
     {
+		m_PlayerState = STATE.CORNER_CUT;
+		m_StateTimer = 0.0f;
+		m_CornerCutDirection = _direction;
+		m_bItCanTurn = false;
+
+		// Portance coupée : il plonge.
+		Vector3 velocity = rigidbody.velocity;
+		velocity.y = Mathf.Min(velocity.y, m_FallingSpeed);
+		rigidbody.velocity = velocity;
+		m_myAudioSource.PlayOneShot(_direction == CORNER_CUT.LEFT ? CornerCutSoundLeft : CornerCutSoundRight);
+		m_PlayerModel.animation.CrossFade(_direction == CORNER_CUT.LEFT ? "corner_cut_left" : "corner_cut_right");
 	}
 
     /// <summary>
@@ -385,6 +396,8 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void Update_CornerCut()
     {
+		m_SnowboarderPhysicController.UpdateForcedHorizontalRotations();
+		DetectIfPlayerHitsGround(false);
 	}
 
     /// <summary>
@@ -424,6 +437,7 @@ public class SnowboarderAI : MonoBehaviour
 		m_PlayerState = STATE.JUMP;
 		m_StateTimer = 0.0f;
 		m_ScoceRecapJumpStartTime = Time.time;
+		m_AllowedSpin = SPIN.NONE;
 	}
 
     /// <summary>
@@ -431,6 +445,10 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
 	public void Update_Jump()
     {
+		DetectPlayerGrab();
+		DetectPlayerSpin();
+		if (m_PlayerState != STATE.JUMP)
+			return;
 		DetectIfPlayerHitsGround(false);
 	}
 
@@ -534,6 +552,12 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
 	public void Enter_Tricking()
     {
+		m_PlayerState = STATE.TRICKING;
+		m_StateTimer = 0.0f;
+		m_bIsTricking = true;
+		TrickParticules.emit = true;
+		if (SnowboarderInterface.singleton != null)
+			SnowboarderInterface.singleton.DisplayTrickHud();
 	}
 
     /// <summary>
@@ -541,6 +565,28 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
 	public void Update_Tricking()
     {
+		DetectPlayerGrab();
+		DetectPlayerSpin();
+
+		// Big air : hauteur du saut, puis sa longueur.
+		RaycastHit hit;
+		bool big_air = m_ItIsInBigAirMode && SnowboarderInterface.singleton != null;
+		if (big_air && Physics.Raycast(m_myTransform.position, -Vector3.up, out hit, 100.0f, m_SnowboarderPhysicController.groundLayers))
+			SnowboarderInterface.singleton.SetMaxJumpHeight(hit.distance);
+
+		// Flip inachevé : il tombe.
+		DetectIfPlayerHitsGround(Vector3.Angle(m_PlayerModel.up, m_myTransform.up) > m_SnowboarderPhysicController.m_FlipAngleToFall);
+		if (m_PlayerState == STATE.TRICKING)
+			return;
+
+		m_bIsTricking = false;
+		m_CurrentPlayerGrab = GRAB.NONE;
+		TrickParticules.emit = false;
+		m_SnowboarderPhysicController.StopSpin(m_PlayerModel);
+		if (SnowboarderInterface.singleton != null)
+			SnowboarderInterface.singleton.HideTrickHud();
+		if (big_air)
+			SnowboarderInterface.singleton.SetMultiplayerBigAirJumpDistance(new Vector3(rigidbody.velocity.x, 0.0f, rigidbody.velocity.z).magnitude * (Time.time - m_ScoceRecapJumpStartTime));
 	}
 	
 	/// <summary>
@@ -548,6 +594,17 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void Enter_JumpToGrindingGrinding()
     {
+		m_PlayerState = STATE.JUMP_TO_GRINDING;
+		m_StateTimer = 0.0f;
+		m_bItCanTurn = false;
+		m_bItCanJump = false;
+		m_bIsJumping = false;
+
+		m_myAudioSource.Stop();
+		m_myAudioSource.PlayOneShot(StartGrindSound);
+		TrailParticules.emit = false;
+		m_PlayerModel.animation.CrossFade("start_grind");
+		m_SnowboarderPhysicController.StartMoveToFirstGrindPoint();
 	}
 	
 	/// <summary>
@@ -556,6 +613,7 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void Update_JumpToGrindingGrinding()
     {
+		m_SnowboarderPhysicController.UpdateGrindingMode();
 	}
 
     /// <summary>
@@ -563,6 +621,16 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary> 
 	public void Enter_Grinding()
     {
+		m_PlayerState = STATE.GRINDING;
+		m_StateTimer = 0.0f;
+
+		m_myAudioSource.clip = GrindingSound;
+		m_myAudioSource.loop = true;
+		m_myAudioSource.Play();
+		GrindParticules.emit = true;
+		m_PlayerModel.animation.CrossFade("grind");
+		DisplayGrindHud();
+		m_SnowboarderPhysicController.StartGrindingMode();
 	}
 
     /// <summary>
@@ -571,6 +639,14 @@ public class SnowboarderAI : MonoBehaviour
 	public void Update_Grinding()
     {
 		
+		m_SnowboarderPhysicController.UpdateGrindingMode();
+		if (m_PlayerState != STATE.GRINDING)
+			return;
+		if (ScoreSequence.instance != null)
+			ScoreSequence.instance.IncreaseScoreDuringGrind();
+
+		if (Input.GetKeyDown(KeyCode.Space) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began))
+			End_Grinding(JUMP_MODE.DURING_GRIND);
 	}
 
     /// <summary>
@@ -578,6 +654,12 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void End_Grinding( JUMP_MODE _mode )
     {
+		HideGrindHud();
+		GrindParticules.emit = false;
+		m_myAudioSource.Stop();
+		m_bItCanTurn = true;
+		m_SnowboarderPhysicController.StopGrindingToJump(_mode);
+		Enter_JumpPreparation(_mode);
 	}
 
     /// <summary>
@@ -586,6 +668,16 @@ public class SnowboarderAI : MonoBehaviour
     /// <param name="_falling_to_left"></param>
 	public void Enter_GrindingFalling(bool _falling_to_left)
     {
+		m_PlayerState = STATE.GRINDING_FALLING;
+		m_StateTimer = 0.0f;
+		m_bItCanMove = false;
+
+		HideGrindHud();
+		GrindParticules.emit = false;
+		m_myAudioSource.Stop();
+		m_PlayerModel.animation.CrossFade(_falling_to_left ? "grind_fall_left" : "grind_fall_right");
+		// Du côté où il penche.
+		m_SnowboarderPhysicController.StopGrindingToFalling(m_myTransform.right * (_falling_to_left ? m_FallingSpeed : -m_FallingSpeed) + Vector3.up * m_FallingSpeed);
 	}
 
     /// <summary>
@@ -593,6 +685,9 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
 	public void Update_GrindingFalling()
     {
+		DetectIfPlayerHitsGround(false);
+		if (m_StateTimer > 0.5f)
+			Enter_Falling();
 	}
 
     /// <summary>
@@ -600,6 +695,16 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
 	public void Enter_BoostMode()
     {
+		m_PlayerState = STATE.BOOST_MODE;
+		m_StateTimer = 0.0f;
+		m_bItIsInBoostMode = true;
+		m_bItCanJump = false;
+
+		m_myAudioSource.PlayOneShot(BoostSound);
+		m_myAudioSource.clip = BoostLoopSound;
+		m_myAudioSource.loop = true;
+		m_myAudioSource.Play();
+		m_PlayerModel.animation.CrossFade("boost");
 	}
 
 	/// <summary>
@@ -607,6 +712,17 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void Update_BoostMode()
     {
+		DetectIfPlayerHitsGround(false);
+		UpdateDirectionLimit();
+
+		if (m_StateTimer >= m_TimeBeforeBoost && !BoostParticules.emit)
+		{
+			BoostParticules.emit = true;
+			if (SnowboarderInterface.singleton != null)
+				SnowboarderInterface.singleton.DisplayBoostFX();
+		}
+		if (Input.GetKeyDown(KeyCode.Space) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began))
+			Exit_BoostMode(JUMP_MODE.VIA_BUTTON);
 	}
 	
 	/// <summary>
@@ -614,6 +730,8 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void StartBoostMode()
 	{
+		if (m_BoostBuffer >= BoostMaximumValue && m_PlayerState == STATE.RIDE)
+			Enter_BoostMode();
 	}
 	
 	/// <summary>
@@ -622,6 +740,9 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void StopBoostFX()
 	{
+		BoostParticules.emit = false;
+		if (SnowboarderInterface.singleton != null)
+			SnowboarderInterface.singleton.HideBoostFX();
 	}
 
     /// <summary>
@@ -629,6 +750,12 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
 	private void Exit_BoostMode(JUMP_MODE _mode)
     {
+		// Le tremplin pris en boost l'envoie plus haut.
+		bool ramp_boost = m_bIsInRampBoostMode;
+		RestoreBoost();
+		Enter_JumpPreparation(_mode);
+		if (ramp_boost)
+			rigidbody.velocity += Vector3.up * m_BigAirBoostBonusValue;
 	}
 
 	/// <summary>
@@ -636,6 +763,11 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	private void RestoreBoost()
 	{
+		m_bItIsInBoostMode = false;
+		m_bIsInRampBoostMode = false;
+		m_BoostBuffer = 0.0f;
+		m_myAudioSource.Stop();
+		StopBoostFX();
 	}
 
     /// <summary>
@@ -643,6 +775,24 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
 	private void UpdateBoost()
     {
+		// La jauge se vide en boost (que tout autre état coupe), se remplit en glisse rapide.
+		if (m_bItIsInBoostMode)
+		{
+			m_BoostBuffer -= BoostReloadSpeed * Time.deltaTime;
+			if (m_BoostBuffer > 0.0f && m_PlayerState == STATE.BOOST_MODE)
+				return;
+			RestoreBoost();
+			if (m_PlayerState == STATE.BOOST_MODE)
+				Enter_Ride();
+		}
+		else if (m_PlayerState == STATE.RIDE && new Vector3(rigidbody.velocity.x, 0.0f, rigidbody.velocity.z).magnitude >= BoostActivationSpeed)
+		{
+			m_BoostBuffer = Mathf.Min(m_BoostBuffer + BoostReloadSpeed * Time.deltaTime, BoostMaximumValue);
+			if (Input.GetKeyDown(KeyCode.UpArrow) || (Input.touchCount > 0 && Input.GetTouch(0).deltaPosition.y > 10.0f))
+				StartBoostMode();
+		}
+		if (SnowboarderInterface.singleton != null)
+			SnowboarderInterface.singleton.SetBoostStep(m_BoostBuffer / BoostMaximumValue);
 	}
 
     /// <summary>
@@ -741,6 +891,27 @@ public class SnowboarderAI : MonoBehaviour
 			m_SpawnPoint = other.transform;
 		else if (other.tag == "Finish")
 			Enter_LevelEnding();
+		// Le rail : le dessus de sa boîte, dans son axe.
+		else if (other.GetComponent<RailCollisionScript>() != null && (m_PlayerState == STATE.RIDE || m_PlayerState == STATE.JUMP))
+		{
+			RailCollisionScript rail = other.GetComponent<RailCollisionScript>();
+			Vector3 half = rail.m_Axis * rail.m_BoxSize.z * 0.5f, top = rail.m_GroundPosition + Vector3.up * rail.m_BoxSize.y;
+			m_SnowboarderPhysicController.GrindSplinePointTable = new Vector3[] { top - half, top + half };
+			Enter_JumpToGrindingGrinding();
+		}
+		else if (other.tag == "Gate" && m_ItIsInSlalomMode)
+			OnSlalomGateValidated(int.Parse(other.name.Substring(4)));
+		else if (other.tag == "Gate")
+			OnGateValidated();
+		else if (other.tag == "Ramp" && m_bItIsInBoostMode)
+			m_bIsInRampBoostMode = true;
+		// En l'air sur une zone de cut : il coupe vers la direction de la zone.
+		else if (other.tag == "CornerCut" && m_PlayerState == STATE.JUMP)
+		{
+			float angle = Mathf.DeltaAngle(m_myTransform.eulerAngles.y, other.transform.eulerAngles.y);
+			m_SnowboarderPhysicController.ForceHorizontalRotation(angle);
+			Enter_CornerCut(angle < 0.0f ? CORNER_CUT.LEFT : CORNER_CUT.RIGHT);
+		}
 	}
 	
 	/// <summary>
@@ -752,6 +923,8 @@ public class SnowboarderAI : MonoBehaviour
 		// Au bout du tremplin, il saute tout seul.
 		if (other.tag == "Ramp" && m_PlayerState == STATE.RIDE)
 			Enter_JumpPreparation(JUMP_MODE.AUTO_JUMP);
+		else if (other.tag == "Ramp" && m_PlayerState == STATE.BOOST_MODE)
+			Exit_BoostMode(JUMP_MODE.AUTO_JUMP);
 	}
 
     /// <summary>
@@ -787,10 +960,67 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void DetectPlayerGrab()
     {
+		// A S D F (simples), Q W E R (doubles), ou un toucher tenu : colonne (sur 4) et moitié d'écran.
+		KeyCode[] keys = { KeyCode.A, KeyCode.S, KeyCode.D, KeyCode.F, KeyCode.Q, KeyCode.W, KeyCode.E, KeyCode.R };
+		GRAB grab = GRAB.NONE;
+		for (int i = 0; i < keys.Length; i++)
+			if (Input.GetKey(keys[i]))
+				grab = (GRAB)(i + 1);
+		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Stationary)
+		{
+			Vector2 touch = Input.GetTouch(0).position;
+			grab = (GRAB)(1 + (int)(touch.x * 4.0f / Screen.width) + (touch.y > Screen.height * 0.5f ? 4 : 0));
+		}
+
+		if (grab != m_CurrentPlayerGrab)
+		{
+			m_CurrentPlayerGrab = grab;
+			m_GrabDuration = m_TimeBeforeGrabScoring;
+			if (grab != GRAB.NONE)
+				StartGrabAnimation();
+		}
+		else if (grab != GRAB.NONE && m_GrabDuration > 0.0f)
+		{
+			m_GrabDuration -= Time.deltaTime;
+			if (m_GrabDuration > 0.0f)
+				return;
+			if (ScoreSequence.instance != null)
+				ScoreSequence.instance.IncreaseGrab(grab);
+			if (SnowboarderInterface.singleton != null)
+				SnowboarderInterface.singleton.IncreaseTrickCount(1);
+		}
 	}
 
     public void DetectPlayerSpin()
     {
+		// Tourner en l'air : vrille ; haut, bas (ou glissé vertical) : flip. Une rotation par saut.
+		float turn = Input.acceleration.x;
+		if (Input.GetKey(KeyCode.LeftArrow))
+			turn = -1.0f;
+		if (Input.GetKey(KeyCode.RightArrow))
+			turn = 1.0f;
+		float swipe = Input.touchCount > 0 ? Input.GetTouch(0).deltaPosition.y : 0.0f;
+		SPIN spin = SPIN.NONE;
+		if (Input.GetKey(KeyCode.UpArrow) || swipe > 10.0f)
+			spin = SPIN.FRONT;
+		else if (Input.GetKey(KeyCode.DownArrow) || swipe < -10.0f)
+			spin = SPIN.BACK;
+		else if (Mathf.Abs(turn) > m_InputLimitToTurnAnimation)
+			spin = turn < 0.0f ? SPIN.LEFT : SPIN.RIGHT;
+
+		if (m_AllowedSpin == SPIN.NONE && spin != SPIN.NONE)
+		{
+			m_AllowedSpin = spin;
+			m_SnowboarderPhysicController.StartSpin(spin);
+			if (spin >= SPIN.FRONT)
+			{
+				m_PlayerModel.animation.CrossFade("flip");
+				if (m_PlayerState == STATE.JUMP)
+					Enter_Tricking();
+			}
+		}
+		if (m_AllowedSpin != SPIN.NONE)
+			m_SnowboarderPhysicController.UpdateSpin(m_PlayerModel);
 	}
 
     /// <summary>
@@ -798,6 +1028,12 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void StartGrabAnimation()
     {
+		m_PlayerModel.animation.CrossFade("grab_" + m_CurrentPlayerGrab.ToString().ToLower());
+		m_myAudioSource.PlayOneShot(m_MalePlayer ? MaleWhooSound : FemaleWhooSound);
+		if (ScoreSequence.instance != null)
+			ScoreSequence.instance.SetGrab(m_CurrentPlayerGrab);
+		if (m_PlayerState == STATE.JUMP)
+			Enter_Tricking();
 		}
 
     /// <summary>
@@ -806,22 +1042,44 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void DisplayGrindHud()
     {
+		HudGrindCurveImage.enabled = true;
+		HudGrindPointImage.enabled = true;
 	}
 
     public void HideGrindHud()
     {
+		HudGrindCurveImage.enabled = false;
+		HudGrindPointImage.enabled = false;
 	}
 	
 	public void ValidateSpinStep()
 	{
+		// Demi-tour : la planche reprend l'axe, il passe en switch.
+		bool front_side = m_AllowedSpin == SPIN.LEFT ^ m_WantedFeetInformations.FeetMode == FEET_MODE.GOOFY;
+		m_SnowboarderPhysicController.ApplyHalfSpinRotation();
+		FeetMode_SwitchMode();
+		if (ScoreSequence.instance != null)
+			ScoreSequence.instance.IncreaseSpin(front_side);
+		if (SnowboarderInterface.singleton != null)
+			SnowboarderInterface.singleton.IncreaseSpinCount(1);
+		if (m_PlayerState == STATE.JUMP)
+			Enter_Tricking();
 	}
 
 	public void ValidateBackFlip()
 	{
+		if (ScoreSequence.instance != null)
+			ScoreSequence.instance.SetBackFlip();
+		if (SnowboarderInterface.singleton != null)
+			SnowboarderInterface.singleton.IncreaseTrickCount(1);
 	}
 	
 	public void ValidateFrontFlip()
 	{
+		if (ScoreSequence.instance != null)
+			ScoreSequence.instance.SetFrontFlip();
+		if (SnowboarderInterface.singleton != null)
+			SnowboarderInterface.singleton.IncreaseTrickCount(1);
 	}
 
     /// <summary>
@@ -830,6 +1088,9 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void OnScoreSequenceValidated(int _new_score_to_add)
     {
+		m_PlayerScore += _new_score_to_add;
+		if (SnowboarderInterface.singleton != null)
+			SnowboarderInterface.singleton.SetScore(m_PlayerScore);
 	}
 	
 	/// <summary>
@@ -880,6 +1141,11 @@ public class SnowboarderAI : MonoBehaviour
 
     public void OnGateValidated()
     {
+		m_myAudioSource.PlayOneShot(GateSound);
+		if (ScoreSequence.instance != null)
+			ScoreSequence.instance.SetSlalomGate();
+		if (SnowboarderInterface.singleton != null)
+			SnowboarderInterface.singleton.IncreaseGatesCount();
     }
 	
 	/// <summary>
@@ -888,6 +1154,17 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void OnSlalomGateValidated(int _gate_index)
 	{
+		// Dans l'ordre ; chaque porte retire GatesTimerForBonus au chrono.
+		if (_gate_index != m_ValidatedGatesCount || _gate_index >= m_LevelSlalomGatesCount)
+			return;
+		m_ValidatedGatesCount++;
+		LevelStartingTime += GatesTimerForBonus;
+		if (SnowboarderInterface.singleton != null)
+		{
+			SnowboarderInterface.singleton.SetSlalomTotalGateCount(m_LevelSlalomGatesCount);
+			SnowboarderInterface.singleton.AddSlalomValidatedGateCount();
+		}
+		OnGateValidated();
 	}
 	
 	public void Vibrate()
@@ -976,6 +1253,8 @@ public class SnowboarderAI : MonoBehaviour
 	public void Restart()
 	{
 		m_PlayerScore = 0;
+		m_ValidatedGatesCount = 0;
+		m_BoostBuffer = 0.0f;
 		m_bIsLevelFinished = false;
 		m_bIsIntroFinished = false;
 		m_HasFalling = false;
@@ -1013,6 +1292,9 @@ public class SnowboarderAI : MonoBehaviour
 		m_ItIsInSlalomMode = game_type == GAME_TYPE.SLALOM;
 		m_ItIsInBigAirMode = game_type == GAME_TYPE.BIG_AIR;
 		m_JumpAreDisabled = m_ItIsInSlalomMode;
+		SnowboarderSpecificParameters specific = GetComponent<SnowboarderSpecificParameters>();
+		BoostReloadSpeed = specific.m_BoostReloadSpeed;
+		BoostActivationSpeed = specific.m_BoostActivationSpeed;
 	}
 	
 	public void Start()
@@ -1045,6 +1327,7 @@ public class SnowboarderAI : MonoBehaviour
 			case STATE.RESPAWN:				Update_Respawn();					break;
 			case STATE.MINI_COLLISION:		Update_MiniCollision();				break;
 		}
+		UpdateBoost();
 	}
     
 	/// <summary>

@@ -206,10 +206,11 @@ public class SnowboarderPhysic : MonoBehaviour {
 	{
 		// Speeds up toward the maximum speed where the board goes, or brakes to a stop when it can't move.
 		Vector3 velocity = rigidbody.velocity;
-		Vector3 targetVelocity = SnowboarderAIController.ItCanMove ? m_desiredMovementDirection * maxForwardSpeed : Vector3.zero;
+		Vector3 targetVelocity = SnowboarderAIController.ItCanMove ? m_desiredMovementDirection * (SnowboarderAIController.IsInBoostMode ? m_BoostModeSpeed : maxForwardSpeed) : Vector3.zero;
+		float change = SnowboarderAIController.IsInRampBoostMode ? maxVelocityChangeInRampBoost : maxVelocityChange;
 		Vector3 velocityChange = targetVelocity - velocity;
-		velocityChange.x = Mathf.Clamp(velocityChange.x, -maxVelocityChange, maxVelocityChange);
-		velocityChange.z = Mathf.Clamp(velocityChange.z, -maxVelocityChange, maxVelocityChange);
+		velocityChange.x = Mathf.Clamp(velocityChange.x, -change, change);
+		velocityChange.z = Mathf.Clamp(velocityChange.z, -change, change);
 		velocityChange.y = 0.0f;
 		rigidbody.velocity = velocity + velocityChange;
 	}
@@ -217,26 +218,62 @@ public class SnowboarderPhysic : MonoBehaviour {
 
 	public void ForceHorizontalRotation(float _angle)
 	{
+		// The angle left to turn (corner cut).
+		m_CurrentRotationBuffer = _angle;
 	}
 		
 	public void UpdateForcedHorizontalRotations()
 	{
+		// Board and course turn together.
+		float angle = Mathf.Clamp(m_CurrentRotationBuffer, -m_CornerCutRotationSpeed * Time.deltaTime, m_CornerCutRotationSpeed * Time.deltaTime);
+		m_CurrentRotationBuffer -= angle;
+		m_CurrentFaceAngle += angle;
+		rigidbody.velocity = Quaternion.Euler(0.0f, angle, 0.0f) * rigidbody.velocity;
 	}
 
 	public void StartSpin( SPIN _direction )
 	{
+		m_CurrentSpinDirection = _direction;
+		m_SpinCount = 0;
+		m_CurrentRotationBuffer = 0.0f;
 	}
 
 	public void UpdateSpin( Transform _player_model )
 	{
+		// A spin is the board's turn in the air (as UpdateControls turns it), a flip turns the model over once.
+		bool flip = m_CurrentSpinDirection >= SPIN.FRONT;
+		float step = flip ? 360.0f : 180.0f;
+		float angle = flip ? Mathf.Min(jumpRotationSpeedForFlip * Time.deltaTime, step - m_CurrentRotationBuffer) : 0.0f;
+		if (flip)
+			_player_model.Rotate(m_CurrentSpinDirection == SPIN.FRONT ? angle : -angle, 0.0f, 0.0f);
+		else if (SnowboarderAIController.ItCanTurn && !m_Grounded)
+			angle = m_RotationPercentValue * jumpRotationSpeed * Time.deltaTime * (m_CurrentSpinDirection == SPIN.LEFT ? -1.0f : 1.0f);
+		m_CurrentRotationBuffer += angle;
+
+		// A step (half turn, or the flip) counts within the tolerance angle.
+		if (m_CurrentRotationBuffer < step * (m_SpinCount + 1) - (flip ? m_FlipToleranceAngle : m_SpinToleranceAngle))
+			return;
+		m_SpinCount++;
+		if (!flip)
+			SnowboarderAIController.ValidateSpinStep();
+		else if (m_CurrentSpinDirection == SPIN.FRONT)
+			SnowboarderAIController.ValidateFrontFlip();
+		else
+			SnowboarderAIController.ValidateBackFlip();
 	}
 	
 	public void StopSpin( Transform _player_model )
 	{
+		if (m_CurrentSpinDirection >= SPIN.FRONT)
+			_player_model.Rotate(m_CurrentSpinDirection == SPIN.FRONT ? -m_CurrentRotationBuffer : m_CurrentRotationBuffer, 0.0f, 0.0f);
+		StartSpin(SPIN.NONE);
 	}
 
 	public void ApplyHalfSpinRotation()
 	{
+		// The board faces its course again; the AI switches the feet.
+		m_CurrentFaceAngle += 180.0f;
+		UpdateFacingDirection();
 	}
 	
 //**************************************************************//
@@ -295,22 +332,76 @@ public class SnowboarderPhysic : MonoBehaviour {
 
 	public void StartMoveToFirstGrindPoint()
 	{
+		// To the rail's nearest point, along it, at his speed.
+		Vector3 velocity = rigidbody.velocity;
+		velocity.y = 0.0f;
+		m_RideToGrindInitialSpeed = Mathf.Min(velocity.magnitude, m_GrindMaximumSpeed);
+		Vector3 axis = m_GrindSplinePointTable[1] - m_GrindSplinePointTable[0];
+		m_GrindCurrentSplinePoint = 0;
+		m_CurrentGrindPercent = Mathf.Clamp01(Vector3.Dot(transform.position - m_GrindSplinePointTable[0], axis) / axis.sqrMagnitude);
+		m_CurrentFaceAngle = Quaternion.LookRotation(axis).eulerAngles.y;
+		m_Grounded = false;
+		m_bItIsInGrindingPreparation = true;
+		rigidbody.isKinematic = true;
 	}
 
 	public void StartGrindingMode()
 	{
+		// A random lean and drift.
+		float side = Random.value < 0.5f ? -1.0f : 1.0f;
+		m_CurrentGrindAngle = side * Random.Range(m_GrindMinimumRandomAnglePosition, m_GrindMaximumRandomAnglePosition);
+		m_GrindAngleSpeed = side * Random.Range(m_GrindMinimumRandomSpeed, m_GrindMaximumRandomSpeed);
+		m_bItIsInGrindingPreparation = false;
+		m_bItIsInGindingMode = true;
 	}
 
 	public void UpdateGrindingMode()
 	{
+		// Along the rail's points; past the last one he jumps off.
+		float step = m_RideToGrindInitialSpeed * Time.deltaTime;
+		Vector3 from = m_GrindSplinePointTable[m_GrindCurrentSplinePoint], to = m_GrindSplinePointTable[m_GrindCurrentSplinePoint + 1];
+		m_CurrentGrindPercent += step / Vector3.Distance(from, to);
+		Vector3 target = Vector3.Lerp(from, to, m_CurrentGrindPercent) + Vector3.up * GetComponent<BoxCollider>().size.y * 0.5f;
+		if (m_CurrentGrindPercent >= 1.0f)
+		{
+			m_CurrentGrindPercent = 0.0f;
+			if (++m_GrindCurrentSplinePoint == m_GrindSplinePointTable.Length - 1)
+			{
+				SnowboarderAIController.End_Grinding(JUMP_MODE.AFTER_GRIND);
+				return;
+			}
+		}
+
+		if (m_bItIsInGrindingPreparation)
+		{
+			transform.position = Vector3.MoveTowards(transform.position, target, 2.0f * step);
+			if (transform.position == target)
+				SnowboarderAIController.Enter_Grinding();
+			return;
+		}
+		transform.position = target;
+		rigidbody.velocity = (to - from).normalized * m_RideToGrindInitialSpeed;
+
+		// The lean drifts, the tilt leans him; too far and he falls off.
+		m_CurrentGrindAngle += (m_GrindAngleSpeed + m_RotationPercentValue * maxRotationSpeed * m_GrindForceFactor) * Time.deltaTime;
+		SnowboarderAIController.HudGrindPointImage.pixelInset = new Rect(Screen.width * 0.5f + m_CurrentGrindAngle * 2.0f - 8.0f, 60.0f, 16.0f, 16.0f);
+		if (Mathf.Abs(m_CurrentGrindAngle) > SnowboarderAIController.GrindMaximumAngle)
+			SnowboarderAIController.Enter_GrindingFalling(m_CurrentGrindAngle < 0.0f);
 	}
 
 	public void StopGrindingToFalling( Vector3 velocity )
 	{
+		m_bItIsInGindingMode = false;
+		rigidbody.isKinematic = false;
+		rigidbody.velocity = velocity;
 	}
 
 	public void StopGrindingToJump( JUMP_MODE _mode )
 	{
+		m_bItIsInGindingMode = false;
+		m_bItIsInGrindingPreparation = false;
+		rigidbody.isKinematic = false;
+		StartJump(m_desiredFacingDirection * m_RideToGrindInitialSpeed, _mode);
 	}
 
 	private void UpdateControls()
@@ -327,7 +418,7 @@ public class SnowboarderPhysic : MonoBehaviour {
 		m_RotationPercentValue = Mathf.Lerp(m_RotationPercentValue, percent, 1.0f / m_AcceleratorFilteringValue);
 
 		if (SnowboarderAIController.ItCanTurn && !m_bForcedRotationModeHorizontal)
-			m_CurrentFaceAngle += m_RotationPercentValue * (m_Grounded ? maxRotationSpeed : jumpRotationSpeed) * Time.deltaTime;
+			m_CurrentFaceAngle += m_RotationPercentValue * (m_Grounded ? maxRotationSpeed : jumpRotationSpeed) * (SnowboarderAIController.IsInBoostMode ? m_BoostRotationPercent : 1.0f) * Time.deltaTime;
 
 		// Space, or a touch, to jump.
 		m_jumping = Input.GetKeyDown(KeyCode.Space) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began);

@@ -1,0 +1,140 @@
+using System.IO;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Tricks, grinding, boost, corner cut, slalom, big air, bonuses and the trick score (jobs 22-29); Level0's ramp throws him at frame 274.</summary>
+public class TricksTests
+{
+	private static SnowboarderAI Ai() { return GameObject.FindWithTag("Player").GetComponent<SnowboarderAI>(); }
+	private static int Field(string _name) { return (int)typeof(SnowboarderAI).GetField(_name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Ai()); }
+
+	/// <summary>Level0 in the game type given, then the input lines.</summary>
+	private static string Ride(int _game_type, params string[] _lines)
+	{
+		s_Transcript = Game.Boot();
+		PlayerPrefs.SetInt("GameType", _game_type);
+		Game.Play("1 level=Level0");
+		Game.Play(_lines);
+		return s_Transcript.ToString();
+	}
+	private static StringWriter s_Transcript;
+
+	[Fact]
+	public void AGrabAndASpinOffTheRampScoreWithTheMultiplierValidatedAfterTheLanding()
+	{
+		string text = Ride(0, "275", "23 A RightArrow", "3");
+		Assert.Contains("animation: grab_melon", text);
+		Assert.Contains("label: 250 x2\nlabel: BACKSIDE 180\nlabel: MELON", text);
+		Assert.Contains("sound: landing", text);
+		Assert.Equal(0, Field("m_PlayerScore"));
+		Game.Play("30");
+		Assert.Equal(3, Regex.Matches(s_Transcript.ToString(), "sound: clock").Count);
+		Assert.Equal(500, Field("m_PlayerScore"));
+	}
+
+	[Theory]
+	[InlineData(276, 400)]
+	[InlineData(288, 0)]
+	public void AFlipScoresOnlyWhenItIsOverBeforeTheLandingElseHeFalls(int _frames, int _score)
+	{
+		string text = Ride(0, _frames.ToString(), "1 UpArrow", "60");
+		Assert.Equal(_score, Field("m_PlayerScore"));
+		Assert.Equal(_score > 0, text.Contains("label: FRONT FLIP"));
+		Assert.Equal(_score == 0, text.Contains("text: FALLING"));
+	}
+
+	[Fact]
+	public void AFallLosesTheSequenceWithAnAdvice()
+	{
+		string text = Ride(0, "330", "1 Space", "14 A RightArrow", "60");
+		Assert.Contains("label: 100 x1\nlabel: MELON", text);
+		Assert.Contains("label: Land straight to keep your tricks", text);
+		Assert.Equal(0, Field("m_PlayerScore"));
+	}
+
+	[Fact]
+	public void HeGrindsTheRailWithItsHudToItsEndJumpsOffAndScores()
+	{
+		string text = Ride(0, "150", "10 LeftArrow", "16", "10 RightArrow", "200");
+		Assert.Contains("sound: startgrind", text);
+		Assert.EndsWith("text: GRINDING 18\nimage: grind_curve\nimage: grind_point\n", Regex.Replace(text, "label: .*\n", ""));
+		text = Ride(0, "150", "10 LeftArrow", "16", "10 RightArrow", "285");
+		Assert.Matches("GRINDING 18\n(.*\n)*.*sound: jump\n(.*\n)*.*sound: landing", text);
+		Assert.False(Ai().HudGrindPointImage.enabled);
+		Assert.InRange(Field("m_PlayerScore"), 100, 200);
+	}
+
+	[Fact]
+	public void LeaningTooFarOnTheRailThrowsHimOff()
+	{
+		string text = Ride(0, "150", "10 LeftArrow", "16", "10 RightArrow", "200", "20 LeftArrow", "20");
+		Assert.Contains("animation: grind_fall_left", text);
+		Assert.Contains("text: FALLING", text);
+		Assert.Equal(50, Field("m_PlayerScore")); // the gate passed before the rail, not the grind
+	}
+
+	[Fact]
+	public void TheBoostFiresOnceItsBarIsFullAndAnObstacleEndsIt()
+	{
+		string text = Ride(0, "300", "1 UpArrow", "2");
+		Assert.DoesNotContain("BOOST_MODE", text);
+		text = Ride(0, "380", "1 UpArrow", "40");
+		Assert.Contains("sound: boost\n  * sound: boostloop", text);
+		Assert.True(Ai().IsInBoostMode && Ai().BoostParticules.emit);
+		Assert.Equal(28f, Ai().rigidbody.velocity.z, 1);
+		Game.Play("60");
+		Assert.Contains("sound: collision", s_Transcript.ToString());
+		Assert.False(Ai().IsInBoostMode || Ai().BoostParticules.emit);
+	}
+
+	[Fact]
+	public void OverTheCornerCutZoneHeDivesAndTurnsToItsDirection()
+	{
+		string text = Ride(0, "215", "2 LeftArrow", "75");
+		Assert.Contains("text: CORNER_CUT 20\n  * sound: landing", text);
+		Assert.Contains("sound: cornercutright", text);
+		Assert.Equal(0f, Mathf.DeltaAngle(0f, Ai().transform.eulerAngles.y), 1);
+		Assert.DoesNotContain("FALLING", text);
+	}
+
+	[Fact]
+	public void InSlalomTheGatesCountInOrder()
+	{
+		Ride(1, "150", "10 LeftArrow", "12", "10 RightArrow", "420");
+		Assert.Equal(2, Field("m_ValidatedGatesCount"));
+	}
+
+	[Fact]
+	public void InSlalomAGateMissedLeavesTheNextOnesUncounted()
+	{
+		string text = Ride(1, "420", "10 LeftArrow", "12", "10 RightArrow", "130");
+		Assert.True(Ai().transform.position.z > 251f);
+		Assert.DoesNotContain("sound: gate", text);
+		Assert.Equal(0, Field("m_ValidatedGatesCount"));
+	}
+
+	[Theory]
+	[InlineData(0, 400)]
+	[InlineData(2, 100)]
+	public void InBigAirTheSameGrabCountsOnceASequence(int _game_type, int _score)
+	{
+		Ride(_game_type, "276", "8 A", "2", "8 A", "40");
+		Assert.Equal(_score, Field("m_PlayerScore"));
+	}
+
+	[Fact]
+	public void TheBonusGrowsInThenGivesItsScoreAsHePassesAndGoes()
+	{
+		Ride(0, "2");
+		Assert.True(GameObject.Find("BonusScore_500").transform.localScale.x < 0.1f);
+		Game.Play("110");
+		Assert.Equal(Vector3.one, GameObject.Find("BonusScore_500").transform.localScale);
+		string text = Ride(0, "310", "7 LeftArrow", "20", "7 RightArrow", "8");
+		Assert.Contains("sound: bonus", text);
+		Assert.Contains("label: +500", text);
+		Assert.Null(GameObject.Find("BonusScore_500"));
+		Assert.Equal(500, Field("m_PlayerScore"));
+	}
+}
