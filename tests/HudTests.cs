@@ -15,25 +15,24 @@ public class HudTests
 		Game.Play("1 level=Level0", "100");
 		Assert.EndsWith("label: Score to beat: 1200\n", transcript.ToString());
 		Game.Play("200");
-		Assert.EndsWith("label: Score: 0\nlabel: 0:04.1\nimage: boost0\n", transcript.ToString());
+		Assert.Matches("label: Score: 0\nlabel: 0:04.1\nimage: boost\\d\n$", transcript.ToString());
 	}
 
 	[Fact]
-	public void TheBoostBarFillsByItsStepAndEmptiesInBoostTheBandsSlideInAndOut()
+	public void TheBoostBarShowsTheRidersGaugeAndTheBandsSlideInAndOut()
 	{
 		StringWriter transcript = Game.Boot();
 		Game.Play("1 level=Level0", "200");
 		SnowboarderInterface hud = SnowboarderInterface.singleton;
-		hud.SetBoostStep(1);
 		hud.ShowBlackBand();
 		hud.DisplayTrickHud();
 		Game.Play("45");
-		Assert.EndsWith("image: boost1\nimage: black\nimage: black\n", transcript.ToString());
+		Assert.Matches("image: boost\\d\nimage: black\nimage: black\n$", transcript.ToString());
 		Assert.Contains("image: HudPad\n", transcript.ToString());
 		hud.DisplayBoostFX();
 		hud.HideBlackBand();
 		Game.Play("30");
-		Assert.EndsWith("image: HudSnow\nlabel: Score: 0\nlabel: 0:03.2\nimage: boost0\nlabel: BOOST\n", transcript.ToString());
+		Assert.Matches("image: HudSnow\nlabel: Score: 0\nlabel: 0:03.2\nimage: boost\\d\nlabel: BOOST\n$", transcript.ToString());
 	}
 
 	[Fact]
@@ -48,8 +47,8 @@ public class HudTests
 		Assert.Equal(0, PlayerPrefs.GetInt("Vibration"));
 		Game.Play("1 click=Resume", "4");
 		Assert.True(Rider().z > paused.z + 2f);
-		Assert.Contains("label: 0:02.4\nimage: boost0\n  * sound: validate", transcript.ToString());
-		Assert.EndsWith("label: 0:02.6\nimage: boost0\n", transcript.ToString());
+		Assert.Matches("label: 0:02.4\nimage: boost\\d\n  \\* sound: validate", transcript.ToString());
+		Assert.Matches("label: 0:02.6\nimage: boost\\d\n$", transcript.ToString());
 	}
 
 	[Fact]

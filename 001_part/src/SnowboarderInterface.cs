@@ -476,9 +476,8 @@ public class SnowboarderInterface : MonoBehaviour {
 					m_second = (int)m_CurrentTime % 60;
 					m_dixieme = (int)( m_CurrentTime * 10 ) % 10;
 				}
-				// The boost bar fills by its step up to three ranks, and empties in boost.
-				m_BoostTimer = Mathf.Clamp( m_BoostTimer + ( m_bItsMustDisplayBoostFx ? -1.0f : m_BoostStep ) * Time.deltaTime, 0.0f, 3.0f );
-				m_BoostImageIndex = (int)m_BoostTimer;
+				// The boost bar shows the rider's boost gauge in three ranks.
+				m_BoostImageIndex = (int)( m_BoostStep * 3.0f );
 				UpdateBlackBand();
 				break;
 			case HUD_MODE.SENDING_MESSAGE:

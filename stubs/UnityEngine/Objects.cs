@@ -287,6 +287,7 @@ namespace UnityEngine
 		public void Translate(Vector3 _d) { position += rotation * _d; }
 		public void Translate(float _x, float _y, float _z) { Translate(new Vector3(_x, _y, _z)); }
 		public void Translate(Vector3 _d, Space _space) { if (_space == Space.World) position += _d; else Translate(_d); }
+		public void Rotate(float _x, float _y, float _z) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(_x, _y, _z); }
 		public void LookAt(Vector3 _target) { rotation = Quaternion.LookRotation(_target - position); }
 		public void LookAt(Transform _target) { LookAt(_target.position); }
 	}

@@ -46,6 +46,7 @@ namespace UnityEngine
 			s_LevelToLoad = null; s_LastScreen = "";
 			Physics.Reset();
 			Time.s_Time = 0; Time.s_FixedTime = 0; Time.s_FrameCount = 0;
+			Random.s_Generator = new System.Random(1);
 			// The native stand-in reads the settings with getenv: hand it those set in this process.
 			foreach (DictionaryEntry e in Environment.GetEnvironmentVariables())
 				if (((string)e.Key).StartsWith("SNOWBOARDER_")) setenv((string)e.Key, (string)e.Value, 1);

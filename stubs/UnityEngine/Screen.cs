@@ -43,6 +43,7 @@ namespace UnityEngine
 	{
 		public Texture texture;
 		public Color color = Color.white;
+		public Rect pixelInset;
 		void IScreenElement.Draw()
 		{
 			if (color.a > 0.05f) Player.Show("image: " + (texture != null ? texture.name : name) + GUIText.Alpha(color.a));
