@@ -40,9 +40,10 @@ public class HudTests
 	{
 		StringWriter transcript = Game.Boot();
 		Game.Play("1 level=Level0", "250", "1 Escape");
-		Vector3 paused = Rider();
+		Vector3 paused = Rider(), camera = GameObject.Find("Main Camera").transform.position;
 		Game.Play("30", "1 click=Options", "1 click=Vibration", "1 Escape");
 		Assert.Equal(paused, Rider());
+		Assert.Equal(camera, GameObject.Find("Main Camera").transform.position);
 		Assert.EndsWith("label: Pause\n[Resume]\n[Options]\n[Restart]\n[Exit]\n", transcript.ToString());
 		Assert.Equal(0, PlayerPrefs.GetInt("Vibration"));
 		Game.Play("1 click=Resume", "4");

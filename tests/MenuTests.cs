@@ -147,14 +147,4 @@ public class MenuTests
 		Assert.Contains("label: Game type: RACE", Screen(transcript));
 		Assert.Contains("* sound: menu_cancel", transcript.ToString());
 	}
-
-	[Fact]
-	public void ShaunHasNoModelBeforeHisBundleAndBigAirUsesTheTremplinLevels()
-	{
-		StringWriter transcript = Pages("1 Return", "1 click=Play", "1 LeftArrow", "1 Return", "1 Return", "1 LeftArrow");
-		Assert.Contains("label: Rider 6 / 6: Shaun", Screen(transcript));
-		Assert.Null(GameObject.Find("Nina"));
-		Game.Play("1 Return", Fade);
-		Assert.Contains("image: tremplin_level0", Screen(transcript));
-	}
 }

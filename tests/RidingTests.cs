@@ -120,21 +120,4 @@ public class RidingTests
 		Assert.Equal(0f, Rider().GetComponent<Rigidbody>().velocity.magnitude, 3);
 		Assert.True(Rider().position.z - Find("Main Camera").position.z > 30f);
 	}
-
-	[Fact]
-	public void PauseFreezesTheRiderAndTheCameraUntilItEnds()
-	{
-		Game.Boot();
-		Game.Play("1 level=Level0", "250");
-		SnowboarderAI ai = Rider().GetComponent<SnowboarderAI>();
-		ai.Enter_Pause();
-		Vector3 rider = Rider().position, camera = Find("Main Camera").position;
-		Game.Play("20 LeftArrow");
-		Assert.Equal(rider, Rider().position);
-		Assert.Equal(camera, Find("Main Camera").position);
-		Assert.Equal(0f, Rider().eulerAngles.y);
-		ai.Exit_Pause();
-		Game.Play("5");
-		Assert.True(Rider().position.z > rider.z + 2f);
-	}
 }

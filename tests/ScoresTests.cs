@@ -18,14 +18,14 @@ public class ScoresTests
 	}
 
 	[Fact]
-	public void TheAchievementsEarnedInARaceAreUnlockedTogetherAndOnlyOnce()
+	public void AGrabAndTheRestEarnedInARaceAreUnlockedTogetherAndOnlyOnce()
 	{
 		Game.Boot();
 		PlayerPrefs.SetInt("CharacterIndex", 1);
-		Game.Play(Finish);
-		Assert.Equal("PlayInJapan\nPlayGordon\nNoFalling\n", Server("achievements.txt"));
-		Game.Play("1 click=Restart", "440", "8 RightArrow", "20", "8 LeftArrow", "250");
-		Assert.Equal("PlayInJapan\nPlayGordon\nNoFalling\n", Server("achievements.txt"));
+		Game.Play("1 level=Level0", "275", "20 A", "145", "8 RightArrow", "20", "8 LeftArrow", "250");
+		Assert.Equal("PlayInJapan\nPlayGordon\nMelon\nNoFalling\n", Server("achievements.txt"));
+		Game.Play("1 click=Next", "10", "1 click=Restart", "275", "20 A", "145", "8 RightArrow", "20", "8 LeftArrow", "250");
+		Assert.Equal("PlayInJapan\nPlayGordon\nMelon\nNoFalling\n", Server("achievements.txt"));
 	}
 
 	[Fact]

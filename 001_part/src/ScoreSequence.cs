@@ -129,6 +129,11 @@ public class ScoreSequence : MonoBehaviour
 			GetComponent<AudioSource>().PlayOneShot(MultiplierSound);
 			if (SnowboarderInterface.singleton != null)
 				SnowboarderInterface.singleton.SetMultiplicator(m_CurrentMultiplicator);
+			SuccesManager.singleton.UnlockCheckMultiplierCount();
+			if (m_CurrentMultiplicator == 5)
+				SuccesManager.singleton.UnlockX5();
+			else if (m_CurrentMultiplicator == 19)
+				SuccesManager.singleton.UnlockX19();
 		}
 		m_OldCamembertValue = 0;
 		m_TimeWithoutImprovment = 0.0F;

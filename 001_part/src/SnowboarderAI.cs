@@ -995,6 +995,15 @@ public class SnowboarderAI : MonoBehaviour
 				ScoreSequence.instance.IncreaseGrab(grab);
 			if (SnowboarderInterface.singleton != null)
 				SnowboarderInterface.singleton.IncreaseTrickCount(1);
+			switch (grab)
+			{
+				case GRAB.INDY:			SuccesManager.singleton.UnlockIndy();		break;
+				case GRAB.MELON:		SuccesManager.singleton.UnlockMelon();		break;
+				case GRAB.NOSE:			SuccesManager.singleton.UnlockNose();		break;
+				case GRAB.TAIL:			SuccesManager.singleton.UnlockTail();		break;
+				case GRAB.DOUBLE_NOSE:	SuccesManager.singleton.UnlockDoubleNose();	break;
+				case GRAB.DOUBLE_TAIL:	SuccesManager.singleton.UnlockDoubleTail();	break;
+			}
 		}
 	}
 
@@ -1069,6 +1078,10 @@ public class SnowboarderAI : MonoBehaviour
 			ScoreSequence.instance.IncreaseSpin(front_side);
 		if (SnowboarderInterface.singleton != null)
 			SnowboarderInterface.singleton.IncreaseSpinCount(1);
+		if (m_AllowedSpin == SPIN.LEFT)
+			SuccesManager.singleton.UnlockLeftSpin();
+		else
+			SuccesManager.singleton.UnlockRightSpin();
 		if (m_PlayerState == STATE.JUMP)
 			Enter_Tricking();
 	}
@@ -1079,6 +1092,7 @@ public class SnowboarderAI : MonoBehaviour
 			ScoreSequence.instance.SetBackFlip();
 		if (SnowboarderInterface.singleton != null)
 			SnowboarderInterface.singleton.IncreaseTrickCount(1);
+		SuccesManager.singleton.UnlockBackFlip();
 	}
 	
 	public void ValidateFrontFlip()
@@ -1087,6 +1101,7 @@ public class SnowboarderAI : MonoBehaviour
 			ScoreSequence.instance.SetFrontFlip();
 		if (SnowboarderInterface.singleton != null)
 			SnowboarderInterface.singleton.IncreaseTrickCount(1);
+		SuccesManager.singleton.UnlockFrontFlip();
 	}
 
     /// <summary>
@@ -1096,6 +1111,7 @@ public class SnowboarderAI : MonoBehaviour
     public void OnScoreSequenceValidated(int _new_score_to_add)
     {
 		m_PlayerScore += _new_score_to_add;
+		SuccesManager.singleton.UnlockCheckTricksCount();
 		if (SnowboarderInterface.singleton != null)
 			SnowboarderInterface.singleton.SetScore(m_PlayerScore);
 	}
@@ -1156,6 +1172,7 @@ public class SnowboarderAI : MonoBehaviour
 			ScoreSequence.instance.SetSlalomGate();
 		if (SnowboarderInterface.singleton != null)
 			SnowboarderInterface.singleton.IncreaseGatesCount();
+		SuccesManager.singleton.UnlockGateCount();
     }
 	
 	/// <summary>

@@ -247,6 +247,7 @@ public class SnowboarderInterface : MonoBehaviour {
 	public void AddGrindDistance(float value)
 	{
 		m_StatsGrindingDistance += value;
+		SuccesManager.singleton.UnlockCheckGrindMeterCount( (int)value );
 	}
 
 //****************************************************************************//
