@@ -56,7 +56,7 @@ public static class LevelScene
 		ghost.AddComponent<SnowboarderGhost>();
 		ghost.AddComponent<GhostPlayer>();
 		Ghost(ghost, rider, models);
-		new GameObject("MultiplayerGhost").AddComponent<MultiplayerGhost>();
+		Multiplayer(new GameObject("MultiplayerGhost").AddComponent<MultiplayerGhost>(), rider, models);
 		Hud(hud.GetComponent<SnowboarderInterface>());
 	}
 
@@ -212,6 +212,15 @@ public static class LevelScene
 		camera.view_distance = 6; camera.view_height = 3; camera.targetHeightOffset = 1;
 		camera.heightDamping = 3; camera.rotationDamping = 3;
 		camera.FOVMinimal = 55; camera.FOVMaximal = 75; camera.FOVSpeed = 1;
+	}
+
+	/// <summary>The multiplayer ghost's models and name; the rider's losing sound.</summary>
+	private static void Multiplayer(MultiplayerGhost _ghost, SnowboarderAI _rider, Transform[] _models)
+	{
+		_ghost.ModelType1 = _models[0]; _ghost.ModelType2 = _models[1]; _ghost.ModelType3 = _models[2];
+		_ghost.ModelType4 = _models[3]; _ghost.ModelType5 = _models[4];
+		_ghost.m_opponent_name_mesh = Child(_ghost.gameObject, "OpponentName", new Vector3(0, 2.5f, 0)).gameObject.AddComponent<TextMesh>();
+		_rider.MaleFailSound = new AudioClip("fail_male");
 	}
 
 	/// <summary>The top of the ground at z.</summary>

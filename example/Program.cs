@@ -1,10 +1,12 @@
 // The host's part: starts with the boot scene, as the phone would, then runs the input read from
 // stdin, one line a step: "N input..." holds those inputs for N frames (N alone: just run N frames).
 // Inputs: Unity key names (Space, LeftArrow, Return, Escape...), accel=x,y,z, touch=x,y and
-// click=Text; level=Name loads that level scene; '#' starts a comment.
+// click=Text; level=Name loads that level scene; real: at the real frame rate, until=Text too, up to
+// Text on screen (waits for the other multiplayer copy); '#' starts a comment.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Threading;
 using UnityEngine;
 
 public static class Program
@@ -26,6 +28,8 @@ public static class Program
 		List<string> clicks = new List<string>();
 		Vector3? accel = null;
 		Vector2? touch = null;
+		bool real = false;
+		string until = null;
 		for (int i = 1; i < words.Length; i++)
 		{
 			string w = words[i];
@@ -33,6 +37,8 @@ public static class Program
 			else if (w.StartsWith("accel=")) { float[] v = Numbers(w.Substring(6)); accel = new Vector3(v[0], v[1], v[2]); }
 			else if (w.StartsWith("touch=")) { float[] v = Numbers(w.Substring(6)); touch = new Vector2(v[0], v[1]); }
 			else if (w.StartsWith("level=")) Application.LoadLevel(w.Substring(6));
+			else if (w == "real") real = true;
+			else if (w.StartsWith("until=")) { until = w.Substring(6).Replace('_', ' '); real = true; }
 			else keys.Add((KeyCode)Enum.Parse(typeof(KeyCode), w));
 		}
 		int frames = int.Parse(words[0], CultureInfo.InvariantCulture);
@@ -40,6 +46,8 @@ public static class Program
 		{
 			Input.Set(keys, accel, touch, f == 0 ? clicks : new List<string>());
 			Player.Frame();
+			if (until != null && Player.ScreenText.Contains(until)) break;
+			if (real) Thread.Sleep((int)(Player.FrameTime * 1000));
 		}
 	}
 

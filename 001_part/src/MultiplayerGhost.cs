@@ -1,4 +1,7 @@
 using UnityEngine;
+using System;
+using System.Globalization;
+using System.IO;
 
 public class MultiplayerGhost : MonoBehaviour
 {	
@@ -80,34 +83,96 @@ public class MultiplayerGhost : MonoBehaviour
 	
 	public void PlayAnimationAtIndex( int _index )
 	{
+		CurrentAnim = _index;
+		if( m_PlayerModel != null )
+			m_PlayerModel.animation.CrossFade( "idle ride turn_left turn_right jump landing fall collision stunned stop victory fail".Split( ' ' )[ _index ] );
 	}
 
 	public void MessageCreateMultiplayerGhostWithModel(int _index)
 	{	
+		selected_player = _index;
+		Transform[] models = { ModelType1, ModelType2, ModelType3, ModelType4, ModelType5 };
+		if( _index < models.Length )
+			CreatePlayerModelFromPrefab( models[ _index ] );
+		else
+			TryToLoadShaunModel();
 	}
 	
 	public void CreatePlayerModelFromPrefab(Transform _prefab)
 	{
+		m_PlayerModel = (Transform)Instantiate( _prefab, transform.position, transform.rotation );
+		m_PlayerModel.parent = transform;
 	}
 	
 	public void Restart()
 	{
+		datareceived = false;		// It waits for the states of the new race.
+		PlayAnimationAtIndex( animID = 0 );
 	}
 
 	public void Awake()
 	{
+		// Only in multiplayer: the opponent's rider and name.
+		if( (GAME_MODE)PlayerPrefs.GetInt( "GameMode", 0 ) != GAME_MODE.MULTIPLAYER )
+		{
+			gameObject.active = false;
+			return;
+		}
+		MessageCreateMultiplayerGhostWithModel( ExternFunctions.GAME_LOBBY_GetOpponentCharacter() );
+		m_opponent_name_mesh.text = ExternFunctions.GAME_LOBBY_GetOpponentName();
+		m_MultiplayerGhostReady = true;
+		ShouldSendData = true;
 	}
 
     public void Start()
     {
+		Restart();
     }
 	
 	private void TryToLoadShaunModel()
 	{
+		// Shaun comes from his bundle, once bought.
+		WWW bundle = new WWW( "file://" + Path.Combine( Application.persistentDataPath, "multiplayer_ghost.bundle" ) );
+		if( bundle.error == null )
+			CreatePlayerModelFromPrefab( ( (GameObject)bundle.assetBundle.Load( "Shaun" ) ).transform );
 	}
 	
     public void Update()
     {
+		// Sends the rider's state; shows the opponent's m_InterpolationBackTime behind.
+		double now = ExternFunctions.GAME_LOBBY_GetTime(), shown = now - m_InterpolationBackTime / 1000.0;
+		if( ShouldSendData )
+		{
+			SnowboarderAI rider = (SnowboarderAI)FindObjectOfType( typeof( SnowboarderAI ) );
+			Vector3 p = rider.transform.position, v = rider.rigidbody.velocity;
+			Quaternion q = rider.transform.rotation;
+			int anim = Array.FindIndex( "idle ride turn_left turn_right jump landing fall collision stunned stop victory fail".Split( ' ' ), rider.GetComponentInChildren<Animation>().IsPlaying );
+			string data = string.Format( CultureInfo.InvariantCulture, "{0:F3} {1} {2} {3} {4} {5} {6} {7} {8} {9} {10} {11}", now, p.x, p.y, p.z, v.x, v.y, v.z, q.x, q.y, q.z, q.w, Math.Max( anim, 0 ) );
+			ExternFunctions.GAME_LOBBY_SendPlayerInformations( data, data.Length, false );
+		}
+		string info;
+		while( CurrentReceiveTime <= shown && ( info = ExternFunctions.GAME_LOBBY_GetNextPlayerInformations() ) != null )
+		{
+			double[] d = Array.ConvertAll( info.Split( ' ' ), x => double.Parse( x, CultureInfo.InvariantCulture ) );
+			LastReceiveTime = CurrentReceiveTime;
+			CurrentReceiveTime = d[ 0 ];
+			posX = (float)d[ 1 ];	posY = (float)d[ 2 ];	posZ = (float)d[ 3 ];
+			velX = (float)d[ 4 ];	velY = (float)d[ 5 ];	velZ = (float)d[ 6 ];
+			rotX = (float)d[ 7 ];	rotY = (float)d[ 8 ];	rotZ = (float)d[ 9 ];	rotW = (float)d[ 10 ];
+			if( (int)d[ 11 ] != animID )
+				PlayAnimationAtIndex( animID = (int)d[ 11 ] );
+			datareceived = true;
+		}
+		if( !datareceived )
+			return;
+		Vector3 position = new Vector3( posX, posY, posZ );
+		transform.rotation = new Quaternion( rotX, rotY, rotZ, rotW );
+		float t = (float)( ( shown - precTime ) / ( CurrentReceiveTime - precTime ) );		// Toward the next state, to reach it at its time...
+		precTime = shown;
+		if( CurrentReceiveTime > shown )
+			transform.position = Vector3.Lerp( transform.position, position, t );
+		else
+			transform.position = position + new Vector3( velX, velY, velZ ) * (float)Math.Min( shown - CurrentReceiveTime, m_ExtrapolationLimit / 1000.0 );	// ...or on from the last one, m_ExtrapolationLimit at most.
 	}
 	
 	/// <summary>
@@ -116,5 +181,6 @@ public class MultiplayerGhost : MonoBehaviour
 	/// <param name="PlayWin">If set to <c>true</c> play win.</param>
 	public void Message_EnterEndRaceAnimationMode(bool PlayWin)
 	{
+		PlayAnimationAtIndex( PlayWin ? 10 : 11 );
 	}
 }

@@ -193,6 +193,7 @@ public class ScoreSequence : MonoBehaviour
 
 	public void DisplayStartRaceMessage_Multiplayer()
 	{
+		DisplayAdvice( "Go! Race against " + ExternFunctions.GAME_LOBBY_GetOpponentName() );
 	}
 	
 	public void DisplayAdvice(string _advice_text)

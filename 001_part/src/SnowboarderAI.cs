@@ -218,6 +218,19 @@ public class SnowboarderAI : MonoBehaviour
     {
 		// Il attend au départ que la caméra ait fini l'intro.
 		DetectIfPlayerHitsGround(false);
+
+		// En multijoueur, le serveur donne le départ aux deux quand les deux intros sont finies.
+		if (m_bIsIntroFinished)
+		{
+			if (ExternFunctions.GAME_LOBBY_IsServer() && ExternFunctions.GAME_LOBBY_BothPlayersHasFinishedToLoadLevel())
+				ExternFunctions.GAME_LOBBY_SetRaceMustStart();
+			if (ExternFunctions.GAME_LOBBY_RaceMustStart())
+			{
+				if (ScoreSequence.instance != null)
+					ScoreSequence.instance.DisplayStartRaceMessage_Multiplayer();
+				Enter_Ride();
+			}
+		}
 	}
 	
 	/// <summary>
@@ -228,6 +241,11 @@ public class SnowboarderAI : MonoBehaviour
 	{	
 		m_bIsIntroFinished = true;
 		m_myAudioSource.PlayOneShot(ReadySound);
+		if (PlayerPrefs.GetInt("GameMode", 0) == (int)GAME_MODE.MULTIPLAYER)
+		{
+			ExternFunctions.GAME_LOBBY_SetLevelLoadingIsFinished();		// Le départ attend l'autre (Update_LevelIntro).
+			return;
+		}
 		if (ScoreSequence.instance != null)
 			ScoreSequence.instance.DisplayStartRaceMessage();
 		Enter_Ride();
@@ -292,6 +310,8 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void Enter_LevelEndingMultiplayer()
     {	
+		Enter_LevelEnding();
+		ExternFunctions.GAME_LOBBY_SendScore(m_PlayerScore);
 	}
 
     /// <summary>
@@ -301,11 +321,15 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
    	public void Update_LevelEndingMultiplayer()
     {
+		// Il freine jusqu'à l'arrêt.
+		DetectIfPlayerHitsGround(false);
 	}
 	
 	/// <param name="PlayWin">If set to <c>true</c> play win.</param>
 	public void Message_EnterEndRaceAnimationMode(bool PlayWin)
 	{
+		m_PlayerModel.animation.CrossFade(PlayWin ? "victory" : "fail");
+		m_myAudioSource.PlayOneShot(PlayWin ? (m_MalePlayer ? MaleVictorySound : FemaleVictorySound) : (m_MalePlayer ? MaleFailSound : FemaleFailSound));
 	}
 
     /// <summary>
@@ -746,6 +770,8 @@ public class SnowboarderAI : MonoBehaviour
 		}
 		else if (other.tag == "Respawn")
 			m_SpawnPoint = other.transform;
+		else if (other.tag == "Finish" && PlayerPrefs.GetInt("GameMode", 0) == (int)GAME_MODE.MULTIPLAYER)
+			Enter_LevelEndingMultiplayer();
 		else if (other.tag == "Finish")
 			Enter_LevelEnding();
 	}
@@ -1047,7 +1073,7 @@ public class SnowboarderAI : MonoBehaviour
 		switch (m_PlayerState)
 		{
 			case STATE.LEVEL_INTRO:			Update_LevelIntro();				break;
-			case STATE.LEVEL_ENDING:		Update_LevelEnding();				break;
+			case STATE.LEVEL_ENDING:		if (PlayerPrefs.GetInt("GameMode", 0) == (int)GAME_MODE.MULTIPLAYER) Update_LevelEndingMultiplayer(); else Update_LevelEnding();	break;
 			case STATE.RIDE:				Update_Ride();						break;
 			case STATE.CORNER_CUT:			Update_CornerCut();					break;
 			case STATE.JUMP_PREPARATION:	Update_JumpPreparation();			break;

@@ -956,6 +956,9 @@ public class SnowboarderFullMenu : MonoBehaviour {
 				break;
 			case MENU_PAGE.PLAYER_PAGE:		// The level page of the game type.
 				next = m_SelectedGameType == GAME_TYPE.SLALOM ? MENU_PAGE.SLALOM_LEVEL_PAGE : ( m_SelectedGameType == GAME_TYPE.BIG_AIR ? MENU_PAGE.TREMPLIN_LEVEL_PAGE : MENU_PAGE.LEVEL_PAGE );
+				m_PlayerPressedStartGame = m_SelectedGameMode == GAME_MODE.MULTIPLAYER;		// Multiplayer: back to the lobby.
+				if( m_PlayerPressedStartGame )
+					next = MENU_PAGE.MULTIPLAYER_PAGE;
 				break;
 			case MENU_PAGE.LEVEL_PAGE:
 			case MENU_PAGE.TREMPLIN_LEVEL_PAGE:
@@ -1212,14 +1215,76 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	
 	public void EnterMultiplayerPage()
 	{
+		ExternFunctions.GAME_LOBBY_Start();		// The first one in the lobby is the server.
+		m_IsMultiplayerClient = !ExternFunctions.GAME_LOBBY_IsServer();
+		m_SelectedGameMode = GAME_MODE.MULTIPLAYER;
+		if( m_PlayerPressedStartGame )						// Back from the player page.
+			ExternFunctions.GAME_LOBBY_SetCharacterIndex( m_SelectedCharacterIndex );
+		else if( m_IsMultiplayerClient )
+			ExternFunctions.GAME_LOBBY_SetMenuIsLoaded();
+		else
+		{
+			ExternFunctions.GAME_LOBBY_SetMenuGameType( (int)m_SelectedGameType );
+			ExternFunctions.GAME_LOBBY_SetMenuLevel( m_SelectedLevelIndex );
+		}
 	}
 	
 	public void OnMultiplayerPage()
 	{
+		// The client follows the server's choices and pages.
+		if( m_IsMultiplayerClient && m_IsFadeOver )
+		{
+			m_SelectedGameType = (GAME_TYPE)ExternFunctions.GAME_LOBBY_GetMenuGameType();
+			m_SelectedLevelIndex = ExternFunctions.GAME_LOBBY_GetMenuLevel();
+			if( ExternFunctions.GAME_LOBBY_HasServerSwitchedToPreviousPage() )
+				MultiplayerClientExits();
+			else if( ExternFunctions.GAME_LOBBY_HasServerSwitchedToNextPage() )
+				ChangeToPage( MENU_PAGE.PLAYER_PAGE );
+		}
+		if( ExternFunctions.GAME_LOBBY_IsSessionFinished() )
+			ChangeToPage( MENU_PAGE.DISCONNECT_PAGE );
+		GUI.Label( new Rect( 140, 60, 200, 30 ), ExternFunctions.GAME_LOBBY_IsInitialized() ? "Opponent: " + ExternFunctions.GAME_LOBBY_GetOpponentName() : "Waiting for an opponent..." );
+		GUI.Label( new Rect( 140, 100, 200, 30 ), "Game type: " + m_SelectedGameType + "   Level " + ( m_SelectedLevelIndex + 1 ) + " / " + m_LevelCount );
+		if( m_PlayerPressedStartGame )
+		{
+			GUI.Label( new Rect( 140, 140, 200, 30 ), "Waiting for the other rider..." );
+			if( ExternFunctions.GAME_LOBBY_BothPlayersAreReadyToLoadLevel() && m_IsFadeOver )
+			{
+				m_ItMustLoadLevel = true;
+				ChangeToPage( MENU_PAGE.LEVEL_LOADING_PAGE );
+			}
+		}
+		else if( !m_IsMultiplayerClient && ExternFunctions.GAME_LOBBY_OpponentMenuIsLoaded() )
+		{
+			if( GUI.Button( new Rect( 20, 140, 140, 28 ), "Game type" ) )
+			{
+				SetNextGameType();
+				ExternFunctions.GAME_LOBBY_SetMenuGameType( (int)m_SelectedGameType );
+			}
+			if( GUI.Button( new Rect( 20, 172, 140, 28 ), "Level" ) )
+			{
+				SetNextLevel();
+				ExternFunctions.GAME_LOBBY_SetMenuLevel( m_SelectedLevelIndex );
+			}
+			if( GUI.Button( new Rect( 190, 270, 100, 40 ), "OK" ) && m_IsFadeOver )
+			{
+				ExternFunctions.GAME_LOBBY_ServerHasSwitchedToNextPage();
+				ChangeToPage( MENU_PAGE.PLAYER_PAGE );
+			}
+		}
+		if( GUI.Button( new Rect( 10, 270, 100, 40 ), "Back" ) && m_IsFadeOver )
+			ChangeToPage( MENU_PAGE.MAIN_PAGE );
 	}
 
 	public void ExitMultiplayerPage()
 	{
+		// Back to the menu: the session ends (the client follows).
+		if( m_NextMenuPage == MENU_PAGE.PLAYER_PAGE || m_NextMenuPage == MENU_PAGE.LEVEL_LOADING_PAGE || m_NextMenuPage == MENU_PAGE.DISCONNECT_PAGE )
+			return;
+		if( !m_IsMultiplayerClient )
+			ExternFunctions.GAME_LOBBY_ServerHasSwitchedToPreviousPage();
+		ExternFunctions.GAME_LOBBY_Stop();
+		m_PlayerPressedStartGame = false;
 	}
 	
 //*****************************************************//
@@ -1227,17 +1292,26 @@ public class SnowboarderFullMenu : MonoBehaviour {
 
 	public void EnterDisconnectionPage()
 	{
+		m_SoundSource.PlayOneShot( m_CancelClip );
 	}
 	
 	public void OnDisconnectionPage()
 	{
+		GUI.Label( new Rect( 140, 100, 200, 30 ), "The other player has left" );
+		if( GUI.Button( new Rect( 190, 270, 100, 40 ), "OK" ) && m_IsFadeOver )
+			ChangeToPage( MENU_PAGE.MAIN_PAGE );
 	}
 
 	public void ExitDisconnectionPage()
 	{
+		ExternFunctions.GAME_LOBBY_PlayerHasManagedSessionFinishing();
+		ExternFunctions.GAME_LOBBY_Stop();
+		m_PlayerPressedStartGame = false;
 	}
 
 	void MultiplayerClientExits()
 	{
+		m_SoundSource.PlayOneShot( m_CancelClip );
+		ChangeToPage( MENU_PAGE.MAIN_PAGE );
 	}
 }

@@ -230,6 +230,7 @@ public class SnowboarderInterface : MonoBehaviour {
 
 	public void SetMultiplayerBigAirJumpDistance(float value)
 	{	
+		m_MultiplayerBigAirJumpDistance = value;
 	}
 	
 	public void AddRidingDuration(float value)
@@ -292,6 +293,9 @@ public class SnowboarderInterface : MonoBehaviour {
 	
 	public void EnterPause()
 	{
+		// In multiplayer, the one who pauses pauses both and resumes both.
+		if( (GAME_MODE)PlayerPrefs.GetInt( "GameMode", 0 ) == GAME_MODE.MULTIPLAYER && ( m_IStartedPause = !ExternFunctions.GAME_LOBBY_IsInPause() ) )
+			ExternFunctions.GAME_LOBBY_EnterPause();
 		m_HadBlackBandBeforePause = m_TargetBlackBandPosition < 1.0f;
 		ForceHideBlackBands();
 		precTime = Time.time;
@@ -305,6 +309,9 @@ public class SnowboarderInterface : MonoBehaviour {
 	
 	public void ExitPause( )
 	{
+		if( (GAME_MODE)PlayerPrefs.GetInt( "GameMode", 0 ) == GAME_MODE.MULTIPLAYER && !m_IStartedPause && ExternFunctions.GAME_LOBBY_IsInPause() )
+			return;
+		ExternFunctions.GAME_LOBBY_ExitPause();
 		m_SoundAudioSource.PlayOneShot( m_CancelClip );
 		ChangeHudMode( m_OldHudMode );
 		if( m_HadBlackBandBeforePause )
@@ -460,6 +467,14 @@ public class SnowboarderInterface : MonoBehaviour {
 			else if( m_HudMode == HUD_MODE.OPTIONS || m_HudMode == HUD_MODE.EXIT_CONFIRM )
 				ChangeHudMode( HUD_MODE.PAUSE );
 		}
+		// Multiplayer: the other one's pause and leaving.
+		if( (GAME_MODE)PlayerPrefs.GetInt( "GameMode", 0 ) == GAME_MODE.MULTIPLAYER && m_HudMode != HUD_MODE.PLAYER_DISCONNECT )
+		{
+			if( ExternFunctions.GAME_LOBBY_IsSessionFinished() )
+				ChangeHudMode( HUD_MODE.PLAYER_DISCONNECT );
+			else if( ( m_HudMode == HUD_MODE.INTRO || m_HudMode == HUD_MODE.INGAME ) && ExternFunctions.GAME_LOBBY_IsInPause() )
+				EnterPause();
+		}
 		m_ExitTimer += Time.deltaTime;
 		m_DisplayedUserScore = (int)Mathf.MoveTowards( m_DisplayedUserScore, m_UserScore, 10 + Mathf.Abs( m_UserScore - m_DisplayedUserScore ) / 10 );
 		switch( m_HudMode )
@@ -507,7 +522,7 @@ public class SnowboarderInterface : MonoBehaviour {
 		{
 			case HUD_MODE.INTRO:	OnGui_Intro();	break;
 			case HUD_MODE.INGAME:	OnGui_InGame();	break;
-			case HUD_MODE.PAUSE:	OnGui_Pause();	break;
+			case HUD_MODE.PAUSE:	if( (GAME_MODE)PlayerPrefs.GetInt( "GameMode", 0 ) == GAME_MODE.MULTIPLAYER ) OnGui_Pause_Multiplayer(); else OnGui_Pause();	break;
 			case HUD_MODE.OPTIONS:	OnGui_Options();	break;
 			case HUD_MODE.RACE_FINISHED:	OnGui_RaceFinished();	break;
 			case HUD_MODE.SCORE:	OnGui_Score();	break;
@@ -517,6 +532,13 @@ public class SnowboarderInterface : MonoBehaviour {
 			case HUD_MODE.SENDING_MESSAGE:	OnGui_SendingMessage();	break;
 			case HUD_MODE.SLALOM_SCORE:	OnGui_SlalomScore();	break;
 			case HUD_MODE.TREMPLIN_SCORE:	OnGui_TremplinScore();	break;
+			case HUD_MODE.PLAYER_DISCONNECT:	OnGui_PlayerDisconnected();	break;
+			case HUD_MODE.RACE_FINISHED_MULTIPLAYER:	OnGui_RaceFinishedMultiplayer();	break;
+			case HUD_MODE.SCORE_MULTIPLAYER:	OnGui_ScoreMultiplayer();	break;
+			case HUD_MODE.WIN_MULTIPLAYER:	OnGui_WinMultiplayer();	break;
+			case HUD_MODE.LOSE_MULTIPLAYER:	OnGui_LoseMultiplayer();	break;
+			case HUD_MODE.TIE:	OnGui_TieMultiplayer();	break;
+			case HUD_MODE.DISCONNECT_CONFIRM:	OnGui_DisconnectConfirm();	break;
 		}
 	}
 	
@@ -539,6 +561,13 @@ public class SnowboarderInterface : MonoBehaviour {
 		
 	public void OnGui_PlayerDisconnected()
 	{
+		GUI.Label( new Rect( 140, 100, 200, 40 ), ExternFunctions.GAME_LOBBY_GetOpponentName() + " has left the race" );
+		if( GUI.Button( new Rect( 370, 270, 100, 40 ), "OK" ) )
+		{
+			ExternFunctions.GAME_LOBBY_PlayerHasManagedSessionFinishing();
+			ExternFunctions.GAME_LOBBY_Stop();
+			Application.LoadLevel( "Menu" );
+		}
 	}
 	
 	
@@ -580,6 +609,17 @@ public class SnowboarderInterface : MonoBehaviour {
 
 	public void OnGui_Pause_Multiplayer()
 	{
+		GUI.Label( new Rect( 190, 40, 100, 30 ), "Pause" );
+		if( !m_IStartedPause )
+		{
+			GUI.Label( new Rect( 140, 80, 200, 30 ), ExternFunctions.GAME_LOBBY_GetOpponentName() + " has paused" );
+			if( !ExternFunctions.GAME_LOBBY_IsInPause() )
+				ExitPause();
+		}
+		else if( GUI.Button( new Rect( 170, 80, 140, 30 ), "Resume" ) )
+			ExitPause();
+		else if( GUI.Button( new Rect( 170, 120, 140, 30 ), "Exit" ) )
+			ChangeHudMode( HUD_MODE.DISCONNECT_CONFIRM );
 	}
 
 	public void OnGui_Options()
@@ -697,30 +737,74 @@ public class SnowboarderInterface : MonoBehaviour {
 	
 	public void OnGui_DisconnectConfirm()
 	{	
+		GUI.Label( new Rect( 140, 100, 200, 30 ), "Quit the race?" );
+		if( GUI.Button( new Rect( 100, 160, 100, 40 ), "Yes" ) )
+		{
+			ExternFunctions.GAME_LOBBY_Stop();
+			Application.LoadLevel( "Menu" );
+		}
+		if( GUI.Button( new Rect( 280, 160, 100, 40 ), "No" ) )
+			ChangeHudMode( HUD_MODE.PAUSE );
 	}
 	
 	public void OnGui_RaceFinishedMultiplayer()
 	{	
+		GUI.Label( new Rect( 140, 120, 200, 40 ), m_ExitTimer < 2.0f ? "Race finished" : "Waiting for " + ExternFunctions.GAME_LOBBY_GetOpponentName() + "..." );
+		if( m_ExitTimer >= 2.0f && ExternFunctions.GAME_LOBBY_OpponentHasFinishedRace() )		// Both scores are in.
+			ChangeHudMode( HUD_MODE.SCORE_MULTIPLAYER );
 	}
 
 	public void OnGui_ScoreMultiplayer()
 	{	
+		GUI_DisplayScore();
+		if( GUI.Button( new Rect( 370, 270, 100, 40 ), "OK" ) )
+		{
+			int opponent_score = ExternFunctions.GAME_LOBBY_GetOpponentScore();
+			ChangeHudMode( m_UserScore > opponent_score ? HUD_MODE.WIN_MULTIPLAYER : ( m_UserScore < opponent_score ? HUD_MODE.LOSE_MULTIPLAYER : HUD_MODE.TIE ) );
+			((SnowboarderAI)FindObjectOfType( typeof( SnowboarderAI ) )).Message_EnterEndRaceAnimationMode( m_UserScore >= opponent_score );
+			((MultiplayerGhost)FindObjectOfType( typeof( MultiplayerGhost ) )).Message_EnterEndRaceAnimationMode( m_UserScore <= opponent_score );
+		}
 	}
 
 	public void GUI_DisplayScore()
 	{	
+		GUI.Label( new Rect( 140, 140, 200, 30 ), "You: " + m_UserScore + "   " + ExternFunctions.GAME_LOBBY_GetOpponentName() + ": " + ExternFunctions.GAME_LOBBY_GetOpponentScore() );
+		if( m_ItIsInBigairMode )
+			GUI.Label( new Rect( 140, 170, 200, 30 ), "Jump: " + m_MultiplayerBigAirJumpDistance.ToString( "F1" ) + " m" );
+		// Restart or exit: both go, whichever asked.
+		if( GUI.Button( new Rect( 10, 270, 100, 40 ), "Restart" ) )
+			ExternFunctions.GAME_LOBBY_SetRaceMustRestart();
+		if( GUI.Button( new Rect( 190, 270, 100, 40 ), "Exit" ) )
+			ExternFunctions.GAME_LOBBY_SetRaceMustExit();
+		if( ExternFunctions.GAME_LOBBY_RaceMustRestart() )
+		{
+			ExternFunctions.GAME_LOBBY_ResetScores();
+			Restart();
+			((MultiplayerGhost)FindObjectOfType( typeof( MultiplayerGhost ) )).Restart();
+		}
+		else if( ExternFunctions.GAME_LOBBY_RaceMustExit() )
+		{
+			ExternFunctions.GAME_LOBBY_ExitLevel();
+			Application.LoadLevel( "Menu" );
+		}
 	}
 	
 	public void OnGui_WinMultiplayer()
 	{	
+		GUI.Label( new Rect( 140, 100, 200, 40 ), "You win!" );
+		GUI_DisplayScore();
 	}
 
 	public void OnGui_LoseMultiplayer()
 	{	
+		GUI.Label( new Rect( 140, 100, 200, 40 ), ExternFunctions.GAME_LOBBY_GetOpponentName() + " wins" );
+		GUI_DisplayScore();
 	}
 
 	public void OnGui_TieMultiplayer()
 	{	
+		GUI.Label( new Rect( 140, 100, 200, 40 ), "Tie!" );
+		GUI_DisplayScore();
 	}
 	
 	/// <summary>
@@ -750,7 +834,7 @@ public class SnowboarderInterface : MonoBehaviour {
 			SuccesManager.singleton.UnlockWorldRecord();
 		HideTrickHud();
 		HideBoostFX();
-		ChangeHudMode( HUD_MODE.RACE_FINISHED );
+		ChangeHudMode( mode == GAME_MODE.MULTIPLAYER ? HUD_MODE.RACE_FINISHED_MULTIPLAYER : HUD_MODE.RACE_FINISHED );
 
 	}
 }

@@ -103,6 +103,8 @@ namespace UnityEngine
 			if (s_LevelToLoad != null) LoadPendingLevel();
 		}
 
+		/// <summary>What is on screen now, as the transcript printed it (for the host's waits).</summary>
+		public static string ScreenText { get { return s_LastScreen; } }
 		/// <summary>A line of what is on screen this frame.</summary>
 		public static void Show(string _line) { s_Screen.Add(_line); }
 		/// <summary>Something heard or played (sounds, animations, vibration): printed at once.</summary>

@@ -53,6 +53,8 @@ static void connected(int fd)
 	s_peer = fd;
 	s_in_len = 0;
 	send_line("name", name && *name ? name : "Player");
+	/* The server's choices made before the client came. */
+	if (s_server) { send_int("type", s_game_type); send_int("level", s_level); }
 }
 
 static void receive(const char *key, const char *value)
@@ -74,14 +76,15 @@ static void receive(const char *key, const char *value)
 static void pump(void)
 {
 	char *line, *end;
-	ssize_t n;
+	ssize_t n = 1;
 	if (s_peer < 0 && s_listen >= 0)
 	{
 		int fd = accept(s_listen, NULL, NULL);
 		if (fd >= 0) connected(fd);
 	}
 	if (s_peer < 0) return;
-	while ((n = recv(s_peer, s_in + s_in_len, sizeof s_in - 1 - s_in_len, 0)) > 0) s_in_len += n;
+	/* A full buffer is read on at the next call (not taken for a closed connection). */
+	while (s_in_len < sizeof s_in - 1 && (n = recv(s_peer, s_in + s_in_len, sizeof s_in - 1 - s_in_len, 0)) > 0) s_in_len += n;
 	if (n == 0 || (n < 0 && errno != EAGAIN && errno != EWOULDBLOCK))
 	{
 		close(s_peer);
