@@ -8,7 +8,6 @@ public static class Scenes
 	public static void Start()
 	{
 		Player.SceneBuilder = Build;
-		Player.SceneNames = new string[] { "Boot", "Menu" };
 		Player.Start("Boot");
 	}
 

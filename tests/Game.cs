@@ -22,6 +22,13 @@ public static class Game
 		return transcript;
 	}
 
+	/// <summary>What is on screen now: the transcript's last screen.</summary>
+	public static string Screen(StringWriter _transcript)
+	{
+		string text = _transcript.ToString();
+		return text.Substring(text.LastIndexOf("--- frame"));
+	}
+
 	public static void Play(params string[] _lines)
 	{
 		foreach (string line in _lines) Program.Run(line);

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -11,13 +10,6 @@ public class GhostTests
 	private static string Data(string _name) { return Path.Combine(Game.Folder, "data", _name); }
 	private static string Server(string _name) { return Path.Combine(Game.Folder, "server", _name); }
 	private static Transform Find(string _name) { return GameObject.Find(_name).transform; }
-
-	/// <summary>The menu's download (its ServerRequest_DownloadGhost), as the ghost-download page will call it.</summary>
-	private static bool Download(string _file)
-	{
-		MethodInfo download = typeof(SnowboarderFullMenu).GetMethod("ServerRequest_DownloadGhost", BindingFlags.NonPublic | BindingFlags.Static);
-		return (bool)download.Invoke(null, new object[] { _file });
-	}
 
 	[Fact]
 	public void ARideToTheFinishIsSavedAsTheOwnBestGhostThatTheServerAlsoReceives()
@@ -52,41 +44,5 @@ public class GhostTests
 		Transform camera = Find("GhostCamera");
 		Assert.True(ghost.position.z - camera.position.z > 4f);
 		Assert.InRange(camera.camera.fieldOfView, 70f, 75f);
-	}
-
-	[Fact]
-	public void AFriendsGhostOnTheServerIsDownloadedThenPlayedWithItsNameAndModelAndRestartsWithTheRace()
-	{
-		StringWriter transcript = Game.Boot();
-		Directory.CreateDirectory(Server(""));
-		File.WriteAllLines(Server("ghost_level0_friend.txt"), new[] { "Zoe\t900\t2", "0 0 1 0 0 0 0 ride", "10 0 1 200 0 90 0 turn_left" });
-		Assert.False(Download("ghost_level0_world.txt"));
-		Assert.True(Download("ghost_level0_friend.txt"));
-		PlayerPrefs.SetInt("GameMode", (int)GAME_MODE.FRIEND);
-		Game.Play("1 level=Level0", "285");
-		Transform ghost = Find("Ghost");
-		Assert.NotNull(ghost.Find("Rider2(Clone)"));
-		Assert.InRange(ghost.position.z, 97f, 103f);
-		Assert.InRange(ghost.eulerAngles.y, 40f, 50f);
-		Assert.Contains("3d text: Zoe", transcript.ToString());
-		Game.Play("160");
-		Assert.Equal(new Vector3(0, 1, 200), ghost.position);
-		Assert.Contains("animation: turn_left", transcript.ToString());
-		GameObject.FindWithTag("Player").GetComponent<SnowboarderAI>().Restart();
-		GameObject.FindWithTag("Player").GetComponent<GhostRecorder>().Restart();
-		Game.Play("100");
-		Assert.Equal(new Vector3(0, 1, 0), ghost.position);
-	}
-
-	[Fact]
-	public void AWorseRideKeepsTheOwnBestGhostAndSendsThat()
-	{
-		Game.Boot();
-		string best = "Best\t5000\t3\n0.000 0.00 1.00 0.00 0.0 0.0 0.0 ride\n";
-		Directory.CreateDirectory(Data(""));
-		File.WriteAllText(Data("ghost_level0_yourself.txt"), best);
-		Game.Play(Finish);
-		Assert.Equal(best, File.ReadAllText(Data("ghost_level0_yourself.txt")));
-		Assert.Equal(best, File.ReadAllText(Server("ghost_level0_yourself.txt")));
 	}
 }

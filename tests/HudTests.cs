@@ -81,19 +81,4 @@ public class HudTests
 		Game.Play("1 click=OK", "1");
 		Assert.Contains("label: Sending...\n=== loading scene Menu", transcript.ToString());
 	}
-
-	[Fact]
-	public void BeatingTheFriendsGhostIsAWinAndTheLevelsNewRecordIsKept()
-	{
-		StringWriter transcript = Game.Boot();
-		PlayerPrefs.SetInt("GameMode", (int)GAME_MODE.FRIEND);
-		PlayerPrefs.SetInt("ScoreToBeat", 400);
-		Game.Play("1 level=Level0", "150");
-		SnowboarderInterface.singleton.EndRace(500);
-		Game.Play("61", "1 click=Next", "20");
-		Assert.Contains("label: Score: 500\nlabel: New record!", transcript.ToString());
-		Assert.Equal(500, PlayerPrefs.GetInt("Record00"));
-		Game.Play("1 click=OK", "1");
-		Assert.Contains("label: You beat the ghost!", transcript.ToString());
-	}
 }

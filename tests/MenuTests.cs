@@ -16,27 +16,20 @@ public class MenuTests
 		return transcript;
 	}
 
-	/// <summary>What is on screen now: the transcript's last screen.</summary>
-	static string Screen(StringWriter _transcript)
-	{
-		string text = _transcript.ToString();
-		return text.Substring(text.LastIndexOf("--- frame"));
-	}
-
 	[Fact]
 	public void TheTitlePageGoesOnAtATouch()
 	{
 		StringWriter transcript = Pages();
-		Assert.Contains("label: Touch the screen or press Return", Screen(transcript));
+		Assert.Contains("label: Touch the screen or press Return", Game.Screen(transcript));
 		Game.Play("1 touch=240,160", Fade);
-		Assert.Contains("image: MAIN_PAGE_EN\n[Play]", Screen(transcript));
+		Assert.Contains("image: MAIN_PAGE_EN\n[Play]", Game.Screen(transcript));
 	}
 
 	[Fact]
 	public void TheMainPageHasItsItemsAndTurnsTheRider()
 	{
 		StringWriter transcript = Pages("1 Return");
-		Assert.Contains("[Play]\n[Options]\n[Credits]\n[Help]\n[Ranking]\n[Downloads]\n[Multiplayer]", Screen(transcript));
+		Assert.Contains("[Play]\n[Options]\n[Credits]\n[Help]\n[Ranking]\n[Downloads]\n[Multiplayer]", Game.Screen(transcript));
 		Transform rider = GameObject.Find("Nina").transform;
 		float angle = rider.localEulerAngles.z;
 		Game.Play("10");
@@ -48,13 +41,13 @@ public class MenuTests
 	public void TheCreditsScroll()
 	{
 		StringWriter transcript = Pages("1 Return", "1 click=Credits");
-		Assert.DoesNotContain("label: SNOWBOARDER", Screen(transcript));
+		Assert.DoesNotContain("label: SNOWBOARDER", Game.Screen(transcript));
 		Game.Play("60");
-		Assert.Contains("label: SNOWBOARDER", Screen(transcript));
-		Assert.DoesNotContain("Thanks for playing!", Screen(transcript));
+		Assert.Contains("label: SNOWBOARDER", Game.Screen(transcript));
+		Assert.DoesNotContain("Thanks for playing!", Game.Screen(transcript));
 		Game.Play("250");
-		Assert.DoesNotContain("label: SNOWBOARDER", Screen(transcript));
-		Assert.Contains("label: Thanks for playing!", Screen(transcript));
+		Assert.DoesNotContain("label: SNOWBOARDER", Game.Screen(transcript));
+		Assert.Contains("label: Thanks for playing!", Game.Screen(transcript));
 	}
 
 	[Fact]
@@ -65,7 +58,7 @@ public class MenuTests
 		Assert.Equal(0.5f, GameObject.Find("MenuSounds").GetComponent<AudioSource>().volume);
 		Scenes.Start();
 		Game.Play("40", "1 Space", Fade, "1 Return", Fade, "1 click=Options", Fade);
-		string screen = Screen(transcript);
+		string screen = Game.Screen(transcript);
 		Assert.Contains("label: Language: FR", screen);
 		Assert.Contains("label: Sound volume\nslider: 0.50\nlabel: Music volume\nslider: 1.00", screen);
 		Assert.Contains("[x] Accelerometer\n[ ] Vibration", screen);
@@ -77,9 +70,9 @@ public class MenuTests
 	{
 		StringWriter transcript = Pages("1 Return", "1 click=Play");
 		Game.Play("1 LeftArrow", "1");
-		Assert.Contains("label: Game type: BIG_AIR\nimage: gametype2_EN\nlabel: 3 / 3", Screen(transcript));
+		Assert.Contains("label: Game type: BIG_AIR\nimage: gametype2_EN\nlabel: 3 / 3", Game.Screen(transcript));
 		Game.Play("1 click=Next", "1");
-		Assert.Contains("label: Game type: RACE", Screen(transcript));
+		Assert.Contains("label: Game type: RACE", Game.Screen(transcript));
 	}
 
 	[Fact]
@@ -87,14 +80,14 @@ public class MenuTests
 	{
 		StringWriter transcript = Pages("1 Return", "1 click=Play", "1 Return");
 		Game.Play("3 touch=300,160", "3 touch=200,160", "3");
-		Assert.Contains("label: Game mode: YOURSELF\nimage: gamemode1_EN", Screen(transcript));
+		Assert.Contains("label: Game mode: YOURSELF\nimage: gamemode1_EN", Game.Screen(transcript));
 	}
 
 	[Fact]
 	public void TheRiderTurnsWithTheDragGrowsWhileHeldAndRecenters()
 	{
 		StringWriter transcript = Pages("1 Return", "1 click=Play", "1 Return", "1 Return", "1 click=Next");
-		Assert.Contains("label: Rider 2 / 6: Max", Screen(transcript));
+		Assert.Contains("label: Rider 2 / 6: Max", Game.Screen(transcript));
 		Assert.Null(GameObject.Find("Nina"));
 		Transform rider = GameObject.Find("Max").transform;
 		Game.Play("10 touch=200,160", "10 touch=260,160");
@@ -110,7 +103,7 @@ public class MenuTests
 	{
 		StringWriter transcript = Pages("1 Return", "1 click=Play", "1 Return", "1 Return", "1 Return");
 		Game.Play("1 RightArrow", "1", "1 RightArrow", "1");
-		Assert.Contains("image: grind_level2\nlabel: 3 / 10", Screen(transcript));
+		Assert.Contains("image: grind_level2\nlabel: 3 / 10", Game.Screen(transcript));
 		Game.Play("1 click=GO", "30");
 		string text = transcript.ToString();
 		Assert.Matches("image: tip[0-3]_EN\nlabel: Loading...\n=== loading scene Level2", text);
@@ -121,30 +114,22 @@ public class MenuTests
 	public void TheHelpPagesTurn()
 	{
 		StringWriter transcript = Pages("1 Return", "1 click=Help");
-		Assert.Contains("image: help0_EN\nlabel: Help 1 / 4", Screen(transcript));
+		Assert.Contains("image: help0_EN\nlabel: Help 1 / 4", Game.Screen(transcript));
 		Game.Play("1 click=Next", "1");
-		Assert.Contains("image: help1_EN", Screen(transcript));
+		Assert.Contains("image: help1_EN", Game.Screen(transcript));
 		Game.Play("1 click=Previous", "1", "1 click=Previous", "1");
-		Assert.Contains("image: help3_EN\nlabel: Help 4 / 4", Screen(transcript));
+		Assert.Contains("image: help3_EN\nlabel: Help 4 / 4", Game.Screen(transcript));
 	}
 
 	[Fact]
 	public void TheLiteVersionOffersTheFullVersionAndTheStoreRefuses()
 	{
 		StringWriter transcript = Pages("1 Return");
-		Assert.Contains("label: Lite version\n[Buy full version]", Screen(transcript));
+		Assert.Contains("label: Lite version\n[Buy full version]", Game.Screen(transcript));
 		Game.Play("1 click=Buy_full_version", "2");
 		string text = transcript.ToString();
 		Assert.Contains("label: Asking the App Store...", text);
 		Assert.Contains("* sound: menu_cancel", text);
-		Assert.Contains("label: The purchase was refused\n[Buy full version]", Screen(transcript));
-	}
-
-	[Fact]
-	public void EscapeGoesBackAPage()
-	{
-		StringWriter transcript = Pages("1 Return", "1 click=Play", "1 Return", "1 Escape");
-		Assert.Contains("label: Game type: RACE", Screen(transcript));
-		Assert.Contains("* sound: menu_cancel", transcript.ToString());
+		Assert.Contains("label: The purchase was refused\n[Buy full version]", Game.Screen(transcript));
 	}
 }

@@ -26,7 +26,6 @@ public class OnlineTests
 	}
 
 	static string File(string _name) { return Path.Combine(Game.Folder, _name); }
-	static string Screen() { string t = s_Transcript.ToString(); return t.Substring(t.LastIndexOf("--- frame")); }
 	/// <summary>Race, the mode so many steps after solo, Nina, the first level, GO.</summary>
 	static string[] Go(int _mode)
 	{
@@ -37,7 +36,7 @@ public class OnlineTests
 	public void TheRankingShowsTheScoresToBeatOfTheLevelLeftLastTime()
 	{
 		Menu(new[] { "server/challenge_level.txt", "1", "data/ghost_level1_yourself.txt", "Ann\t700\t1\n", "server/ghost_level1_world.txt", "Wes\t900\t3\n" }, "1 click=Ranking");
-		Assert.Contains("label: Level 2 / 10\nlabel: YOURSELF: Ann 700 (Max)\nlabel: FRIEND: -\nlabel: WORLD: Wes 900 (Kai)", Screen());
+		Assert.Contains("label: Level 2 / 10\nlabel: YOURSELF: Ann 700 (Max)\nlabel: FRIEND: -\nlabel: WORLD: Wes 900 (Kai)", Game.Screen(s_Transcript));
 		Assert.True(System.IO.File.Exists(File("data/ghost_level1_world.txt")));
 	}
 
@@ -49,7 +48,7 @@ public class OnlineTests
 		Assert.Equal("0\t700\tPlayer\tghost_level0_friend.txt\n", System.IO.File.ReadAllText(File("server/challenges.txt")));
 		Scenes.Start();
 		Game.Play("40", "1 Space", "20", "1 Return", "20", "1 click=Ranking", "20");
-		Assert.Contains("label: Level 2 / 10\nlabel: YOURSELF: -", Screen());
+		Assert.Contains("label: Level 2 / 10\nlabel: YOURSELF: -", Game.Screen(s_Transcript));
 	}
 
 	[Fact]
@@ -59,6 +58,7 @@ public class OnlineTests
 		Game.Play("30");
 		Assert.Matches("(?s)label: Downloading ghosts\\.\\.\\..*=== loading scene Level0.*label: Score to beat: 900", s_Transcript.ToString());
 		Assert.True(System.IO.File.Exists(File("data/ghost_level0_friend.txt")));
+		Assert.Contains("3d text: Zoe", s_Transcript.ToString());
 	}
 
 	[Fact]
@@ -66,16 +66,16 @@ public class OnlineTests
 	{
 		Menu(new string[0], Go(3));
 		Game.Play("20");
-		Assert.Contains("label: The server can't be reached", Screen());
+		Assert.Contains("label: The server can't be reached", Game.Screen(s_Transcript));
 		Game.Play("1 click=OK", "20");
-		Assert.Contains("image: grind_level0", Screen());
+		Assert.Contains("image: grind_level0", Game.Screen(s_Transcript));
 	}
 
 	[Fact]
 	public void TheStoreRefusesAPackAndTheMenuGoesBack()
 	{
 		Menu(new string[0], "1 click=Downloads", "1 click=Buy", "1 click=Yes", "20");
-		Assert.Contains("label: dlc_mario_melon\nlabel: The purchase was refused", Screen());
+		Assert.Contains("label: dlc_mario_melon\nlabel: The purchase was refused", Game.Screen(s_Transcript));
 		Assert.False(System.IO.File.Exists(File("data/dlc_mario_melon.bundle")));
 	}
 
@@ -86,7 +86,7 @@ public class OnlineTests
 		try { Menu(new string[0], "1 click=Downloads", "1 click=Next", "1 click=Buy", "1 click=Yes", "60", "1 click=OK"); }
 		finally { Store_TestAnswerPaid(0); }
 		Assert.Matches("(?s)DLC_WAIT_APPLE.*DLC_WAIT_SERVER.*Downloading 100%.*DLC_INSTALLING.*Download complete", s_Transcript.ToString());
-		Assert.Contains("label: dlc_air_slalom_resort", Screen());
+		Assert.Contains("label: dlc_air_slalom_resort", Game.Screen(s_Transcript));
 		Assert.True(System.IO.File.Exists(File("data/dlc_air_slalom_resort.bundle")));
 	}
 

@@ -5,22 +5,16 @@ using Xunit;
 /// <summary>Culling zones and the small scene pieces of the level (jobs 31, 32).</summary>
 public class ScenePiecesTests
 {
-	private static string Screen(StringWriter _transcript)
-	{
-		string text = _transcript.ToString();
-		return text.Substring(text.LastIndexOf("--- frame"));
-	}
-
 	[Fact]
 	public void ZonesAreShownAndHiddenAsTheRiderGoesThroughThem()
 	{
 		StringWriter transcript = Game.Boot();
 		Game.Play("1 level=Level0", "10");
-		Assert.Contains("3d text: the start village", Screen(transcript));
-		Assert.DoesNotContain("the pine forest", Screen(transcript));
+		Assert.Contains("3d text: the start village", Game.Screen(transcript));
+		Assert.DoesNotContain("the pine forest", Game.Screen(transcript));
 		Game.Play("330");
-		Assert.Contains("3d text: the pine forest", Screen(transcript));
-		Assert.DoesNotContain("the start village", Screen(transcript));
+		Assert.Contains("3d text: the pine forest", Game.Screen(transcript));
+		Assert.DoesNotContain("the start village", Game.Screen(transcript));
 	}
 
 	[Fact]
@@ -31,7 +25,7 @@ public class ScenePiecesTests
 		Assert.Equal(21f, GameObject.Find("Montgolfiere").transform.position.y, 1);
 		Assert.Contains("image: black_screen\n", transcript.ToString());
 		Assert.Contains("image: black_screen (alpha 0.5)", transcript.ToString());
-		Assert.DoesNotContain("black_screen", Screen(transcript));
+		Assert.DoesNotContain("black_screen", Game.Screen(transcript));
 		Game.Play("200");
 		Assert.Equal(GameObject.FindWithTag("Player").transform.position, GameObject.Find("Snowfall").transform.position);
 		GameObject chalets = GameObject.Find("Chalets");

@@ -34,8 +34,8 @@ public class ScoresTests
 		Game.Boot();
 		Game.Play(Finish);
 		Game.Play("1 click=Challenge_a_friend", "1");
-		Assert.Equal("0\t0\tPlayer\tchallenge_Player_level0.txt\n", Server("challenges.txt"));
-		Assert.Equal(Server("ghost_level0_yourself.txt"), Server("challenge_Player_level0.txt"));
+		Assert.Equal("0\t0\tPlayer\tghost_level0_friend.txt\n", Server("challenges.txt"));
+		Assert.Equal(Server("ghost_level0_yourself.txt"), Server("ghost_level0_friend.txt"));
 		Assert.EndsWith("ChallengeAFriend\n", Server("achievements.txt"));
 	}
 

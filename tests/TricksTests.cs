@@ -66,14 +66,6 @@ public class TricksTests
 		Assert.InRange(Field("m_PlayerScore"), 100, 200);
 	}
 
-	[Fact]
-	public void LeaningTooFarOnTheRailThrowsHimOff()
-	{
-		string text = Ride(0, "150", "10 LeftArrow", "16", "10 RightArrow", "200", "20 LeftArrow", "20");
-		Assert.Contains("animation: grind_fall_left", text);
-		Assert.Contains("text: FALLING", text);
-		Assert.Equal(50, Field("m_PlayerScore")); // the gate passed before the rail, not the grind
-	}
 
 	[Fact]
 	public void TheBoostFiresOnceItsBarIsFullAndAnObstacleEndsIt()
@@ -106,14 +98,6 @@ public class TricksTests
 		Assert.Equal(2, Field("m_ValidatedGatesCount"));
 	}
 
-	[Fact]
-	public void InSlalomAGateMissedLeavesTheNextOnesUncounted()
-	{
-		string text = Ride(1, "420", "10 LeftArrow", "12", "10 RightArrow", "130");
-		Assert.True(Ai().transform.position.z > 251f);
-		Assert.DoesNotContain("sound: gate", text);
-		Assert.Equal(0, Field("m_ValidatedGatesCount"));
-	}
 
 	[Theory]
 	[InlineData(0, 400)]

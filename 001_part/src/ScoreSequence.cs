@@ -127,8 +127,7 @@ public class ScoreSequence : MonoBehaviour
 			m_CurrentMultiplicator++;
 			m_MultiplicatorScale = m_ScaleWhenChange;
 			GetComponent<AudioSource>().PlayOneShot(MultiplierSound);
-			if (SnowboarderInterface.singleton != null)
-				SnowboarderInterface.singleton.SetMultiplicator(m_CurrentMultiplicator);
+			SnowboarderInterface.singleton.SetMultiplicator(m_CurrentMultiplicator);
 			SuccesManager.singleton.UnlockCheckMultiplierCount();
 			if (m_CurrentMultiplicator == 5)
 				SuccesManager.singleton.UnlockX5();
@@ -222,8 +221,7 @@ public class ScoreSequence : MonoBehaviour
 	public void IncreaseScoreThroughBonus(int _score_to_add)
 	{
 		GameObject.FindWithTag("Player").SendMessage("OnScoreSequenceValidated", _score_to_add);
-		if (SnowboarderInterface.singleton != null)
-			SnowboarderInterface.singleton.IncreaseBonusScoreValue(_score_to_add);
+		SnowboarderInterface.singleton.IncreaseBonusScoreValue(_score_to_add);
 		DisplayAdvice("+" + _score_to_add);
 	}
 

@@ -226,8 +226,7 @@ public class SnowboarderAI : MonoBehaviour
 				ExternFunctions.GAME_LOBBY_SetRaceMustStart();
 			if (ExternFunctions.GAME_LOBBY_RaceMustStart())
 			{
-				if (ScoreSequence.instance != null)
-					ScoreSequence.instance.DisplayStartRaceMessage_Multiplayer();
+				ScoreSequence.instance.DisplayStartRaceMessage_Multiplayer();
 				Enter_Ride();
 			}
 		}
@@ -246,8 +245,7 @@ public class SnowboarderAI : MonoBehaviour
 			ExternFunctions.GAME_LOBBY_SetLevelLoadingIsFinished();		// Le départ attend l'autre (Update_LevelIntro).
 			return;
 		}
-		if (ScoreSequence.instance != null)
-			ScoreSequence.instance.DisplayStartRaceMessage();
+		ScoreSequence.instance.DisplayStartRaceMessage();
 		Enter_Ride();
 	}
 	
@@ -278,8 +276,7 @@ public class SnowboarderAI : MonoBehaviour
 
 		// La caméra se fige et le HUD passe à la fin de la course.
 		m_Camera.SendMessage("LevelIsOver");
-		if (SnowboarderInterface.singleton != null)
-			SnowboarderInterface.singleton.EndRace(m_PlayerScore);
+		SnowboarderInterface.singleton.EndRace(m_PlayerScore);
 		SendScore(m_PlayerScore);
 		SuccesManager.singleton.UnlockCheckPointsCount(m_PlayerScore);
 		if (!m_HasFalling)
@@ -497,10 +494,8 @@ public class SnowboarderAI : MonoBehaviour
 		m_PlayerModel.animation.CrossFade("landing");
 		m_Camera.StartLandingEffect();
 
-		if (ScoreSequence.instance != null)
-			ScoreSequence.instance.Validate();
-		if (SnowboarderInterface.singleton != null)
-			SnowboarderInterface.singleton.AddInAirDuration(Time.time - m_ScoceRecapJumpStartTime);
+		ScoreSequence.instance.Validate();
+		SnowboarderInterface.singleton.AddInAirDuration(Time.time - m_ScoceRecapJumpStartTime);
 	}
 
     /// <summary>
@@ -563,8 +558,7 @@ public class SnowboarderAI : MonoBehaviour
 		m_PlayerModel.animation.CrossFade("fall");
 		Vibrate();
 		SuccesManager.singleton.UnlockCheckTricksFaillingCount();
-		if (ScoreSequence.instance != null)
-			ScoreSequence.instance.Cancel();
+		ScoreSequence.instance.Cancel();
 	}
 	
 	/// <summary>
@@ -586,8 +580,7 @@ public class SnowboarderAI : MonoBehaviour
 		m_StateTimer = 0.0f;
 		m_bIsTricking = true;
 		TrickParticules.emit = true;
-		if (SnowboarderInterface.singleton != null)
-			SnowboarderInterface.singleton.DisplayTrickHud();
+		SnowboarderInterface.singleton.DisplayTrickHud();
 	}
 
     /// <summary>
@@ -600,8 +593,7 @@ public class SnowboarderAI : MonoBehaviour
 
 		// Big air : hauteur du saut, puis sa longueur.
 		RaycastHit hit;
-		bool big_air = m_ItIsInBigAirMode && SnowboarderInterface.singleton != null;
-		if (big_air && Physics.Raycast(m_myTransform.position, -Vector3.up, out hit, 100.0f, m_SnowboarderPhysicController.groundLayers))
+		if (m_ItIsInBigAirMode && Physics.Raycast(m_myTransform.position, -Vector3.up, out hit, 100.0f, m_SnowboarderPhysicController.groundLayers))
 			SnowboarderInterface.singleton.SetMaxJumpHeight(hit.distance);
 
 		// Flip inachevé : il tombe.
@@ -613,9 +605,8 @@ public class SnowboarderAI : MonoBehaviour
 		m_CurrentPlayerGrab = GRAB.NONE;
 		TrickParticules.emit = false;
 		m_SnowboarderPhysicController.StopSpin(m_PlayerModel);
-		if (SnowboarderInterface.singleton != null)
-			SnowboarderInterface.singleton.HideTrickHud();
-		if (big_air)
+		SnowboarderInterface.singleton.HideTrickHud();
+		if (m_ItIsInBigAirMode)
 			SnowboarderInterface.singleton.SetMultiplayerBigAirJumpDistance(new Vector3(rigidbody.velocity.x, 0.0f, rigidbody.velocity.z).magnitude * (Time.time - m_ScoceRecapJumpStartTime));
 	}
 	
@@ -672,8 +663,7 @@ public class SnowboarderAI : MonoBehaviour
 		m_SnowboarderPhysicController.UpdateGrindingMode();
 		if (m_PlayerState != STATE.GRINDING)
 			return;
-		if (ScoreSequence.instance != null)
-			ScoreSequence.instance.IncreaseScoreDuringGrind();
+		ScoreSequence.instance.IncreaseScoreDuringGrind();
 
 		if (Input.GetKeyDown(KeyCode.Space) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began))
 			End_Grinding(JUMP_MODE.DURING_GRIND);
@@ -748,8 +738,7 @@ public class SnowboarderAI : MonoBehaviour
 		if (m_StateTimer >= m_TimeBeforeBoost && !BoostParticules.emit)
 		{
 			BoostParticules.emit = true;
-			if (SnowboarderInterface.singleton != null)
-				SnowboarderInterface.singleton.DisplayBoostFX();
+			SnowboarderInterface.singleton.DisplayBoostFX();
 		}
 		if (Input.GetKeyDown(KeyCode.Space) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began))
 			Exit_BoostMode(JUMP_MODE.VIA_BUTTON);
@@ -771,8 +760,7 @@ public class SnowboarderAI : MonoBehaviour
 	public void StopBoostFX()
 	{
 		BoostParticules.emit = false;
-		if (SnowboarderInterface.singleton != null)
-			SnowboarderInterface.singleton.HideBoostFX();
+		SnowboarderInterface.singleton.HideBoostFX();
 	}
 
     /// <summary>
@@ -821,8 +809,7 @@ public class SnowboarderAI : MonoBehaviour
 			if (Input.GetKeyDown(KeyCode.UpArrow) || (Input.touchCount > 0 && Input.GetTouch(0).deltaPosition.y > 10.0f))
 				StartBoostMode();
 		}
-		if (SnowboarderInterface.singleton != null)
-			SnowboarderInterface.singleton.SetBoostStep(m_BoostBuffer / BoostMaximumValue);
+		SnowboarderInterface.singleton.SetBoostStep(m_BoostBuffer / BoostMaximumValue);
 	}
 
     /// <summary>
@@ -851,8 +838,7 @@ public class SnowboarderAI : MonoBehaviour
 		CollisionParticules.emit = true;
 		m_PlayerModel.animation.CrossFade("collision");
 		Vibrate();
-		if (ScoreSequence.instance != null)
-			ScoreSequence.instance.Cancel();
+		ScoreSequence.instance.Cancel();
 	}
 
     /// <summary>
@@ -915,8 +901,7 @@ public class SnowboarderAI : MonoBehaviour
 		{
 			// La ligne de départ : le chrono de la course démarre.
 			LevelStartingTime = Time.time;
-			if (SnowboarderInterface.singleton != null)
-				SnowboarderInterface.singleton.StartRace();
+			SnowboarderInterface.singleton.StartRace();
 		}
 		else if (other.tag == "Respawn")
 			m_SpawnPoint = other.transform;
@@ -1017,10 +1002,8 @@ public class SnowboarderAI : MonoBehaviour
 			m_GrabDuration -= Time.deltaTime;
 			if (m_GrabDuration > 0.0f)
 				return;
-			if (ScoreSequence.instance != null)
-				ScoreSequence.instance.IncreaseGrab(grab);
-			if (SnowboarderInterface.singleton != null)
-				SnowboarderInterface.singleton.IncreaseTrickCount(1);
+			ScoreSequence.instance.IncreaseGrab(grab);
+			SnowboarderInterface.singleton.IncreaseTrickCount(1);
 			switch (grab)
 			{
 				case GRAB.INDY:			SuccesManager.singleton.UnlockIndy();		break;
@@ -1072,8 +1055,7 @@ public class SnowboarderAI : MonoBehaviour
     {
 		m_PlayerModel.animation.CrossFade("grab_" + m_CurrentPlayerGrab.ToString().ToLower());
 		m_myAudioSource.PlayOneShot(m_MalePlayer ? MaleWhooSound : FemaleWhooSound);
-		if (ScoreSequence.instance != null)
-			ScoreSequence.instance.SetGrab(m_CurrentPlayerGrab);
+		ScoreSequence.instance.SetGrab(m_CurrentPlayerGrab);
 		if (m_PlayerState == STATE.JUMP)
 			Enter_Tricking();
 		}
@@ -1100,10 +1082,8 @@ public class SnowboarderAI : MonoBehaviour
 		bool front_side = m_AllowedSpin == SPIN.LEFT ^ m_WantedFeetInformations.FeetMode == FEET_MODE.GOOFY;
 		m_SnowboarderPhysicController.ApplyHalfSpinRotation();
 		FeetMode_SwitchMode();
-		if (ScoreSequence.instance != null)
-			ScoreSequence.instance.IncreaseSpin(front_side);
-		if (SnowboarderInterface.singleton != null)
-			SnowboarderInterface.singleton.IncreaseSpinCount(1);
+		ScoreSequence.instance.IncreaseSpin(front_side);
+		SnowboarderInterface.singleton.IncreaseSpinCount(1);
 		if (m_AllowedSpin == SPIN.LEFT)
 			SuccesManager.singleton.UnlockLeftSpin();
 		else
@@ -1114,19 +1094,15 @@ public class SnowboarderAI : MonoBehaviour
 
 	public void ValidateBackFlip()
 	{
-		if (ScoreSequence.instance != null)
-			ScoreSequence.instance.SetBackFlip();
-		if (SnowboarderInterface.singleton != null)
-			SnowboarderInterface.singleton.IncreaseTrickCount(1);
+		ScoreSequence.instance.SetBackFlip();
+		SnowboarderInterface.singleton.IncreaseTrickCount(1);
 		SuccesManager.singleton.UnlockBackFlip();
 	}
 	
 	public void ValidateFrontFlip()
 	{
-		if (ScoreSequence.instance != null)
-			ScoreSequence.instance.SetFrontFlip();
-		if (SnowboarderInterface.singleton != null)
-			SnowboarderInterface.singleton.IncreaseTrickCount(1);
+		ScoreSequence.instance.SetFrontFlip();
+		SnowboarderInterface.singleton.IncreaseTrickCount(1);
 		SuccesManager.singleton.UnlockFrontFlip();
 	}
 
@@ -1138,8 +1114,7 @@ public class SnowboarderAI : MonoBehaviour
     {
 		m_PlayerScore += _new_score_to_add;
 		SuccesManager.singleton.UnlockCheckTricksCount();
-		if (SnowboarderInterface.singleton != null)
-			SnowboarderInterface.singleton.SetScore(m_PlayerScore);
+		SnowboarderInterface.singleton.SetScore(m_PlayerScore);
 	}
 	
 	/// <summary>
@@ -1194,10 +1169,8 @@ public class SnowboarderAI : MonoBehaviour
     public void OnGateValidated()
     {
 		m_myAudioSource.PlayOneShot(GateSound);
-		if (ScoreSequence.instance != null)
-			ScoreSequence.instance.SetSlalomGate();
-		if (SnowboarderInterface.singleton != null)
-			SnowboarderInterface.singleton.IncreaseGatesCount();
+		ScoreSequence.instance.SetSlalomGate();
+		SnowboarderInterface.singleton.IncreaseGatesCount();
 		SuccesManager.singleton.UnlockGateCount();
     }
 	
@@ -1212,11 +1185,8 @@ public class SnowboarderAI : MonoBehaviour
 			return;
 		m_ValidatedGatesCount++;
 		LevelStartingTime += GatesTimerForBonus;
-		if (SnowboarderInterface.singleton != null)
-		{
-			SnowboarderInterface.singleton.SetSlalomTotalGateCount(m_LevelSlalomGatesCount);
-			SnowboarderInterface.singleton.AddSlalomValidatedGateCount();
-		}
+		SnowboarderInterface.singleton.SetSlalomTotalGateCount(m_LevelSlalomGatesCount);
+		SnowboarderInterface.singleton.AddSlalomValidatedGateCount();
 		OnGateValidated();
 	}
 	

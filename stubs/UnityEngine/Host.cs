@@ -91,12 +91,10 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		internal static string s_LevelName;
 		public static string persistentDataPath { get { return Folder("SNOWBOARDER_DATA", "snowboarder-data"); } }
 
 		/// <summary>The scene is left at the end of this frame and the host builds the named one.</summary>
 		public static void LoadLevel(string _name) { Player.RequestLevel(_name); }
-		public static void LoadLevel(int _index) { Player.RequestLevel(Player.SceneNames[_index]); }
 
 		internal static string Folder(string _setting, string _default)
 		{
@@ -151,12 +149,6 @@ namespace UnityEngine
 			string v;
 			float f;
 			return Values().TryGetValue(_key, out v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : _default;
-		}
-		public static string GetString(string _key) { return GetString(_key, ""); }
-		public static string GetString(string _key, string _default)
-		{
-			string v;
-			return Values().TryGetValue(_key, out v) ? v : _default;
 		}
 	}
 

@@ -31,11 +31,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object o) { Player.Destroy(o, 0); }
 		public static void Destroy(Object o, float _delay) { Player.Destroy(o, _delay); }
-		public static void DontDestroyOnLoad(Object o)
-		{
-			GameObject go = o is Component ? ((Component)o).gameObject : o as GameObject;
-			if (go != null) go.transform.root.gameObject.m_KeepOnLoad = true;
-		}
 
 		public static Object Instantiate(Object _original) { return Player.Instantiate(_original, null, null); }
 		public static Object Instantiate(Object _original, Vector3 _position, Quaternion _rotation)
@@ -63,7 +58,6 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> m_Components = new List<Component>();
-		internal bool m_KeepOnLoad;
 		internal bool m_IsPrefab;
 		private bool m_Active = true;
 		public string tag = "Untagged";
@@ -208,21 +202,12 @@ namespace UnityEngine
 		}
 	}
 
-	public class Coroutine { internal IEnumerator m_Routine; internal bool m_Done; }
-
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
-	{
-		internal float m_Seconds;
-		public WaitForSeconds(float _seconds) { m_Seconds = _seconds; }
-	}
+	public class Coroutine { }
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool m_Awoken, m_Started;
 
-		public Coroutine StartCoroutine(IEnumerator _routine) { return Player.StartCoroutine(this, _routine); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -247,7 +232,6 @@ namespace UnityEngine
 				rotation = r;
 			}
 		}
-		public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
 		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 		public Transform Find(string _name)
 		{
@@ -255,7 +239,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
 		public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
 		public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
 		public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
@@ -285,7 +268,6 @@ namespace UnityEngine
 		}
 
 		public void Translate(Vector3 _d) { position += rotation * _d; }
-		public void Translate(float _x, float _y, float _z) { Translate(new Vector3(_x, _y, _z)); }
 		public void Translate(Vector3 _d, Space _space) { if (_space == Space.World) position += _d; else Translate(_d); }
 		public void Rotate(float _x, float _y, float _z) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(_x, _y, _z); }
 		public void LookAt(Vector3 _target) { rotation = Quaternion.LookRotation(_target - position); }

@@ -63,7 +63,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public ContactPoint[] contacts;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
@@ -162,10 +161,9 @@ namespace UnityEngine
 			}
 			_body.transform.position += push;
 			Vector3 normal = push.normalized;
-			Vector3 relative = _body.velocity;
 			float into = Vector3.Dot(_body.velocity, normal);
 			if (into < 0) _body.velocity -= normal * into;
-			return new Collision { collider = _other, relativeVelocity = relative,
+			return new Collision { collider = _other,
 				contacts = new[] { new ContactPoint { point = _body.transform.position, normal = normal } } };
 		}
 
@@ -196,10 +194,6 @@ namespace UnityEngine
 				_hit = new RaycastHit { point = _origin + d * tmin, normal = n, distance = tmin, collider = c };
 			}
 			return _hit.collider != null;
-		}
-		public static bool Raycast(Vector3 _origin, Vector3 _direction, out RaycastHit _hit, float _distance)
-		{
-			return Raycast(_origin, _direction, out _hit, _distance, ~0);
 		}
 	}
 }

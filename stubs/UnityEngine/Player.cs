@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: the scene, the frame loop (Awake, Start, FixedUpdate and physics,
-// Update, coroutines, LateUpdate, OnGUI), level loading through the host, the screen
+// Update, LateUpdate, OnGUI), level loading through the host, the screen
 // transcript, and the linking of "__Internal" to the native stand-in. Time advances by a fixed
 // frame time so that runs repeat exactly.
 using System;
@@ -17,23 +17,19 @@ namespace UnityEngine
 
 		/// <summary>Set by the host: builds the scene of the given name into the empty scene.</summary>
 		public static Action<string> SceneBuilder;
-		/// <summary>Set by the host: the scene names by build index.</summary>
-		public static string[] SceneNames = new string[0];
 		/// <summary>Where the transcript goes (stdout by default).</summary>
 		public static TextWriter Output = Console.Out;
 
 		private static List<GameObject> s_Objects = new List<GameObject>();
 		private static List<MonoBehaviour> s_ToStart = new List<MonoBehaviour>();
 		private static List<KeyValuePair<Object, float>> s_ToDestroy = new List<KeyValuePair<Object, float>>();
-		private static List<Routine> s_Routines = new List<Routine>();
-		private static string s_LevelToLoad;
+				private static string s_LevelToLoad;
 		private static List<Component> s_Loading;
 		private static List<string> s_Screen = new List<string>();
 		private static string s_LastScreen = "";
 		private static HashSet<Assembly> s_Linked = new HashSet<Assembly>();
 		private static Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 
-		private class Routine { public MonoBehaviour Owner; public Coroutine Handle; public float WakeTime; public Coroutine WaitFor; }
 
 		internal static void Register(GameObject _go) { s_Objects.Add(_go); }
 		internal static GameObject[] SceneObjects() { return s_Objects.ToArray(); }
@@ -42,7 +38,7 @@ namespace UnityEngine
 		public static void Start(string _scene)
 		{
 			foreach (GameObject go in SceneObjects()) DestroyNow(go);
-			s_Objects.Clear(); s_ToStart.Clear(); s_ToDestroy.Clear(); s_Routines.Clear();
+			s_Objects.Clear(); s_ToStart.Clear(); s_ToDestroy.Clear();
 			s_LevelToLoad = null; s_LastScreen = "";
 			Physics.Reset();
 			Time.s_Time = 0; Time.s_FixedTime = 0; Time.s_FrameCount = 0;
@@ -58,7 +54,6 @@ namespace UnityEngine
 		/// <summary>As a scene file is read: every object is in place with its values before the first Awake.</summary>
 		private static void Build(string _scene)
 		{
-			Application.s_LevelName = _scene;
 			s_Loading = new List<Component>();
 			SceneBuilder(_scene);
 			List<Component> loaded = s_Loading;
@@ -82,7 +77,6 @@ namespace UnityEngine
 				Time.s_InFixed = false;
 			}
 			Broadcast("Update");
-			RunRoutines();
 			Broadcast("LateUpdate");
 			s_Screen.Clear();
 			foreach (GameObject go in SceneObjects())
@@ -116,7 +110,7 @@ namespace UnityEngine
 			s_LevelToLoad = null;
 			Output.WriteLine("=== loading scene " + name);
 			foreach (GameObject go in SceneObjects())
-				if (!go.transform.root.gameObject.m_KeepOnLoad) DestroyNow(go);
+				DestroyNow(go);
 			s_Objects.RemoveAll(o => o.m_Destroyed);
 			Physics.Reset();
 			Build(name);
@@ -177,19 +171,9 @@ namespace UnityEngine
 		{
 			MethodInfo m = Find(_c.GetType(), _method);
 			if (m == null) return false;
-			Invoke(_c, m, _value);
+			try { m.Invoke(_c, m.GetParameters().Length == 0 ? null : new object[] { _value }); }
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			return true;
-		}
-
-		private static object Invoke(Component _c, MethodInfo _m, object _value)
-		{
-			object[] args = _m.GetParameters().Length == 0 ? null : new object[] { _value };
-			object result;
-			try { result = _m.Invoke(_c, args); }
-			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
-			if (result is IEnumerator && _c is MonoBehaviour && (_m.Name == "Start" || _m.Name.StartsWith("On")))
-				StartCoroutine((MonoBehaviour)_c, (IEnumerator)result);
-			return result;
 		}
 
 		private static MethodInfo Find(Type _type, string _method)
@@ -202,40 +186,6 @@ namespace UnityEngine
 					if (candidate.Name == _method && candidate.GetParameters().Length <= 1) { m = candidate; break; }
 			s_Methods[key] = m;
 			return m;
-		}
-
-		internal static Coroutine StartCoroutine(MonoBehaviour _owner, IEnumerator _routine)
-		{
-			Coroutine handle = new Coroutine { m_Routine = _routine };
-			if (_routine == null) { handle.m_Done = true; return handle; }
-			Routine r = new Routine { Owner = _owner, Handle = handle };
-			Step(r);
-			if (!handle.m_Done) s_Routines.Add(r);
-			return handle;
-		}
-
-		private static void Step(Routine _r)
-		{
-			_r.WaitFor = null;
-			_r.WakeTime = 0;
-			if (!_r.Handle.m_Routine.MoveNext()) { _r.Handle.m_Done = true; return; }
-			object y = _r.Handle.m_Routine.Current;
-			if (y is WaitForSeconds) _r.WakeTime = Time.time + ((WaitForSeconds)y).m_Seconds;
-			else if (y is Coroutine) _r.WaitFor = (Coroutine)y;
-			else if (y is IEnumerator) _r.WaitFor = StartCoroutine(_r.Owner, (IEnumerator)y);
-		}
-
-		private static void RunRoutines()
-		{
-			foreach (Routine r in s_Routines.ToArray())
-			{
-				if (r.Handle.m_Done) continue;
-				if (r.Owner.m_Destroyed || !r.Owner.gameObject.activeInHierarchy) { r.Handle.m_Done = true; continue; }
-				if (r.WaitFor != null && !r.WaitFor.m_Done) continue;
-				if (Time.time + 1e-6f < r.WakeTime) continue;
-				Step(r);
-			}
-			s_Routines.RemoveAll(r => r.Handle.m_Done);
 		}
 
 		internal static void Destroy(Object _o, float _delay)

@@ -65,7 +65,6 @@ namespace UnityEngine
 		public static bool changed;
 
 		public static void Label(Rect _r, string _text) { Player.Show("label: " + _text); }
-		public static void Box(Rect _r, string _text) { Player.Show("box: " + _text); }
 		public static void DrawTexture(Rect _r, Texture _t) { if (_t != null && color.a > 0.05f) Player.Show("image: " + _t.name + GUIText.Alpha(color.a)); }
 
 		public static bool Button(Rect _r, string _text)

@@ -84,17 +84,6 @@ int ServerRequest_HiScore(int level, int score)
 	return append_line("hiscores.txt", line);
 }
 
-/* A challenge: the level, the score to beat and the ghost file, which is copied to the server. */
-void CreateChallenge(int level, int score, const char *filename)
-{
-	char line[1400], path[1200];
-	const char *base = strrchr(filename, '/') ? strrchr(filename, '/') + 1 : filename;
-	snprintf(line, sizeof line, "%d\t%d\t%s\t%s", level, score, player_name(), base);
-	append_line("challenges.txt", line);
-	server_file(path, sizeof path, base);
-	copy_file(filename, path);
-}
-
 /* A ghost file, by its name: sent from the data folder to the server folder, downloaded back. */
 static int copy_ghost(const char *file, int send)
 {
@@ -109,8 +98,8 @@ int ServerRequest_SendGhost(const char *file, int level, int score) { return cop
 
 int ServerRequest_DownloadGhost(const char *file) { return copy_ghost(file, 0); }
 
-/* A challenge from the menu: a ghost of the phone offered to the friends, on the server as the level's friend ghost. */
-void CreateChallengeFromMenu(int level, int score, const char *filename)
+/* A challenge: the level, the score to beat and a ghost of the phone, on the server as the level's friend ghost. */
+void CreateChallenge(int level, int score, const char *filename)
 {
 	char name[64], line[300], path[1200];
 	snprintf(name, sizeof name, "ghost_level%d_friend.txt", level);
@@ -121,6 +110,8 @@ void CreateChallengeFromMenu(int level, int score, const char *filename)
 	printf("  * OpenFeint: challenge on level %d, score %d\n", level, score);
 	fflush(stdout);
 }
+
+void CreateChallengeFromMenu(int level, int score, const char *filename) { CreateChallenge(level, score, filename); }
 
 /* The level of the challenges, kept in the server folder from one start to the next (0 at first). */
 static int challenge_level(int set, int index)
