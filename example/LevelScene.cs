@@ -26,8 +26,6 @@ public static class LevelScene
 		Box("JumpRamp", new Vector3(0, Top(53) + 1, 53), new Vector3(6, 4, 6), true, "Ramp");
 		Box("Obstacle", new Vector3(0, Top(200) + 1.5f, 200), new Vector3(4, 3, 2), false, "Obstacle");
 		Box("Finish", new Vector3(0, Top(290) + 2, 290), new Vector3(20, 6, 1), true, "Finish");
-		// Room left for the later pieces: the rail (z 100-140), the slalom gates and the bonus
-		// (z 210-280), the culling zones around the segments.
 
 		// The six riders' models, kept out of the scene as prefabs are.
 		GameObject prefabs = new GameObject("Prefabs");

@@ -1,8 +1,4 @@
-// The host's part: starts with the boot scene, as the phone would, then runs the input read from
-// stdin, one line a step: "N input..." holds those inputs for N frames (N alone: just run N frames).
-// Inputs: Unity key names (Space, LeftArrow, Return, Escape...), accel=x,y,z, touch=x,y and
-// click=Text; level=Name loads that level scene; real: at the real frame rate, until=Text too, up to
-// Text on screen (waits for the other multiplayer copy); '#' starts a comment.
+// The host's part: the boot scene, then the input read from stdin, as the README's Play part says.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -14,7 +14,7 @@ public static class Scenes
 	public static void Build(string _name)
 	{
 		if (_name == "Boot") Boot();
-		else if (_name == "Menu") Menu();
+		else if (_name == "Menu") MenuScene.Build();
 		else if (_name.StartsWith("Level")) LevelScene.Build();
 	}
 
@@ -25,11 +25,6 @@ public static class Scenes
 		start.m_logo = new GUITexture[] { Image("logo_publisher"), Image("logo_studio"), Image("logo_game") };
 		start.m_copyright_text = new GUIText[] { Text("copyright", "(c) the game's makers"), Text("trademark", "All trademarks belong to their owners") };
 		start.m_number_text = Text("build", "build 1.0 (2026-12-14)");
-	}
-
-	private static void Menu()
-	{
-		MenuScene.Build();
 	}
 
 	private static GUITexture Image(string _texture)

@@ -72,8 +72,12 @@ public class HudTests
 		StringWriter transcript = Game.Boot();
 		PlayerPrefs.SetInt("GameMode", (int)GAME_MODE.YOURSELF);
 		Game.Play("1 level=Level0", "440", "8 RightArrow", "20", "8 LeftArrow", "250");
+		Assert.Contains("sound: race_over\n  * animation: stop", transcript.ToString());
+		Assert.Contains("animation: victory", transcript.ToString());
+		Assert.Equal(0f, GameObject.FindWithTag("Player").transform.rigidbody.velocity.magnitude, 3);
+		Assert.True(Rider().z - GameObject.Find("Main Camera").transform.position.z > 30f);
 		Assert.Contains("label: Race finished", transcript.ToString());
-		Assert.Contains("label: Riding: 0.0 s   In the air: 0.8 s   Grinding: 0 m\n", transcript.ToString());
+		Assert.Contains("label: Riding: 14.9 s   In the air: 0.8 s   Grinding: 0 m\n", transcript.ToString());
 		Game.Play("1 click=Next", "10");
 		Assert.EndsWith("label: Score: 0\nlabel: Lite version: get the full version from the menu\n[Restart]\n[Challenge a friend]\n[OK]\n", transcript.ToString());
 		Game.Play("1 click=OK", "1");

@@ -108,16 +108,4 @@ public class RidingTests
 		Game.Play("12");
 		Assert.NotEqual(0f, camera.position.x, 3);
 	}
-
-	[Fact]
-	public void AtTheFinishHeStopsAndTheCameraFreezes()
-	{
-		StringWriter transcript = Game.Boot();
-		Game.Play("1 level=Level0", "440", "8 RightArrow", "20", "8 LeftArrow", "250");
-		Assert.True(Rider().GetComponent<SnowboarderAI>().IsLevelFinish);
-		Assert.Contains("sound: race_over", transcript.ToString());
-		Assert.Contains("animation: victory", transcript.ToString());
-		Assert.Equal(0f, Rider().GetComponent<Rigidbody>().velocity.magnitude, 3);
-		Assert.True(Rider().position.z - Find("Main Camera").position.z > 30f);
-	}
 }

@@ -22,8 +22,8 @@ public class ScoresTests
 	{
 		Game.Boot();
 		PlayerPrefs.SetInt("CharacterIndex", 1);
-		Game.Play("1 level=Level0", "275", "20 A", "145", "8 RightArrow", "20", "8 LeftArrow", "250");
-		Assert.Equal("PlayInJapan\nPlayGordon\nMelon\nNoFalling\n", Server("achievements.txt"));
+		Game.Play("1 level=Level0", "330", "1 Space", "14 A RightArrow", "260", "8 RightArrow", "20", "8 LeftArrow", "250");
+		Assert.Equal("PlayInJapan\nPlayGordon\nMelon\n", Server("achievements.txt"));
 		Game.Play("1 click=Next", "10", "1 click=Restart", "275", "20 A", "145", "8 RightArrow", "20", "8 LeftArrow", "250");
 		Assert.Equal("PlayInJapan\nPlayGordon\nMelon\nNoFalling\n", Server("achievements.txt"));
 	}

@@ -30,6 +30,7 @@ public class TricksTests
 		Assert.Contains("sound: landing", text);
 		Assert.Equal(0, Field("m_PlayerScore"));
 		Game.Play("30");
+		Assert.DoesNotContain("label: x2", Game.Screen(s_Transcript));
 		Assert.Equal(3, Regex.Matches(s_Transcript.ToString(), "sound: clock").Count);
 		Assert.Equal(500, Field("m_PlayerScore"));
 	}
@@ -60,10 +61,16 @@ public class TricksTests
 		string text = Ride(0, "150", "10 LeftArrow", "16", "10 RightArrow", "200");
 		Assert.Contains("sound: startgrind", text);
 		Assert.EndsWith("text: GRINDING 18\nimage: grind_curve\nimage: grind_point\n", Regex.Replace(text, "(label: |image: boost|3d text: ).*\n", ""));
+		Assert.Contains("label: +", Game.Screen(s_Transcript));
 		text = Ride(0, "150", "10 LeftArrow", "16", "10 RightArrow", "285");
 		Assert.Matches("GRINDING 18\n(.*\n)*.*sound: jump\n(.*\n)*.*sound: landing", text);
 		Assert.False(Ai().HudGrindPointImage.enabled);
 		Assert.InRange(Field("m_PlayerScore"), 100, 200);
+		Assert.DoesNotContain("label: +", Game.Screen(s_Transcript));
+		Game.Play("230");
+		Assert.Matches("Score: \\d+\nlabel: x3\n", s_Transcript.ToString());
+		Assert.Contains("Riding: 12.1 s   In the air: 1.4 s   Grinding: 35 m", s_Transcript.ToString());
+		Assert.Equal(35, PlayerPrefs.GetInt("GrindMeters"));
 	}
 
 
@@ -91,21 +98,25 @@ public class TricksTests
 		Assert.DoesNotContain("FALLING", text);
 	}
 
-	[Fact]
-	public void InSlalomTheGatesCountInOrder()
+	/// <summary>Each gate takes 0.75 s off the 14.8 s ridden; the first one missed is a penalty.</summary>
+	[Theory]
+	[InlineData(150, "Time: 0:13.3   Gates: 2 / 2\nlabel: Penalties: 0")]
+	[InlineData(330, "Time: 0:14.1   Gates: 1 / 2\nlabel: Penalties: 1")]
+	public void InSlalomTheGatesCountInOrder(int _frames, string _end)
 	{
-		Ride(1, "150", "10 LeftArrow", "12", "10 RightArrow", "420");
-		Assert.Equal(2, Field("m_ValidatedGatesCount"));
+		Assert.Contains(_end, Ride(1, _frames.ToString(), "10 LeftArrow", "12", "10 RightArrow", "600", "1 click=Next", "1"));
 	}
 
 
 	[Theory]
-	[InlineData(0, 400)]
-	[InlineData(2, 100)]
-	public void InBigAirTheSameGrabCountsOnceASequence(int _game_type, int _score)
+	[InlineData(0, 400, "Best combo: 2")]
+	[InlineData(2, 100, "Tricks: 1   Highest")]
+	public void InBigAirTheSameGrabCountsOnceASequence(int _game_type, int _score, string _end)
 	{
 		Ride(_game_type, "276", "8 A", "2", "8 A", "40");
 		Assert.Equal(_score, Field("m_PlayerScore"));
+		Game.Play("106", "8 RightArrow", "20", "8 LeftArrow", "250", "1 click=Next", "1");
+		Assert.Contains(_end, s_Transcript.ToString());
 	}
 
 	[Fact]

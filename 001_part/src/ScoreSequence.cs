@@ -70,6 +70,10 @@ public class ScoreSequence : MonoBehaviour
 
 	private int m_CurrentSpin = 0;
 
+	private int m_ChainCount;
+
+	private int m_GrindStartScore;
+
 	private GRAB m_CurrentGrab = GRAB.NONE;
 
 	private float m_MultiplicatorScale = 0.0F;
@@ -127,13 +131,13 @@ public class ScoreSequence : MonoBehaviour
 			m_CurrentMultiplicator++;
 			m_MultiplicatorScale = m_ScaleWhenChange;
 			GetComponent<AudioSource>().PlayOneShot(MultiplierSound);
-			SnowboarderInterface.singleton.SetMultiplicator(m_CurrentMultiplicator);
 			SuccesManager.singleton.UnlockCheckMultiplierCount();
 			if (m_CurrentMultiplicator == 5)
 				SuccesManager.singleton.UnlockX5();
 			else if (m_CurrentMultiplicator == 19)
 				SuccesManager.singleton.UnlockX19();
 		}
+		m_ChainCount++;
 		m_OldCamembertValue = 0;
 		m_TimeWithoutImprovment = 0.0F;
 		m_ScoreScale = m_ScaleWhenChange;
@@ -152,7 +156,7 @@ public class ScoreSequence : MonoBehaviour
 		m_CurrentScore = 0;
 		m_DisplayedScore = 0;
 		m_CurrentMultiplicator = 1;
-		m_CurrentSpin = 0;
+		m_CurrentSpin = m_ChainCount = 0;
 		m_CurrentGrab = GRAB.NONE;
 		m_OldCamembertValue = 0;
 		System.Array.Clear(m_TremplinMode, 0, m_TremplinMode.Length);
@@ -214,8 +218,10 @@ public class ScoreSequence : MonoBehaviour
 		{
 			IncreaseMultiplicator();
 			SetGrab(GRAB.GRIND);
+			m_GrindStartScore = m_CurrentScore;
 		}
 		m_CurrentScore += Mathf.RoundToInt(m_GrindScoreSpeed * Time.deltaTime);
+		SnowboarderInterface.singleton.SetScoreToAdd(m_CurrentScore - m_GrindStartScore);
 	}
 	
 	public void IncreaseScoreThroughBonus(int _score_to_add)
@@ -262,6 +268,7 @@ public class ScoreSequence : MonoBehaviour
 			return;
 
 		float step = Time.deltaTime;
+		SnowboarderInterface.singleton.SetMultiplicator(m_CurrentMultiplicator);
 		m_MultiplicatorScale = Mathf.MoveTowards(m_MultiplicatorScale, 1.0F, step);
 		m_ScoreScale = Mathf.MoveTowards(m_ScoreScale, 1.0F, step);
 		m_SpinScale = Mathf.MoveTowards(m_SpinScale, 1.0F, step);
@@ -283,6 +290,9 @@ public class ScoreSequence : MonoBehaviour
 		if (camembert > 0)
 			return;
 		GameObject.FindWithTag("Player").SendMessage("OnScoreSequenceValidated", m_CurrentScore * m_CurrentMultiplicator);
+		SnowboarderInterface.singleton.SetComboMaxCount(m_ChainCount);
+		if (m_ItIsInTremplinMode)
+			SnowboarderInterface.singleton.SetTremplinTricksCount(m_ChainCount);
 		GetComponent<AudioSource>().PlayOneShot(ScoreRiseSound);
 		GetComponent<AudioSource>().PlayOneShot(m_MalePlayer ? MaleYeahSound : FemaleYeahSound);
 		HideCurrentDisplay();

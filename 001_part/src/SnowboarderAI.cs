@@ -343,7 +343,6 @@ public class SnowboarderAI : MonoBehaviour
 		m_bItCanTurn = true;
 		m_bItCanJump = !m_JumpAreDisabled;
 		m_bIsJumping = false;
-		m_HasFalling = false;
 
 		// Le son de glisse en boucle et la trace dans la neige.
 		if (!m_myAudioSource.isPlaying)
@@ -365,6 +364,7 @@ public class SnowboarderAI : MonoBehaviour
     {
 		DetectIfPlayerHitsGround(false);
 		UpdateDirectionLimit();
+		SnowboarderInterface.singleton.AddRidingDuration(Time.deltaTime);
 
 		// L'animation et le son du virage, selon l'accéléromètre ou les flèches.
 		float input = Input.acceleration.x;
@@ -664,6 +664,7 @@ public class SnowboarderAI : MonoBehaviour
 		if (m_PlayerState != STATE.GRINDING)
 			return;
 		ScoreSequence.instance.IncreaseScoreDuringGrind();
+		SnowboarderInterface.singleton.AddGrindDistance(rigidbody.velocity.magnitude * Time.deltaTime);
 
 		if (Input.GetKeyDown(KeyCode.Space) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began))
 			End_Grinding(JUMP_MODE.DURING_GRIND);
@@ -902,6 +903,7 @@ public class SnowboarderAI : MonoBehaviour
 			// La ligne de départ : le chrono de la course démarre.
 			LevelStartingTime = Time.time;
 			SnowboarderInterface.singleton.StartRace();
+			SnowboarderInterface.singleton.SetSlalomTotalGateCount(m_LevelSlalomGatesCount);
 		}
 		else if (other.tag == "Respawn")
 			m_SpawnPoint = other.transform;
@@ -1074,6 +1076,7 @@ public class SnowboarderAI : MonoBehaviour
     {
 		HudGrindCurveImage.enabled = false;
 		HudGrindPointImage.enabled = false;
+		SnowboarderInterface.singleton.SetScoreToAdd(0);
 	}
 	
 	public void ValidateSpinStep()
@@ -1181,11 +1184,9 @@ public class SnowboarderAI : MonoBehaviour
 	public void OnSlalomGateValidated(int _gate_index)
 	{
 		// Dans l'ordre ; chaque porte retire GatesTimerForBonus au chrono.
-		if (_gate_index != m_ValidatedGatesCount || _gate_index >= m_LevelSlalomGatesCount)
+		if (_gate_index < m_ValidatedGatesCount || _gate_index >= m_LevelSlalomGatesCount)
 			return;
-		m_ValidatedGatesCount++;
-		LevelStartingTime += GatesTimerForBonus;
-		SnowboarderInterface.singleton.SetSlalomTotalGateCount(m_LevelSlalomGatesCount);
+		m_ValidatedGatesCount = _gate_index + 1;
 		SnowboarderInterface.singleton.AddSlalomValidatedGateCount();
 		OnGateValidated();
 	}
@@ -1579,7 +1580,7 @@ public class SnowboarderAI : MonoBehaviour
 	private int				m_ScoreTempTrickChainCount;
 
 	/// <summary>
-	/// This counts validated gates and starts at 0.
+	/// This counts the gates passed, missed ones included, and starts at 0.
 	/// </summary>
 	private int				m_ValidatedGatesCount;
 

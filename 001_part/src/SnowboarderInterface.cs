@@ -203,6 +203,7 @@ public class SnowboarderInterface : MonoBehaviour {
 	public void AddSlalomValidatedGateCount()
 	{
 		m_SlalomValidatedGatesCount++;
+		m_StartTime += ((SnowboarderAI)FindObjectOfType( typeof( SnowboarderAI ) )).GatesTimerForBonus;
 	}
 
 	public void IncreaseSpinCount( int value )
@@ -248,7 +249,7 @@ public class SnowboarderInterface : MonoBehaviour {
 	public void AddGrindDistance(float value)
 	{
 		m_StatsGrindingDistance += value;
-		SuccesManager.singleton.UnlockCheckGrindMeterCount( (int)value );
+		SuccesManager.singleton.UnlockCheckGrindMeterCount( (int)m_StatsGrindingDistance - (int)( m_StatsGrindingDistance - value ) );
 	}
 
 //****************************************************************************//
