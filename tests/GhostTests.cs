@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Ghosts (jobs 39, 40): Level0's ride to the finish (as in RidingTests) is recorded, saved, sent; a ride in a ghost mode plays it.</summary>
+/// <summary>Ghosts (jobs 39, 40): Level0's ride to the finish is recorded, saved, sent; a ride in a ghost mode plays it.</summary>
 public class GhostTests
 {
 	private static readonly string[] Finish = { "1 level=Level0", "440", "8 RightArrow", "20", "8 LeftArrow", "250", "1 click=Next", "1 click=OK", "1 click=OK", "1" };
@@ -15,12 +15,12 @@ public class GhostTests
 	public void ARideToTheFinishIsSavedAsTheOwnBestGhostThatTheServerAlsoReceives()
 	{
 		StringWriter transcript = Game.Boot();
-		Game.Play(Finish);
+		Game.Play("1 level=Level0", "150", "10 LeftArrow", "16", "10 RightArrow", "230", "10 A", "80", "1 UpArrow", "210", "1 click=Next", "1 click=OK", "1");
 		string[] ghost = File.ReadAllLines(Data("ghost_level0_yourself.txt"));
-		Assert.Equal("Player\t0\t0", ghost[0]);
+		Assert.Equal("Player\t1036\t0", ghost[0]);
 		Assert.Equal("0.000 0.00 1.00 0.01 0.0 0.0 0.0 ride", ghost[1]);
 		Assert.StartsWith("0.100 ", ghost[2]);
-		Assert.Contains(ghost, line => line.EndsWith(" turn_right"));
+		foreach (string clip in new[] { " turn_right", " grind", " grab_melon", " flip" }) Assert.Contains(ghost, line => line.EndsWith(clip));
 		Assert.Equal(File.ReadAllText(Data("ghost_level0_yourself.txt")), File.ReadAllText(Server("ghost_level0_yourself.txt")));
 		Assert.Null(GameObject.Find("Ghost"));
 		Assert.DoesNotContain("3d text: Player", transcript.ToString());

@@ -131,5 +131,7 @@ public class MenuTests
 		Assert.Contains("label: Asking the App Store...", text);
 		Assert.Contains("* sound: menu_cancel", text);
 		Assert.Contains("label: The purchase was refused\n[Buy full version]", Game.Screen(transcript));
+		Game.Play("1 click=Downloads", "20");
+		Assert.DoesNotContain("refused", Game.Screen(transcript));
 	}
 }

@@ -37,6 +37,16 @@ public class RidingTests
 		Assert.InRange(Rider().eulerAngles.y, 25f, 35f);
 		Assert.Contains("sound: riding\n  * animation: ride", transcript.ToString());
 		Assert.Contains("animation: turn_right", transcript.ToString());
+		float angle = Rider().eulerAngles.y;
+		PlayerPrefs.SetFloat("Sensitivity", 0.25f);
+		Game.Play("10 accel=0.6,-0.8,0");
+		Assert.InRange(Rider().eulerAngles.y - angle, 5f, 15f);
+		PlayerPrefs.SetInt("Accelerometer", 0);
+		angle = Rider().eulerAngles.y;
+		Game.Play("10 accel=0.6,-0.8,0");
+		Assert.Equal(angle, Rider().eulerAngles.y, 1);
+		Game.Play("10 LeftArrow");
+		Assert.True(Mathf.DeltaAngle(angle, Rider().eulerAngles.y) < -20f);
 	}
 
 	[Fact]

@@ -36,6 +36,11 @@ public class GhostRecorder : MonoBehaviour
 
 	private string	m_GhostName;
 
+	/// <summary>
+	/// Les animations du modèle du joueur, dans l'ordre des index que le multijoueur envoie.
+	/// </summary>
+	public static readonly string[] Animations = "idle ride turn_left turn_right jump landing fall collision stunned stop victory fail start_grind grind boost flip grind_fall_left grind_fall_right corner_cut_left corner_cut_right grab_melon grab_indy grab_tail grab_nose grab_double_tail grab_double_nose grab_method grab_mute_stiffy".Split(' ');
+
 	private int		m_GhostScore;
 
 	[DllImport ("__Internal")] private static extern string GetOpenFeintPlayerName();
@@ -100,7 +105,7 @@ public class GhostRecorder : MonoBehaviour
 	{
 		// L'animation jouée par le modèle du joueur, parmi les siennes.
 		Animation model = GetComponentInChildren<Animation>();
-		string animation = Array.Find(new string[] { "idle", "ride", "turn_left", "turn_right", "jump", "landing", "fall", "collision", "stunned", "stop", "victory" }, model.IsPlaying);
+		string animation = Array.Find(Animations, model.IsPlaying);
 		Vector3 p = transform.position, r = transform.eulerAngles;
 		m_Frames.Add(string.Format(CultureInfo.InvariantCulture, "{0:F3} {1:F2} {2:F2} {3:F2} {4:F1} {5:F1} {6:F1} {7}", _time, p.x, p.y, p.z, r.x, r.y, r.z, animation ?? "ride"));
 	}

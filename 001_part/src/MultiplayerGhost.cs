@@ -85,7 +85,7 @@ public class MultiplayerGhost : MonoBehaviour
 	{
 		CurrentAnim = _index;
 		if( m_PlayerModel != null )
-			m_PlayerModel.animation.CrossFade( "idle ride turn_left turn_right jump landing fall collision stunned stop victory fail".Split( ' ' )[ _index ] );
+			m_PlayerModel.animation.CrossFade( GhostRecorder.Animations[ _index ] );
 	}
 
 	public void MessageCreateMultiplayerGhostWithModel(int _index)
@@ -146,7 +146,7 @@ public class MultiplayerGhost : MonoBehaviour
 			SnowboarderAI rider = (SnowboarderAI)FindObjectOfType( typeof( SnowboarderAI ) );
 			Vector3 p = rider.transform.position, v = rider.rigidbody.velocity;
 			Quaternion q = rider.transform.rotation;
-			int anim = Array.FindIndex( "idle ride turn_left turn_right jump landing fall collision stunned stop victory fail".Split( ' ' ), rider.GetComponentInChildren<Animation>().IsPlaying );
+			int anim = Array.FindIndex( GhostRecorder.Animations, rider.GetComponentInChildren<Animation>().IsPlaying );
 			string data = string.Format( CultureInfo.InvariantCulture, "{0:F3} {1} {2} {3} {4} {5} {6} {7} {8} {9} {10} {11}", now, p.x, p.y, p.z, v.x, v.y, v.z, q.x, q.y, q.z, q.w, Math.Max( anim, 0 ) );
 			ExternFunctions.GAME_LOBBY_SendPlayerInformations( data, data.Length, false );
 		}

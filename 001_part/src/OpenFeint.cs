@@ -11,12 +11,7 @@ public class OpenFeint
     
 	//==================================================================================
 	[DllImport("__Internal")] private static extern void OpenFeint_SubmitHighscore(int score, string leaderboardId);
-	[DllImport("__Internal")] private static extern void OpenFeint_SubmitHighscoreWithDisplayText(int score, string displayText, string leaderboardId);
-	[DllImport("__Internal")] private static extern void OpenFeint_DisplayAchievementPage();
-	[DllImport("__Internal")] private static extern void OpenFeint_DisplayChallengesPage();
-	[DllImport("__Internal")] private static extern void OpenFeint_LaunchDashboard();
 	[DllImport("__Internal")] private static extern void OpenFeint_LaunchLeaderboard(string leaderboardId);
-	[DllImport("__Internal")] private static extern void OpenFeint_ChallengeCompleted();
 
 	//==================================================================================
 	
@@ -56,7 +51,6 @@ public class OpenFeint
     /// </param>
 	public void submitHighscore_forLeaderboardWithFormat(int score, string leaderboardId, string displayed_text)
     {
-		OpenFeint_SubmitHighscoreWithDisplayText(score, displayed_text, leaderboardId);
 	}
 
     /// <summary>
@@ -64,7 +58,6 @@ public class OpenFeint
     /// </summary>
     public void DisplayAchievementPage()
     {
-		OpenFeint_DisplayAchievementPage();
 	}
 	
 	/// <summary>
@@ -72,7 +65,6 @@ public class OpenFeint
 	/// </summary>
 	public void DisplayChallengesPage()
 	{
-		OpenFeint_DisplayChallengesPage();
 	}
 	
 	/// <summary>
@@ -89,7 +81,6 @@ public class OpenFeint
 	/// </param>
 	public void submitHighscore_withDisplayText_forLeaderboard(int score, string displayText, string leaderboardId)
 	{
-		OpenFeint_SubmitHighscoreWithDisplayText(score, displayText, leaderboardId);
 	}
 	
 	/// <summary>
@@ -97,7 +88,6 @@ public class OpenFeint
 	/// </summary>
 	public void launchDashboard()
 	{
-		OpenFeint_LaunchDashboard();
 	}
 	
 	/// <summary>
@@ -119,7 +109,6 @@ public class OpenFeint
 	/// </summary>
 	public void challengeCompleted()
 	{
-		OpenFeint_ChallengeCompleted();
 	}
 
 	/// <summary>

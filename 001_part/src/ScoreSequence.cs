@@ -112,8 +112,6 @@ public class ScoreSequence : MonoBehaviour
 
 	public void ForceRestart()
 	{
-		m_IsInPause = false;
-		Restart();
 	}
 
 	public void Restart()

@@ -140,7 +140,6 @@ public class SnowboarderAI : MonoBehaviour
 	/// </summary>
 	public void SetPlayerJumpEnable( bool _value )
 	{
-		m_bItCanJump = _value;
 	}
 	
 	
@@ -367,7 +366,7 @@ public class SnowboarderAI : MonoBehaviour
 		SnowboarderInterface.singleton.AddRidingDuration(Time.deltaTime);
 
 		// L'animation et le son du virage, selon l'accéléromètre ou les flèches.
-		float input = Input.acceleration.x;
+		float input = SnowboarderPhysic.AccelerometerInput();
 		if (Input.GetKey(KeyCode.LeftArrow))
 			input = -1.0f;
 		if (Input.GetKey(KeyCode.RightArrow))
@@ -1021,7 +1020,7 @@ public class SnowboarderAI : MonoBehaviour
     public void DetectPlayerSpin()
     {
 		// Tourner en l'air : vrille ; haut, bas (ou glissé vertical) : flip. Une rotation par saut.
-		float turn = Input.acceleration.x;
+		float turn = SnowboarderPhysic.AccelerometerInput();
 		if (Input.GetKey(KeyCode.LeftArrow))
 			turn = -1.0f;
 		if (Input.GetKey(KeyCode.RightArrow))
@@ -1160,7 +1159,6 @@ public class SnowboarderAI : MonoBehaviour
 
     public void FeetMode_SetFlipMode(bool _it_must_apply_flip)
     {
-		m_WantedFeetInformations.ItIsInFlipMode = _it_must_apply_flip;
 	}
 
     public void FeetMode_SwitchMode()

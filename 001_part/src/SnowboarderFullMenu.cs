@@ -547,6 +547,7 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	private void ExitMainPage()
 	{
 		HidePlayerPageModels();
+		m_CurrentTransactionStatus = DLC_STATUS.INIT_READY;		// The full version's answer stays on its page.
 	}
 	
 //*****************************************************//

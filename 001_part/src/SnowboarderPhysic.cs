@@ -404,10 +404,18 @@ public class SnowboarderPhysic : MonoBehaviour {
 		StartJump(m_desiredFacingDirection * m_RideToGrindInitialSpeed, _mode);
 	}
 
+	/// <summary>
+	/// The tilt as the options want it: none with the accelerometer off, scaled by the sensitivity (0.5 keeps it as it is).
+	/// </summary>
+	public static float AccelerometerInput()
+	{
+		return Input.acceleration.x * PlayerPrefs.GetInt("Accelerometer", 1) * PlayerPrefs.GetFloat("Sensitivity", 0.5f) * 2.0f;
+	}
+
 	private void UpdateControls()
 	{	
 		// Accelerometer, or the arrow keys.
-		float input = Input.acceleration.x;
+		float input = AccelerometerInput();
 		if (Input.GetKey(KeyCode.LeftArrow))
 			input = -1.0f;
 		if (Input.GetKey(KeyCode.RightArrow))

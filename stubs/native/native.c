@@ -156,19 +156,12 @@ void UnlockAchievement(const char *id)
 
 /* ---- OpenFeint ---- */
 
-void OpenFeint_SubmitHighscoreWithDisplayText(int score, const char *display_text, const char *leaderboard_id)
+void OpenFeint_SubmitHighscore(int score, const char *leaderboard_id)
 {
 	char name[300], line[600];
 	snprintf(name, sizeof name, "leaderboard_%s.txt", leaderboard_id);
-	snprintf(line, sizeof line, "%d\t%s\t%s", score, player_name(), display_text);
+	snprintf(line, sizeof line, "%d\t%s\t%d", score, player_name(), score);
 	append_line(name, line);
-}
-
-void OpenFeint_SubmitHighscore(int score, const char *leaderboard_id)
-{
-	char text[32];
-	snprintf(text, sizeof text, "%d", score);
-	OpenFeint_SubmitHighscoreWithDisplayText(score, text, leaderboard_id);
 }
 
 void OpenFeint_LaunchLeaderboard(const char *leaderboard_id)
@@ -177,25 +170,6 @@ void OpenFeint_LaunchLeaderboard(const char *leaderboard_id)
 	snprintf(name, sizeof name, "leaderboard_%s.txt", leaderboard_id);
 	snprintf(title, sizeof title, "OpenFeint leaderboard %s:", leaderboard_id);
 	print_page(title, name);
-}
-
-void OpenFeint_DisplayAchievementPage(void) { print_page("OpenFeint achievements:", "achievements.txt"); }
-
-void OpenFeint_DisplayChallengesPage(void) { print_page("OpenFeint challenges:", "challenges.txt"); }
-
-void OpenFeint_LaunchDashboard(void)
-{
-	printf("  * OpenFeint dashboard of %s\n", player_name());
-	OpenFeint_DisplayAchievementPage();
-}
-
-void OpenFeint_ChallengeCompleted(void)
-{
-	char line[300];
-	snprintf(line, sizeof line, "completed\t%s", player_name());
-	append_line("challenges.txt", line);
-	printf("  * OpenFeint: challenge completed\n");
-	fflush(stdout);
 }
 
 /* ---- the App Store ---- */
