@@ -12,7 +12,7 @@ public static class LevelScene
 		// Ground segments 40 long, each one 0.5 lower than the one before.
 		for (int i = 0; i < 9; i++)
 			Box("Ground" + i, new Vector3(0, Top(40 * i) - 0.5f, 10 + 40 * i), new Vector3(20, 1, 40), false, "Untagged");
-		Box("BorderLeft", new Vector3(-10.5f, -2, 170), new Vector3(1, 16, 360), false, "Border");
+		Box("BorderLeft", new Vector3(-30.5f, -2, 170), new Vector3(1, 16, 360), false, "Border");
 		Box("BorderRight", new Vector3(10.5f, -2, 170), new Vector3(1, 16, 360), false, "Border");
 
 		GameObject gate = Box("StartingDoor", new Vector3(0, 2, 6), new Vector3(20, 4, 1), true, "Untagged");
@@ -25,7 +25,9 @@ public static class LevelScene
 			Box("SpawnPoint", new Vector3(0, Top(z) + 1, z), new Vector3(20, 4, 1), true, "Respawn");
 		Box("JumpRamp", new Vector3(0, Top(53) + 1, 53), new Vector3(6, 4, 6), true, "Ramp");
 		Box("Obstacle", new Vector3(0, Top(200) + 1.5f, 200), new Vector3(4, 3, 2), false, "Obstacle");
-		Box("Finish", new Vector3(0, Top(290) + 2, 290), new Vector3(20, 6, 1), true, "Finish");
+		Box("Finish", new Vector3(-10, Top(290) + 2, 290), new Vector3(40, 6, 1), true, "Finish");
+		// The corner cut's lower level, beside the course down to the finish.
+		Box("LowerLevel", new Vector3(-20, -5, 145), new Vector3(20, 1, 310), false, "Untagged");
 
 		// The six riders' models, kept out of the scene as prefabs are.
 		GameObject prefabs = new GameObject("Prefabs");
@@ -78,7 +80,7 @@ public static class LevelScene
 		Box("Gate0", new Vector3(-5, Top(90) + 2, 90), new Vector3(4, 4, 1), true, "Gate");
 		Box("Gate1", new Vector3(-5, Top(250) + 2, 250), new Vector3(4, 4, 1), true, "Gate");
 		Box("BigRamp", new Vector3(-6, Top(199) + 1, 199), new Vector3(6, 4, 8), true, "Ramp");
-		Box("CornerCut", new Vector3(-6, Top(65) + 4, 65), new Vector3(10, 8, 10), true, "CornerCut");
+		Box("CornerCut", new Vector3(-6, Top(70) + 4, 70), new Vector3(10, 8, 10), true, "CornerCut").transform.eulerAngles = new Vector3(0, -70, 0);
 		Box("BonusScore_500", new Vector3(-2, Top(100) + 1, 100), new Vector3(2, 2, 2), true, "Untagged").AddComponent<BonusScoreDisplacer>();
 		Box("BonusMultiplicator_2", new Vector3(-6, Top(262) + 1, 262), new Vector3(2, 2, 2), true, "Untagged").AddComponent<BonusScoreDisplacer>();
 
@@ -92,7 +94,7 @@ public static class LevelScene
 			typeof(SnowboarderAI).GetField(name).SetValue(_ai, new AudioClip(name.Replace("Sound", "").ToLower()));
 		SnowboarderPhysic physic = _ai.GetComponent<SnowboarderPhysic>();
 		physic.maxVelocityChangeInRampBoost = 0.5f;
-		physic.m_CornerCutRotationSpeed = 90;
+		physic.m_CornerCutRotationSpeed = 360;
 		physic.m_GrindMaximumSpeed = 18;
 		physic.m_GrindMaximumRandomAnglePosition = 10;
 		physic.m_GrindMinimumRandomSpeed = 5;

@@ -91,11 +91,12 @@ public class TricksTests
 	[Fact]
 	public void OverTheCornerCutZoneHeDivesAndTurnsToItsDirection()
 	{
-		string text = Ride(0, "215", "2 LeftArrow", "75");
-		Assert.Matches("text: CORNER_CUT 20\n(?:[li3].*\n)*  \\* sound: landing", text);
-		Assert.Contains("sound: cornercutright", text);
-		Assert.Equal(0f, Mathf.DeltaAngle(0f, Ai().transform.eulerAngles.y), 1);
+		string text = Ride(0, "215", "2 LeftArrow", "85");
+		Assert.Matches("text: CORNER_CUT 28\n(?:[li3].*\n)*  \\* sound: landing", text);
+		Assert.Contains("sound: cornercutleft", text);
+		Assert.Equal(-70f, Mathf.DeltaAngle(0f, Ai().transform.eulerAngles.y), 1);
 		Assert.DoesNotContain("FALLING", text);
+		Assert.True(Ai().transform.position.x < -11f && Ai().transform.position.y < -3f && Ai().rigidbody.velocity.magnitude > 24f);
 	}
 
 	/// <summary>Each gate takes 0.75 s off the 14.8 s ridden; the first one missed is a penalty.</summary>

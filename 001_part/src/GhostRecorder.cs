@@ -36,10 +36,7 @@ public class GhostRecorder : MonoBehaviour
 
 	private string	m_GhostName;
 
-	/// <summary>
-	/// Les animations du modèle du joueur, dans l'ordre des index que le multijoueur envoie.
-	/// </summary>
-	public static readonly string[] Animations = "idle ride turn_left turn_right jump landing fall collision stunned stop victory fail start_grind grind boost flip grind_fall_left grind_fall_right corner_cut_left corner_cut_right grab_melon grab_indy grab_tail grab_nose grab_double_tail grab_double_nose grab_method grab_mute_stiffy".Split(' ');
+	public static readonly string[] Animations = "idle ride turn_left turn_right jump landing fall collision stunned stop victory fail start_grind grind boost flip grind_fall_left grind_fall_right corner_cut_left corner_cut_right grab_melon grab_indy grab_tail grab_nose grab_double_tail grab_double_nose grab_method grab_mute_stiffy".Split(' ');		// Ses animations, dans l'ordre des index du multijoueur.
 
 	private int		m_GhostScore;
 

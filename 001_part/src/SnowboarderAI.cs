@@ -421,6 +421,9 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
     public void Update_CornerCut()
     {
+		// D'emblée, il file à sa vitesse de boost vers le niveau plus bas où le cut le tourne.
+		if (m_StateTimer <= Time.deltaTime)
+			rigidbody.velocity = rigidbody.velocity.normalized * GetComponent<SnowboarderSpecificParameters>().m_BoostModeSpeed;
 		m_SnowboarderPhysicController.UpdateForcedHorizontalRotations();
 		DetectIfPlayerHitsGround(false);
 	}

@@ -404,10 +404,7 @@ public class SnowboarderPhysic : MonoBehaviour {
 		StartJump(m_desiredFacingDirection * m_RideToGrindInitialSpeed, _mode);
 	}
 
-	/// <summary>
-	/// The tilt as the options want it: none with the accelerometer off, scaled by the sensitivity (0.5 keeps it as it is).
-	/// </summary>
-	public static float AccelerometerInput()
+	public static float AccelerometerInput()		// The tilt, as the options want it (0.5 of sensitivity keeps it as it is).
 	{
 		return Input.acceleration.x * PlayerPrefs.GetInt("Accelerometer", 1) * PlayerPrefs.GetFloat("Sensitivity", 0.5f) * 2.0f;
 	}

@@ -145,15 +145,10 @@ void GAME_LOBBY_Start(void)
 	else close(fd);
 }
 
-void GAME_LOBBY_TerminateSession(void)
+void GAME_LOBBY_Stop(void)
 {
 	if (s_peer >= 0) close(s_peer);
 	s_peer = -1;
-}
-
-void GAME_LOBBY_Stop(void)
-{
-	GAME_LOBBY_TerminateSession();
 	if (s_listen >= 0) close(s_listen);
 	s_listen = -1;
 	s_char = s_own_char = -1;
