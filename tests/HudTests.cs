@@ -77,7 +77,7 @@ public class HudTests
 		Assert.Equal(0f, GameObject.FindWithTag("Player").transform.rigidbody.velocity.magnitude, 3);
 		Assert.True(Rider().z - GameObject.Find("Main Camera").transform.position.z > 30f);
 		Assert.Contains("label: Race finished", transcript.ToString());
-		Assert.Contains("label: Riding: 14.9 s   In the air: 0.8 s   Grinding: 0 m\n", transcript.ToString());
+		Assert.Contains("Highest jump: 4.8 m   Bonus: 0\nlabel: Riding: 14.9 s   In the air: 0.8 s   Grinding: 0 m\n", transcript.ToString());
 		Game.Play("1 click=Next", "10");
 		Assert.EndsWith("label: Score: 0\nlabel: Lite version: get the full version from the menu\n[Restart]\n[Challenge a friend]\n[OK]\n", transcript.ToString());
 		Game.Play("1 click=OK", "1");

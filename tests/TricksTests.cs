@@ -22,9 +22,9 @@ public class TricksTests
 	private static StringWriter s_Transcript;
 
 	[Fact]
-	public void AGrabAndASpinOffTheRampScoreWithTheMultiplierValidatedAfterTheLanding()
+	public void AGrabAndASpinOffTheRampScoreWithTheMultiplierValidatedAfterTheLandingAndKeepTheirBigAirCount()
 	{
-		string text = Ride(0, "275", "23 A RightArrow", "3");
+		string text = Ride(2, "275", "23 A RightArrow", "3");
 		Assert.Contains("animation: grab_melon", text);
 		Assert.Contains("label: 250 x2\nlabel: BACKSIDE 180\nlabel: MELON", text);
 		Assert.Contains("sound: landing", text);
@@ -33,6 +33,8 @@ public class TricksTests
 		Assert.DoesNotContain("label: x2", Game.Screen(s_Transcript));
 		Assert.Equal(3, Regex.Matches(s_Transcript.ToString(), "sound: clock").Count);
 		Assert.Equal(500, Field("m_PlayerScore"));
+		Game.Play("7 LeftArrow", "20", "7 RightArrow", "400", "1 click=Next", "1");
+		Assert.Contains("Tricks: 2   Highest", s_Transcript.ToString());
 	}
 
 	[Theory]

@@ -289,7 +289,7 @@ public class ScoreSequence : MonoBehaviour
 			return;
 		GameObject.FindWithTag("Player").SendMessage("OnScoreSequenceValidated", m_CurrentScore * m_CurrentMultiplicator);
 		SnowboarderInterface.singleton.SetComboMaxCount(m_ChainCount);
-		if (m_ItIsInTremplinMode)
+		if (m_ItIsInTremplinMode && m_CurrentGrab < GRAB.GATE)
 			SnowboarderInterface.singleton.SetTremplinTricksCount(m_ChainCount);
 		GetComponent<AudioSource>().PlayOneShot(ScoreRiseSound);
 		GetComponent<AudioSource>().PlayOneShot(m_MalePlayer ? MaleYeahSound : FemaleYeahSound);

@@ -475,6 +475,11 @@ public class SnowboarderAI : MonoBehaviour
     {
 		DetectPlayerGrab();
 		DetectPlayerSpin();
+
+		// Hauteur du saut.
+		RaycastHit hit;
+		if (Physics.Raycast(m_myTransform.position, -Vector3.up, out hit, 100.0f, m_SnowboarderPhysicController.groundLayers))
+			SnowboarderInterface.singleton.SetMaxJumpHeight(hit.distance);
 		if (m_PlayerState != STATE.JUMP)
 			return;
 		DetectIfPlayerHitsGround(false);
@@ -590,13 +595,7 @@ public class SnowboarderAI : MonoBehaviour
     /// </summary>
 	public void Update_Tricking()
     {
-		DetectPlayerGrab();
-		DetectPlayerSpin();
-
-		// Big air : hauteur du saut, puis sa longueur.
-		RaycastHit hit;
-		if (m_ItIsInBigAirMode && Physics.Raycast(m_myTransform.position, -Vector3.up, out hit, 100.0f, m_SnowboarderPhysicController.groundLayers))
-			SnowboarderInterface.singleton.SetMaxJumpHeight(hit.distance);
+		Update_Jump();	// grabs, vrilles, hauteur
 
 		// Flip inachevé : il tombe.
 		DetectIfPlayerHitsGround(Vector3.Angle(m_PlayerModel.up, m_myTransform.up) > m_SnowboarderPhysicController.m_FlipAngleToFall);

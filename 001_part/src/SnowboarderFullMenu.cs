@@ -293,20 +293,17 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	/// </summary>
 	public bool MustChangePage{
 		set{
-			m_ItMustChangePage = value;
 		}
 	}
 
 	
 	public bool MustLoadLevel{
 		set{
-			m_ItMustLoadLevel = value;
 		}
 	}
 	
 	public bool OptionsVibrationToogle{
 		set{
-			m_OptionsVibrationToogle = value;
 		}
 	}
 	

@@ -122,7 +122,6 @@ public class SnowboarderPhysic : MonoBehaviour {
 	/// </summary>
 	public bool ItIsInGindingMode{
 		set{
-			m_bItIsInGindingMode = value;
 		}
 	}
 	public bool  ItForcesRotation{
@@ -152,13 +151,11 @@ public class SnowboarderPhysic : MonoBehaviour {
 
 	public Vector3	desiredFacingDirection{
 		set{
-			m_desiredFacingDirection = value;
 		}
 	}
 	
 	public float CurrentGroundDistance{
 		set{
-			m_CurrentGroundDistance = value;
 		}
 	}
 
