@@ -22,7 +22,7 @@ public class TricksTests
 	private static StringWriter s_Transcript;
 
 	[Fact]
-	public void AGrabAndASpinOffTheRampScoreWithTheMultiplierValidatedAfterTheLandingAndKeepTheirBigAirCount()
+	public void AGrabAndASpinOffTheRampScoreWithTheMultiplierValidatedAfterTheLandingAndTheBigAirCountIsTheLastJumpsTricks()
 	{
 		string text = Ride(2, "275", "23 A RightArrow", "3");
 		Assert.Contains("animation: grab_melon", text);
@@ -33,8 +33,8 @@ public class TricksTests
 		Assert.DoesNotContain("label: x2", Game.Screen(s_Transcript));
 		Assert.Equal(3, Regex.Matches(s_Transcript.ToString(), "sound: clock").Count);
 		Assert.Equal(500, Field("m_PlayerScore"));
-		Game.Play("7 LeftArrow", "20", "7 RightArrow", "400", "1 click=Next", "1");
-		Assert.Contains("Tricks: 2   Highest", s_Transcript.ToString());
+		Game.Play("7 LeftArrow", "20", "7 RightArrow", "110", "1 UpArrow", "24", "10 A", "250", "1 click=Next", "1");
+		Assert.Contains("Tricks: 1   Highest", s_Transcript.ToString());
 	}
 
 	[Theory]

@@ -235,6 +235,8 @@ public class ScoreSequence : MonoBehaviour
 		{
 			m_OldCamembertValue = 4;
 			m_TimeWithoutImprovment = 0.0F;
+			if (m_ItIsInTremplinMode && m_CurrentGrab < GRAB.GATE)
+				SnowboarderInterface.singleton.SetTremplinTricksCount(m_ChainCount);
 		}
 	}
 	
@@ -289,8 +291,6 @@ public class ScoreSequence : MonoBehaviour
 			return;
 		GameObject.FindWithTag("Player").SendMessage("OnScoreSequenceValidated", m_CurrentScore * m_CurrentMultiplicator);
 		SnowboarderInterface.singleton.SetComboMaxCount(m_ChainCount);
-		if (m_ItIsInTremplinMode && m_CurrentGrab < GRAB.GATE)
-			SnowboarderInterface.singleton.SetTremplinTricksCount(m_ChainCount);
 		GetComponent<AudioSource>().PlayOneShot(ScoreRiseSound);
 		GetComponent<AudioSource>().PlayOneShot(m_MalePlayer ? MaleYeahSound : FemaleYeahSound);
 		HideCurrentDisplay();
