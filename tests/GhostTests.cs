@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>Ghosts (jobs 39, 40): Level0's ride to the finish is recorded, saved, sent; a ride in a ghost mode plays it.</summary>
 public class GhostTests
 {
-	private static readonly string[] Finish = { "1 level=Level0", "440", "8 RightArrow", "20", "8 LeftArrow", "250", "1 click=Next", "1 click=OK", "1 click=OK", "1" };
+	private static readonly string[] Paused = { "300", "1 Escape", "90", "1 click=Resume", "140", "8 RightArrow" };
 	private static string Data(string _name) { return Path.Combine(Game.Folder, "data", _name); }
 	private static string Server(string _name) { return Path.Combine(Game.Folder, "server", _name); }
 	private static Transform Find(string _name) { return GameObject.Find(_name).transform; }
@@ -31,8 +31,10 @@ public class GhostTests
 	{
 		StringWriter transcript = Game.Boot();
 		PlayerPrefs.SetInt("GameMode", (int)GAME_MODE.YOURSELF);
-		Game.Play(Finish);
-		Game.Play("1 level=Level0", "440", "8 RightArrow");
+		Game.Play("1 level=Level0", "250", "1 Escape", "1 click=Restart");
+		Game.Play(Paused);
+		Game.Play("20", "8 LeftArrow", "250", "1 click=Next", "1 click=OK", "1 click=OK", "1", "1 level=Level0");
+		Game.Play(Paused);
 		Transform ghost = Find("Ghost"), rider = GameObject.FindWithTag("Player").transform;
 		Assert.NotNull(ghost.Find("Rider0(Clone)"));
 		Assert.True(rider.position.z > 170f);

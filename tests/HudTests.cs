@@ -56,10 +56,12 @@ public class HudTests
 	public void RestartFromThePauseStartsAgainAndExitAsksFirst()
 	{
 		StringWriter transcript = Game.Boot();
-		Game.Play("1 level=Level0", "250", "1 Escape", "1 click=Restart", "1");
+		Game.Play("1 level=Level0", "200", "1 Space", "3", "1 UpArrow", "5", "1 Escape", "1 click=Restart", "1");
 		Assert.Equal(new Vector3(0, 1, 0), Rider());
 		Assert.Equal(0f, GameObject.Find("LeftDoor").transform.localEulerAngles.y);
 		Assert.EndsWith("label: Score to beat: 0\n", transcript.ToString());
+		Game.Play("200", "1 Space", "3", "12 A", "40", "1 Space", "3", "12 A", "40");
+		Assert.DoesNotContain("FALLING", transcript.ToString());
 		Game.Play("1 Escape", "1 click=Exit", "1 click=No", "1 click=Exit");
 		Assert.DoesNotContain("=== loading scene Menu", transcript.ToString());
 		Game.Play("1 click=Yes");

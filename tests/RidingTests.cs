@@ -85,12 +85,14 @@ public class RidingTests
 	public void AnObstacleHitHeadOnThrowsHimBackThenHeRespawnsAtTheLastSpawnPoint()
 	{
 		StringWriter transcript = Game.Boot();
-		Game.Play("1 level=Level0", "490");
+		Game.Play("1 level=Level0", "465", "1 Space", "3", "1 UpArrow", "21");
 		Assert.Contains("sound: collision", transcript.ToString());
 		Assert.True(Rider().GetComponent<Rigidbody>().velocity.z < -5f);
 		Game.Play("70");
 		Assert.Contains("text: RESPAWN", transcript.ToString());
 		Assert.Equal(160f, Rider().position.z, 0);
+		Game.Play("30", "1 Space", "3", "12 A", "40");
+		Assert.DoesNotContain("FALLING", transcript.ToString());
 	}
 
 	[Fact]

@@ -11,8 +11,9 @@ public class ScoresTests
 	[Fact]
 	public void AFinishedRaceLeavesItsHiscoreOnTheServerAndTheLeaderboard()
 	{
-		Game.Boot();
-		Game.Play(Finish);
+		StringWriter transcript = Game.Boot();
+		Game.Play("1 level=Level0", "440", "8 RightArrow", "20", "8 LeftArrow", "110", "1 Space", "12 A", "150", "1 click=Next", "10");
+		Assert.Contains("label: Score: 0\n", Game.Screen(transcript));
 		Assert.Equal("0\t0\tPlayer\n", Server("hiscores.txt"));
 		Assert.Equal("0\tPlayer\t0\n", Server("leaderboard_level0.txt"));
 	}
@@ -31,10 +32,12 @@ public class ScoresTests
 	[Fact]
 	public void ThePlayersBestGhostIsSentAsAChallengeUnderHisName()
 	{
+		System.Environment.SetEnvironmentVariable("SNOWBOARDER_PLAYER", "AC/DC");
 		Game.Boot();
 		Game.Play(Finish);
+		System.Environment.SetEnvironmentVariable("SNOWBOARDER_PLAYER", "Player");
 		Game.Play("1 click=Challenge_a_friend", "1");
-		Assert.Equal("0\t0\tPlayer\tghost_level0_friend.txt\n", Server("challenges.txt"));
+		Assert.Equal("0\t0\tAC/DC\tghost_level0_friend.txt\n", Server("challenges.txt"));
 		Assert.Equal(Server("ghost_level0_yourself.txt"), Server("ghost_level0_friend.txt"));
 		Assert.EndsWith("ChallengeAFriend\n", Server("achievements.txt"));
 	}

@@ -64,6 +64,8 @@ public class TricksTests
 		Assert.Contains("sound: startgrind", text);
 		Assert.EndsWith("text: GRINDING 18\nimage: grind_curve\nimage: grind_point\n", Regex.Replace(text, "(label: |image: boost|3d text: ).*\n", ""));
 		Assert.Contains("label: +", Game.Screen(s_Transcript));
+		Game.Play("1 Escape", "1 click=Restart", "1");
+		Assert.False(Ai().HudGrindCurveImage.enabled);
 		text = Ride(0, "150", "10 LeftArrow", "16", "10 RightArrow", "285");
 		Assert.Matches("GRINDING 18\n(.*\n)*.*sound: jump\n(.*\n)*.*sound: landing", text);
 		Assert.False(Ai().HudGrindPointImage.enabled);
@@ -84,6 +86,7 @@ public class TricksTests
 		text = Ride(0, "380", "1 UpArrow", "40");
 		Assert.Contains("sound: boost\n  * sound: boostloop", text);
 		Assert.True(Ai().IsInBoostMode && Ai().BoostParticules.emit);
+		Assert.Contains("image: boost2", Game.Screen(s_Transcript));
 		Assert.Equal(28f, Ai().rigidbody.velocity.z, 1);
 		Game.Play("60");
 		Assert.Contains("sound: collision", s_Transcript.ToString());
@@ -132,7 +135,9 @@ public class TricksTests
 		string text = Ride(0, "310", "7 LeftArrow", "20", "7 RightArrow", "8");
 		Assert.Contains("sound: bonus", text);
 		Assert.Contains("label: +500", text);
-		Assert.Null(GameObject.Find("BonusScore_500"));
+		Assert.Equal(500, Field("m_PlayerScore"));
+		Game.Play("1 Escape", "1 click=Restart", "310", "7 LeftArrow", "20", "7 RightArrow", "8");
+		Assert.Equal(2, Regex.Matches(s_Transcript.ToString(), "sound: bonus").Count);
 		Assert.Equal(500, Field("m_PlayerScore"));
 	}
 }

@@ -26,9 +26,9 @@ public class BonusScoreDisplacer : MonoBehaviour
 	/// </summary>
 	public void OnTriggerEnter(Collider other)
 	{
-		// The rider passes: the bonus (its value follows the last '_' of its name) adds its score or multiplier, and goes.
+		// The rider passes: the bonus (its value follows the last '_' of its name) adds its score or multiplier, and goes until the restart.
 		SnowboarderAI player = other.GetComponent<SnowboarderAI>();
-		if (player == null || ScoreSequence.instance == null)
+		if (player == null || ScoreSequence.instance == null || !enabled)
 			return;
 		int value = int.Parse(name.Substring(name.LastIndexOf('_') + 1));
 		if (name.StartsWith("BonusMultiplicator"))
@@ -36,6 +36,7 @@ public class BonusScoreDisplacer : MonoBehaviour
 		else
 			ScoreSequence.instance.IncreaseScoreThroughBonus(value);
 		player.m_myAudioSource.PlayOneShot(player.BonusSound);
-		Destroy(gameObject);
+		transform.localScale = Vector3.zero;
+		scale_done = enabled = false;
 	}
 }

@@ -78,7 +78,7 @@ public class GhostPlayer : MonoBehaviour
 	/// </summary>
 	public void FixedUpdate()
 	{
-		if (m_GhostHasStart)
+		if (m_GhostHasStart && ((SnowboarderPhysic)FindObjectOfType(typeof(SnowboarderPhysic))).enabled)
 			m_CurrentTime += Time.deltaTime;
 
 		// Les frames passées, chacune avec son animation ; puis le ghost entre la frame courante et la suivante.

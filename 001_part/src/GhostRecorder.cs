@@ -159,7 +159,7 @@ public class GhostRecorder : MonoBehaviour
 				StartRaceRecording();
 			return;
 		}
-		if (SnowboarderAIController.IsLevelFinish)
+		if (SnowboarderAIController.IsLevelFinish || !GetComponent<SnowboarderPhysic>().enabled)
 			return;
 		m_CurrentTime += Time.deltaTime;
 		m_TimeBuffer -= Time.deltaTime;

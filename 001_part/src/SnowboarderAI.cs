@@ -527,6 +527,7 @@ public class SnowboarderAI : MonoBehaviour
 		m_bItCanTurn = false;
 		m_bItCanJump = false;
 		m_bIsJumping = false;
+		Exit_Tricking();
 
 		// Bousculé : il freine un instant, sans tomber.
 		m_myAudioSource.PlayOneShot(StunnedSound);
@@ -609,6 +610,16 @@ public class SnowboarderAI : MonoBehaviour
 		SnowboarderInterface.singleton.HideTrickHud();
 		if (m_ItIsInBigAirMode)
 			SnowboarderInterface.singleton.SetMultiplayerBigAirJumpDistance(new Vector3(rigidbody.velocity.x, 0.0f, rigidbody.velocity.z).magnitude * (Time.time - m_ScoceRecapJumpStartTime));
+	}
+
+	/// <summary>
+	/// Quitte le trick sans atterrir (collision, restart).
+	/// </summary>
+	private void Exit_Tricking()
+	{
+		m_bIsTricking = TrickParticules.emit = false;
+		m_SnowboarderPhysicController.StopSpin(m_PlayerModel);
+		SnowboarderInterface.singleton.HideTrickHud();
 	}
 	
 	/// <summary>
@@ -796,6 +807,7 @@ public class SnowboarderAI : MonoBehaviour
 	private void UpdateBoost()
     {
 		// La jauge se vide en boost (que tout autre état coupe), se remplit en glisse rapide.
+		SnowboarderInterface.singleton.SetBoostStep(m_BoostBuffer / BoostMaximumValue);
 		if (m_bItIsInBoostMode)
 		{
 			m_BoostBuffer -= BoostReloadSpeed * Time.deltaTime;
@@ -811,7 +823,6 @@ public class SnowboarderAI : MonoBehaviour
 			if (Input.GetKeyDown(KeyCode.UpArrow) || (Input.touchCount > 0 && Input.GetTouch(0).deltaPosition.y > 10.0f))
 				StartBoostMode();
 		}
-		SnowboarderInterface.singleton.SetBoostStep(m_BoostBuffer / BoostMaximumValue);
 	}
 
     /// <summary>
@@ -828,6 +839,7 @@ public class SnowboarderAI : MonoBehaviour
 		m_bItCanTurn = false;
 		m_bItCanJump = false;
 		m_bIsJumping = false;
+		Exit_Tricking();
 
 		// Repoussé en arrière par l'obstacle.
 		m_SnowboarderPhysicController.desiredMovementDirection = -m_myTransform.forward * m_CollisionRepulsionForce;
@@ -1227,7 +1239,7 @@ public class SnowboarderAI : MonoBehaviour
 	{
 		// Le meilleur ghost du joueur, à son nom, devient le défi.
 		int level = PlayerPrefs.GetInt("LevelIndex", 0);
-		string challenge = System.IO.Path.Combine(Application.persistentDataPath, "challenge_" + GetOpenFeintPlayerName() + "_level" + level + ".txt");
+		string challenge = System.IO.Path.Combine(Application.persistentDataPath, "challenge_" + GetOpenFeintPlayerName().Replace('/', '_') + "_level" + level + ".txt");
 		System.IO.File.Copy(System.IO.Path.Combine(Application.persistentDataPath, GhostRecorder.GhostFileName("yourself", level)), challenge, true);
 		CreateChallenge(level, _score, challenge);
 		SuccesManager.singleton.UnlockChallengeAFriend();
@@ -1294,8 +1306,10 @@ public class SnowboarderAI : MonoBehaviour
 		rigidbody.isKinematic = false;
 
 		m_myAudioSource.Stop();
+		Exit_Tricking();
+		HideGrindHud();
 		TrailParticules.emit = false;
-		PouderParticules.emit = false;
+		GrindParticules.emit = PouderParticules.emit = false;
 		FallingParticules.emit = false;
 		CollisionParticules.emit = false;
 
@@ -1305,6 +1319,9 @@ public class SnowboarderAI : MonoBehaviour
 		m_Camera.CameraRestart();
 		((StartingDoor)FindObjectOfType(typeof(StartingDoor))).SendMessage("Restart");
 		CullingManager.RC.CullingRestart();
+		GetComponent<GhostRecorder>().Restart();
+		foreach (BonusScoreDisplacer bonus in FindObjectsOfType(typeof(BonusScoreDisplacer)))
+			bonus.enabled = true;
 		Enter_LevelIntro();
 	}
 

@@ -833,6 +833,7 @@ public class SnowboarderInterface : MonoBehaviour {
 			SuccesManager.singleton.UnlockFriendBeaten();
 		if( m_HasBeatWorldRecord )
 			SuccesManager.singleton.UnlockWorldRecord();
+		GetComponent<ScoreSequence>().HideCurrentDisplay();
 		HideTrickHud();
 		HideBoostFX();
 		ChangeHudMode( mode == GAME_MODE.MULTIPLAYER ? HUD_MODE.RACE_FINISHED_MULTIPLAYER : HUD_MODE.RACE_FINISHED );

@@ -17,8 +17,7 @@ namespace Boo.Lang
 	/// <summary>A coroutine's state machine; a compiled body overrides MoveNext.</summary>
 	public abstract class AbstractGeneratorEnumerator : IEnumerator
 	{
-		protected object _current;
-		public object Current { get { return _current; } }
+		public object Current { get { return null; } }
 		public virtual bool MoveNext() { return false; }
 		public virtual void Reset() { }
 	}

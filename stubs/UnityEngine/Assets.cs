@@ -49,9 +49,7 @@ namespace UnityEngine
 			catch (Exception e) { error = e.Message; }
 		}
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 		public byte[] bytes { get { return m_Bytes; } }
-		public string text { get { return m_Bytes == null ? "" : System.Text.Encoding.UTF8.GetString(m_Bytes); } }
 		public AssetBundle assetBundle { get { return m_Bytes == null ? null : new AssetBundle { name = Path.GetFileName(url) }; } }
 	}
 

@@ -27,7 +27,7 @@ namespace UnityEngine
 		LeftShift, RightShift, LeftControl, RightControl, Menu
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
@@ -80,7 +80,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode _key) { return s_Now.Contains(_key) && !s_Before.Contains(_key); }
 		public static int touchCount { get { return s_Touches.Count; } }
 		public static Touch GetTouch(int _index) { return s_Touches[_index]; }
-		public static Touch[] touches { get { return s_Touches.ToArray(); } }
 	}
 
 	public static class Screen
@@ -143,7 +142,6 @@ namespace UnityEngine
 			int i;
 			return Values().TryGetValue(_key, out v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : _default;
 		}
-		public static float GetFloat(string _key) { return GetFloat(_key, 0); }
 		public static float GetFloat(string _key, float _default)
 		{
 			string v;

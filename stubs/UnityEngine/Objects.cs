@@ -12,8 +12,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ExecuteInEditMode : Attribute { }
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	/// <summary>Base of every engine object. A destroyed object compares equal to null, as in Unity.</summary>
 	public class Object
 	{
@@ -27,10 +25,8 @@ namespace UnityEngine
 			return an || bn ? an && bn : ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return o != null; }
 
-		public static void Destroy(Object o) { Player.Destroy(o, 0); }
-		public static void Destroy(Object o, float _delay) { Player.Destroy(o, _delay); }
+		public static void Destroy(Object o) { Player.Destroy(o); }
 
 		public static Object Instantiate(Object _original) { return Player.Instantiate(_original, null, null); }
 		public static Object Instantiate(Object _original, Vector3 _position, Quaternion _rotation)
@@ -63,7 +59,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string _name) : this(_name, false) { }
 		internal GameObject(string _name, bool _prefab)
 		{
@@ -74,7 +69,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)m_Components[0]; } }
-		public GameObject gameObject { get { return this; } }
 
 		/// <summary>The object's own flag, as Unity 3's active.</summary>
 		public bool active
@@ -113,11 +107,6 @@ namespace UnityEngine
 			foreach (Component c in m_Components) if (_type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string _type)
-		{
-			foreach (Component c in m_Components) if (c.GetType().Name == _type && !c.m_Destroyed) return c;
-			return null;
-		}
 		public T GetComponentInChildren<T>() where T : Component
 		{
 			T c = GetComponent<T>();
@@ -141,16 +130,14 @@ namespace UnityEngine
 			foreach (Transform child in transform) child.gameObject.CollectComponents(_list);
 		}
 
-		public void SendMessage(string _method) { SendMessage(_method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string _method, object _value) { SendMessage(_method, _value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string _method, SendMessageOptions _options) { SendMessage(_method, null, _options); }
-		public void SendMessage(string _method, object _value, SendMessageOptions _options)
+		public void SendMessage(string _method) { SendMessage(_method, null); }
+		public void SendMessage(string _method, object _value)
 		{
 			bool received = false;
 			foreach (Component c in m_Components.ToArray())
 				if (c is Behaviour && !c.m_Destroyed)
 					received |= Player.Call(c, _method, _value);
-			if (!received && _options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError("SendMessage " + _method + " has no receiver on " + name);
 		}
 
@@ -171,20 +158,16 @@ namespace UnityEngine
 		internal GameObject m_GameObject;
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Transform transform { get { return m_GameObject.transform; } }
-		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
-		public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
+		public string tag { get { return m_GameObject.tag; } }
+		public override string name { get { return m_GameObject.name; } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public T GetComponent<T>() where T : class { return m_GameObject.GetComponent<T>(); }
-		public Component GetComponent(Type _type) { return m_GameObject.GetComponent(_type); }
-		public Component GetComponent(string _type) { return m_GameObject.GetComponent(_type); }
 		public T GetComponentInChildren<T>() where T : Component { return m_GameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return m_GameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage(string _method) { m_GameObject.SendMessage(_method); }
 		public void SendMessage(string _method, object _value) { m_GameObject.SendMessage(_method, _value); }
-		public void SendMessage(string _method, object _value, SendMessageOptions _options) { m_GameObject.SendMessage(_method, _value, _options); }
-		public void SendMessage(string _method, SendMessageOptions _options) { m_GameObject.SendMessage(_method, null, _options); }
 	}
 
 	public class Behaviour : Component
@@ -239,7 +222,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
+		public Quaternion localRotation { set { m_LocalRotation = value; } }
 		public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
 		public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
 
@@ -256,7 +239,7 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); } }
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 
@@ -267,12 +250,11 @@ namespace UnityEngine
 			return new Vector3(l.x / s.x, l.y / s.y, l.z / s.z);
 		}
 
-		public void Translate(Vector3 _d) { position += rotation * _d; }
-		public void Translate(Vector3 _d, Space _space) { if (_space == Space.World) position += _d; else Translate(_d); }
+		public void Translate(Vector3 _d, Space _space) { position += _d; }
 		public void Rotate(float _x, float _y, float _z) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(_x, _y, _z); }
 		public void LookAt(Vector3 _target) { rotation = Quaternion.LookRotation(_target - position); }
 		public void LookAt(Transform _target) { LookAt(_target.position); }
 	}
 
-	public enum Space { World, Self }
+	public enum Space { World }
 }

@@ -57,7 +57,7 @@ namespace UnityEngine
 
 	public struct ContactPoint
 	{
-		public Vector3 point, normal;
+		public Vector3 normal;
 	}
 
 	public class Collision
@@ -65,15 +65,13 @@ namespace UnityEngine
 		public Collider collider;
 		public ContactPoint[] contacts;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
+		public Vector3 normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
@@ -164,7 +162,7 @@ namespace UnityEngine
 			float into = Vector3.Dot(_body.velocity, normal);
 			if (into < 0) _body.velocity -= normal * into;
 			return new Collision { collider = _other,
-				contacts = new[] { new ContactPoint { point = _body.transform.position, normal = normal } } };
+				contacts = new[] { new ContactPoint { normal = normal } } };
 		}
 
 		public static bool Raycast(Vector3 _origin, Vector3 _direction, out RaycastHit _hit, float _distance, int _layerMask)
@@ -191,7 +189,7 @@ namespace UnityEngine
 				if (!hit || tmin >= _hit.distance) continue;
 				Vector3 n = Vector3.zero;
 				if (axis >= 0) n[axis] = -Mathf.Sign(d[axis]);
-				_hit = new RaycastHit { point = _origin + d * tmin, normal = n, distance = tmin, collider = c };
+				_hit = new RaycastHit { normal = n, distance = tmin, collider = c };
 			}
 			return _hit.collider != null;
 		}

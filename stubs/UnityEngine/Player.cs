@@ -22,7 +22,7 @@ namespace UnityEngine
 
 		private static List<GameObject> s_Objects = new List<GameObject>();
 		private static List<MonoBehaviour> s_ToStart = new List<MonoBehaviour>();
-		private static List<KeyValuePair<Object, float>> s_ToDestroy = new List<KeyValuePair<Object, float>>();
+		private static List<Object> s_ToDestroy = new List<Object>();
 				private static string s_LevelToLoad;
 		private static List<Component> s_Loading;
 		private static List<string> s_Screen = new List<string>();
@@ -188,33 +188,22 @@ namespace UnityEngine
 			return m;
 		}
 
-		internal static void Destroy(Object _o, float _delay)
+		internal static void Destroy(Object _o)
 		{
-			if (!ReferenceEquals(_o, null)) s_ToDestroy.Add(new KeyValuePair<Object, float>(_o, Time.time + _delay));
+			if (!ReferenceEquals(_o, null)) s_ToDestroy.Add(_o);
 		}
 
 		private static void ProcessDestroys()
 		{
-			foreach (KeyValuePair<Object, float> d in s_ToDestroy.ToArray())
-				if (d.Value <= Time.time + 1e-6f)
-				{
-					s_ToDestroy.Remove(d);
-					DestroyNow(d.Key);
-				}
+			foreach (Object o in s_ToDestroy) DestroyNow(o);
+			s_ToDestroy.Clear();
 			s_Objects.RemoveAll(o => o.m_Destroyed);
 		}
 
 		private static void DestroyNow(Object _o)
 		{
 			if (_o.m_Destroyed) return;
-			GameObject go = _o as GameObject;
-			if (go == null)
-			{
-				Component c = (Component)_o;
-				c.m_Destroyed = true;
-				c.gameObject.m_Components.Remove(c);
-				return;
-			}
+			GameObject go = (GameObject)_o;
 			foreach (Transform child in go.transform) DestroyNow(child.gameObject);
 			if (go.transform.parent != null) go.transform.parent.m_Children.Remove(go.transform);
 			foreach (Component c in go.m_Components) c.m_Destroyed = true;

@@ -15,10 +15,7 @@ namespace UnityEngine
 		public Texture2D(string _name) { name = _name; }
 	}
 
-	public class Material : Object
-	{
-		public Color color = Color.white;
-	}
+	public class Material : Object { }
 
 
 	public class GUISkin : Object { }
@@ -28,11 +25,7 @@ namespace UnityEngine
 	public class GUIText : GUIElement, IScreenElement
 	{
 		public string text = "";
-		public Material material = new Material();
-		void IScreenElement.Draw()
-		{
-			if (material.color.a > 0.05f) Player.Show("text: " + text + Alpha(material.color.a));
-		}
+		void IScreenElement.Draw() { Player.Show("text: " + text); }
 		internal static string Alpha(float _a)
 		{
 			return _a >= 0.95f ? "" : " (alpha " + _a.ToString("F1", CultureInfo.InvariantCulture) + ")";
@@ -74,7 +67,6 @@ namespace UnityEngine
 			changed |= clicked;
 			return clicked;
 		}
-		public static bool Button(Rect _r, Texture _t) { return Button(_r, _t != null ? _t.name : ""); }
 
 		/// <summary>Clicking its text flips it.</summary>
 		public static bool Toggle(Rect _r, bool _value, string _text)
