@@ -26,8 +26,6 @@ namespace UnityEngine
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-		public static void Destroy(Object o) { Player.Destroy(o); }
-
 		public static Object Instantiate(Object _original) { return Player.Instantiate(_original, null, null); }
 		public static Object Instantiate(Object _original, Vector3 _position, Quaternion _rotation)
 		{

@@ -22,7 +22,6 @@ namespace UnityEngine
 
 		private static List<GameObject> s_Objects = new List<GameObject>();
 		private static List<MonoBehaviour> s_ToStart = new List<MonoBehaviour>();
-		private static List<Object> s_ToDestroy = new List<Object>();
 				private static string s_LevelToLoad;
 		private static List<Component> s_Loading;
 		private static List<string> s_Screen = new List<string>();
@@ -38,7 +37,7 @@ namespace UnityEngine
 		public static void Start(string _scene)
 		{
 			foreach (GameObject go in SceneObjects()) DestroyNow(go);
-			s_Objects.Clear(); s_ToStart.Clear(); s_ToDestroy.Clear();
+			s_Objects.Clear(); s_ToStart.Clear();
 			s_LevelToLoad = null; s_LastScreen = "";
 			Physics.Reset();
 			Time.s_Time = 0; Time.s_FixedTime = 0; Time.s_FrameCount = 0;
@@ -91,7 +90,6 @@ namespace UnityEngine
 				if (screen.Length > 0) Output.WriteLine(screen);
 				s_LastScreen = screen;
 			}
-			ProcessDestroys();
 			if (s_LevelToLoad != null) LoadPendingLevel();
 		}
 
@@ -186,18 +184,6 @@ namespace UnityEngine
 					if (candidate.Name == _method && candidate.GetParameters().Length <= 1) { m = candidate; break; }
 			s_Methods[key] = m;
 			return m;
-		}
-
-		internal static void Destroy(Object _o)
-		{
-			if (!ReferenceEquals(_o, null)) s_ToDestroy.Add(_o);
-		}
-
-		private static void ProcessDestroys()
-		{
-			foreach (Object o in s_ToDestroy) DestroyNow(o);
-			s_ToDestroy.Clear();
-			s_Objects.RemoveAll(o => o.m_Destroyed);
 		}
 
 		private static void DestroyNow(Object _o)
