@@ -2,8 +2,8 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// RC is static, so it survives a scene load and keeps pointing at a destroyed manager until it is
-/// reassigned. Unity's == then reports the destroyed manager as null.
+/// singleton is static, so it survives a scene load and keeps pointing at a destroyed manager until
+/// it is reassigned. Unity's == then reports the destroyed manager as null.
 /// </summary>
 [AddComponentMenu("Snowboarder/Culling/Manager")]
 public class CullingManager : MonoBehaviour
@@ -15,7 +15,7 @@ public class CullingManager : MonoBehaviour
 	/// <summary>
 	/// Singleton
 	/// </summary>
-	public static CullingManager RC;
+	public static CullingManager singleton;
 
 	/// <summary>
 	/// Permet de désactiver l'affichage et le chargement des zones dont l'id ne correspond pas à la zone schmi schmi.
@@ -46,7 +46,7 @@ public class CullingManager : MonoBehaviour
 	/// </summary>
     void Awake()
     {
-		RC = this;
+		singleton = this;
 	}
 
 	/// <summary>
@@ -59,8 +59,8 @@ public class CullingManager : MonoBehaviour
 	}
 
     /// <summary>
-    /// Start runs after every Awake in the scene, so RC and the inspector-set Player are already in
-    /// place here.
+    /// Start runs after every Awake in the scene, so singleton and the inspector-set Player are already
+    /// in place here.
     /// </summary>
     void Start()
     {

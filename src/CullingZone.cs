@@ -32,7 +32,7 @@ public class CullingZone : MonoBehaviour
 	private void OnTriggerEnter(Collider other)
 	{
 		if (other.tag == "Player")
-			CullingManager.RC.EnterZone(zoneID, m_IsDecor);
+			CullingManager.singleton.EnterZone(zoneID, m_IsDecor);
 	}
 
 	/// <summary>
@@ -42,6 +42,6 @@ public class CullingZone : MonoBehaviour
 	private void OnTriggerExit(Collider other)
 	{
 		if (other.tag == "Player")
-			CullingManager.RC.ExitZone(zoneID, m_IsDecor);
+			CullingManager.singleton.ExitZone(zoneID, m_IsDecor);
 	}
 }

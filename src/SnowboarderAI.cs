@@ -1318,7 +1318,7 @@ public class SnowboarderAI : MonoBehaviour
 		FeetMode_Restart();
 		m_Camera.CameraRestart();
 		((StartingDoor)FindObjectOfType(typeof(StartingDoor))).SendMessage("Restart");
-		CullingManager.RC.CullingRestart();
+		CullingManager.singleton.CullingRestart();
 		GetComponent<GhostRecorder>().Restart();
 		foreach (BonusScoreDisplacer bonus in FindObjectsOfType(typeof(BonusScoreDisplacer)))
 			bonus.enabled = true;
