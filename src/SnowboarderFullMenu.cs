@@ -139,9 +139,9 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	/// The current page, the next page and the page before DLC downloading are all kept, so the
 	/// menu can return to where it was once a purchase flow ends.
 	/// </summary>
-	private SnowboarderFullMenu.MENU_PAGE		m_NextMenuPage;						// Name of the next page.
-	private SnowboarderFullMenu.MENU_PAGE		m_MenuPageBeforDlcDownloading;		// Last page just before displaying the DLC.
-	private SnowboarderFullMenu.MENU_PAGE		m_CurrentMenuPage;					// Name of the current page.
+	private MENU_PAGE			m_NextMenuPage;										// Name of the next page.
+	private MENU_PAGE			m_MenuPageBeforDlcDownloading;						// Last page just before displaying the DLC.
+	private MENU_PAGE			m_CurrentMenuPage;									// Name of the current page.
 	
 	// FX and humans inputs
 	private float				m_Current_Angle;									// The angle of the player rotation Z axis currently
@@ -203,7 +203,7 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	/// </summary>
 	private static int			m_LevelCount	= 10;										// How many levels in the game (Debug purpose). It could be just a SWITCH and get the count from the g_LevelParameter list but we don't  have time for this.
 	/// <summary>
-	/// A fixed character count. It must agree with the six-entry model arrays below.
+	/// A fixed character count, which also sizes the model arrays below.
 	/// </summary>
 	private static int			m_CharacterCount	= 6;									// How many character selected. (Debug purpose).
 
@@ -224,8 +224,8 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	/// Fixed-length arrays. Adding an animation or a player means resizing them here.
 	/// </summary>
 	private string[]		m_Animation_List = new string[3];							// contains all models animation (need to be changed if we add animation or player.
-	private string[]		m_Model_Name = new string[6];								// contains all models name.
-	private Transform[]		m_Player_Models = new Transform[6];							// array of all player model.
+	private string[]		m_Model_Name = new string[ m_CharacterCount ];				// contains all models name.
+	private Transform[]		m_Player_Models = new Transform[ m_CharacterCount ];		// array of all player model.
 
 	private SnowboarderFullMenu.DLC_STATUS	m_CurrentTransactionStatus;						// Current transaction status
 
@@ -414,7 +414,7 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	/// Page changes go through ChangeToPage and SwitchToNextPage, so the fade and the Enter/Exit
 	/// steps of each page stay in order.
 	/// </summary>
-	private void ChangeToPage( SnowboarderFullMenu.MENU_PAGE _next_page )
+	private void ChangeToPage( MENU_PAGE _next_page )
 	{
 		if( !m_IsFadeOver )
 			return;
@@ -525,7 +525,7 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	
 	private void OnMainPage()
 	{		
-		SnowboarderFullMenu.MENU_PAGE next = MENU_PAGE.NONE;
+		MENU_PAGE next = MENU_PAGE.NONE;
 		if( GUI.Button( new Rect( 20, 50, 140, 28 ), "Play" ) )				next = MENU_PAGE.GAME_TYPE_PAGE;
 		if( GUI.Button( new Rect( 20, 82, 140, 28 ), "Options" ) )			next = MENU_PAGE.OPTIONS_PAGE;
 		if( GUI.Button( new Rect( 20, 114, 140, 28 ), "Credits" ) )			next = MENU_PAGE.CREDITS_PAGE;
@@ -1006,7 +1006,7 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	{
 		if( !m_IsFadeOver )
 			return;
-		SnowboarderFullMenu.MENU_PAGE next = MENU_PAGE.NONE;
+		MENU_PAGE next = MENU_PAGE.NONE;
 		switch( m_CurrentMenuPage )
 		{
 			case MENU_PAGE.TITLE_PAGE:		next = MENU_PAGE.MAIN_PAGE;			break;
@@ -1137,7 +1137,7 @@ public class SnowboarderFullMenu : MonoBehaviour {
 	public void OnGUI()													// Displays buttons or Textures or font.
 	{
 		GUI.skin = m_Skin;
-		SnowboarderFullMenu.MENU_PAGE back = MENU_PAGE.NONE;			// Page of the Back button (and Escape).
+		MENU_PAGE back = MENU_PAGE.NONE;								// Page of the Back button (and Escape).
 		string validate = null;											// Text of the button that validates the page.
 		bool browse = false;											// Previous and Next buttons.
 		GUI.DrawTexture( new Rect( 140, 0, 200, 36 ), (Texture)Resources.Load( m_CurrentMenuPage + "_" + m_CurrentLanguagePrefix ) );	// Title of the page.
