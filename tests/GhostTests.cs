@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Ghosts (jobs 39, 40): Level0's ride to the finish is recorded, saved, sent; a ride in a ghost mode plays it.</summary>
+/// <summary>Ghosts: Level0's ride to the finish is recorded, saved, sent; a ride in a ghost mode plays it.</summary>
 public class GhostTests
 {
 	private static readonly string[] Paused = { "300", "1 Escape", "90", "1 click=Resume", "140", "8 RightArrow" };

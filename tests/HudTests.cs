@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The HUD, the pause and the end of a race (jobs 33-35) in Level0, loaded straight from the input.</summary>
+/// <summary>The HUD, the pause and the end of a race in Level0, loaded straight from the input.</summary>
 public class HudTests
 {
 	private static Vector3 Rider() { return GameObject.FindWithTag("Player").transform.position; }

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Multiplayer (jobs 41-43): this test is the server, a second process of the example ("Bob") is the client.</summary>
+/// <summary>Multiplayer: this test is the server, a second process of the example ("Bob") is the client.</summary>
 public class MultiplayerTests : IDisposable
 {
 	private StringWriter m_Transcript;

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The menu's online pages (jobs 10, 11, 13, 14, 16, 17), with files put in the data and server folders.</summary>
+/// <summary>The menu's online pages, with files put in the data and server folders.</summary>
 public class OnlineTests
 {
 	[DllImport("libsnowboarder_native")] static extern void Store_TestAnswerPaid(int _paid);

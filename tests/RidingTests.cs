@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Riding a level (jobs 18-21, 30): Level0 is loaded straight from the input; the intro lasts 135 frames.</summary>
+/// <summary>Riding a level: Level0 is loaded straight from the input; the intro lasts 135 frames.</summary>
 public class RidingTests
 {
 	private static Transform Rider() { return GameObject.FindWithTag("Player").transform; }

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Culling zones and the small scene pieces of the level (jobs 31, 32).</summary>
+/// <summary>Culling zones and the small scene pieces of the level.</summary>
 public class ScenePiecesTests
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Scores, achievements and challenges (jobs 36-38): Level0 ridden round the obstacle to the finish.</summary>
+/// <summary>Scores, achievements and challenges: Level0 ridden round the obstacle to the finish.</summary>
 public class ScoresTests
 {
 	private static readonly string[] Finish = { "1 level=Level0", "440", "8 RightArrow", "20", "8 LeftArrow", "250", "1 click=Next", "10" };

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Tricks, grinding, boost, corner cut, slalom, big air, bonuses and the trick score (jobs 22-29); Level0's ramp throws him at frame 274.</summary>
+/// <summary>Tricks, grinding, boost, corner cut, slalom, big air, bonuses and the trick score; Level0's ramp throws him at frame 274.</summary>
 public class TricksTests
 {
 	private static SnowboarderAI Ai() { return GameObject.FindWithTag("Player").GetComponent<SnowboarderAI>(); }
