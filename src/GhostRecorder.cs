@@ -101,8 +101,7 @@ public class GhostRecorder : MonoBehaviour
 	private void RecordFrame(int _frame_index,float _time)
 	{
 		// L'animation jouée par le modèle du joueur, parmi les siennes.
-		Animation model = GetComponentInChildren<Animation>();
-		string animation = Array.Find(Animations, model.IsPlaying);
+		string animation = Array.Find(Animations, GetComponentInChildren<Animation>().IsPlaying);
 		Vector3 p = transform.position, r = transform.eulerAngles;
 		m_Frames.Add(string.Format(CultureInfo.InvariantCulture, "{0:F3} {1:F2} {2:F2} {3:F2} {4:F1} {5:F1} {6:F1} {7}", _time, p.x, p.y, p.z, r.x, r.y, r.z, animation ?? "ride"));
 	}
