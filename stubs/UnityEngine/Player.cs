@@ -22,7 +22,7 @@ namespace UnityEngine
 
 		private static List<GameObject> s_Objects = new List<GameObject>();
 		private static List<MonoBehaviour> s_ToStart = new List<MonoBehaviour>();
-				private static string s_LevelToLoad;
+		private static string s_LevelToLoad;
 		private static List<Component> s_Loading;
 		private static List<string> s_Screen = new List<string>();
 		private static string s_LastScreen = "";
